@@ -1,7 +1,7 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Media3D;
-using static Gv;
+using static SeismoTank.Gv;
 
 namespace SeismoTank
 {

@@ -32,6 +32,7 @@ namespace SeismoTank
             if (remainingTimeToShowSplashScreen > 0)
                 System.Threading.Thread.Sleep(remainingTimeToShowSplashScreen);
             splashScreen.Close();
+            mainWindow.Show();
         }
 
         

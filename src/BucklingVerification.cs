@@ -4,12 +4,8 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Media3D;
-using devDept.Eyeshot;
-using devDept.Eyeshot.Entities;
-using devDept.Geometry;
-using devDept.Graphics;
 using System.Data.SqlClient;
-using static Gv;
+using static SeismoTank.Gv;
 
 
 namespace SeismoTank

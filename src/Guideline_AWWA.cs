@@ -1,10 +1,6 @@
 using System.Windows;
 using System;
 using System.Collections.Generic;
-using devDept.Geometry;
-using devDept.Eyeshot;
-using devDept.Eyeshot.Entities;
-using devDept.Graphics;
 using System.Windows.Controls;
 using System.Runtime.CompilerServices;
 using System.Linq;
@@ -13,7 +9,6 @@ using WinForms = System.Windows.Forms;
 using Xceed.Wpf.Toolkit;
 using MathNet.Numerics;
 using System.Resources;
-using Xceed.Wpf.Toolkit.PropertyGrid.Attributes;
 using System.Net.Mime;
 using System.Windows.Media.Media3D;
 using System.Security.Cryptography;

@@ -1,12 +1,7 @@
 using System.Windows;
 using System.Collections.Generic;
 using System.Windows.Documents;
-using devDept.Eyeshot;
-using devDept.Eyeshot.Entities;
-using devDept.Geometry;
-using devDept.Graphics;
 using Xceed.Wpf.Toolkit;
-using devDept.Eyeshot.Labels;
 
 
 
@@ -34,8 +29,8 @@ namespace SeismoTank
 		public static int seismic_input;
 		public static double v;
 		/// <summary>
-		/// These tables are appended to on every Action_guideline call and are never cleared here,
-		/// so repeated calls accumulate rows.
+		/// These tables are appended to on every Action_guideline call and are not cleared here:
+		/// the input page clears them before each new run.
 		/// </summary>
 		public static List<double> panelTable = new List<double>();
 		public static List<double> heightpanelTable = new List<double>();

@@ -4,8 +4,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Forms;
 using System.Collections.Generic;
-using devDept.Geometry;
-using devDept.Graphics;
 using MathNet.Numerics;
 
 namespace SeismoTank

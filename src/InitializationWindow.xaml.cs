@@ -1,8 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
-using devDept.Geometry;
 using Microsoft.Win32;
-using MathNet.Numerics;
 using System.Windows.Threading;
 
 namespace SeismoTank

@@ -1,4 +1,3 @@
-using LogicNP.CryptoLicensing;
 using MathNet.Numerics;
 using Microsoft.Win32;
 using System.ComponentModel;

@@ -6,7 +6,6 @@ using System.Windows.Controls;
 using System.IO;
 using Microsoft.Win32;
 using System.Data;
-using LogicNP.CryptoLicensing;
 using System.ComponentModel;
 using System.Windows;
 
@@ -523,19 +522,19 @@ namespace SeismoTank
             // Clearing the flag lets Grid_Loaded draw the chart again on the next results page.
             Var.isChartDisplayed = false;
 
-            // These lists exist only after their grids have loaded, and Clear would fail on a list
-            // that was never created.
-            periodi.Clear();
-            masse.Clear();
-            heights1.Clear();
-            heights2.Clear();
-            baseshears.Clear();
-            belowmoment.Clear();
-            abovemoment.Clear();
-            totalSandM.Clear();
-            waveTable.Clear();
-            overturningTable.Clear();
-            resultTable.Clear();
+            // These lists exist only after their grids have loaded, so a list that was never
+            // created is skipped.
+            periodi?.Clear();
+            masse?.Clear();
+            heights1?.Clear();
+            heights2?.Clear();
+            baseshears?.Clear();
+            belowmoment?.Clear();
+            abovemoment?.Clear();
+            totalSandM?.Clear();
+            waveTable?.Clear();
+            overturningTable?.Clear();
+            resultTable?.Clear();
         }
 
         // Definition of variables for the pressures' chart

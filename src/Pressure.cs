@@ -307,17 +307,17 @@ namespace SeismoTank
                 // SDoF_TH takes damping as a fraction, hence the division by 100. The horizontal
                 // record drives the impulsive and convective terms, and the vertical record drives
                 // the vertical terms.
-                Sair = SDoF.SDoF_TH(Gv.STInput.SeismicDem.UserAData.time, Gv.STInput.SeismicDem.UserAData.agH, Ti_modr_i, Gv.STInput.TankMatPr.Damping / 100);
+                Sair = SDoF.SDoF_TH(Gv.STInput.SeismicDem.UserAData.tH, Gv.STInput.SeismicDem.UserAData.agH, Ti_modr_i, Gv.STInput.TankMatPr.Damping / 100);
                 Ag = g * Sair;
 
-                Sac1 = SDoF.SDoF_TH(Gv.STInput.SeismicDem.UserAData.time, Gv.STInput.SeismicDem.UserAData.agH, Ti_mod, Gv.STInput.FluidMatPr.Damping / 100);
+                Sac1 = SDoF.SDoF_TH(Gv.STInput.SeismicDem.UserAData.tH, Gv.STInput.SeismicDem.UserAData.agH, Ti_mod, Gv.STInput.FluidMatPr.Damping / 100);
                 Ac = g * Sac1;
 
 
-                Savr = SDoF.SDoF_TH(Gv.STInput.SeismicDem.UserAData.time, Gv.STInput.SeismicDem.UserAData.agV, Ti_modr_v, Gv.STInput.TankMatPr.Damping / 100);
+                Savr = SDoF.SDoF_TH(Gv.STInput.SeismicDem.UserAData.tV, Gv.STInput.SeismicDem.UserAData.agV, Ti_modr_v, Gv.STInput.TankMatPr.Damping / 100);
                 Av = g * Savr;
-                Saif = SDoF.SDoF_TH(Gv.STInput.SeismicDem.UserAData.time, Gv.STInput.SeismicDem.UserAData.agH, Ti_modf_i, Gv.STInput.TankMatPr.Damping / 100);
-                Savf = SDoF.SDoF_TH(Gv.STInput.SeismicDem.UserAData.time, Gv.STInput.SeismicDem.UserAData.agV, Ti_modf_v, Gv.STInput.TankMatPr.Damping / 100);
+                Saif = SDoF.SDoF_TH(Gv.STInput.SeismicDem.UserAData.tH, Gv.STInput.SeismicDem.UserAData.agH, Ti_modf_i, Gv.STInput.TankMatPr.Damping / 100);
+                Savf = SDoF.SDoF_TH(Gv.STInput.SeismicDem.UserAData.tV, Gv.STInput.SeismicDem.UserAData.agV, Ti_modf_v, Gv.STInput.TankMatPr.Damping / 100);
 
                 if (tank_type == "Rigid")
                 {
@@ -606,7 +606,7 @@ namespace SeismoTank
                 }
                 else if (seismic_input == "Acceleration time-history")
                 {
-                    Sacn = SDoF.SDoF_TH(Gv.STInput.SeismicDem.UserAData.time, Gv.STInput.SeismicDem.UserAData.agH, Ti_mod_int, Gv.STInput.FluidMatPr.Damping / 100);
+                    Sacn = SDoF.SDoF_TH(Gv.STInput.SeismicDem.UserAData.tH, Gv.STInput.SeismicDem.UserAData.agH, Ti_mod_int, Gv.STInput.FluidMatPr.Damping / 100);
 
                     Pa = Sacn * g;
 

@@ -39,6 +39,10 @@ namespace SeismoTank
         public double RoofMass { get; set; }
         public string Fabrication { get; set; }
         public double BottomYield { get; set; }
+        public double Cover { get; set; }
+        public double AsExt { get; set; }
+        public double AsInner { get; set; }
+        public double Reinfyield { get; set; }
     }
     public class FluidMatProp
     {
@@ -75,6 +79,7 @@ namespace SeismoTank
         public NTC18Data NTC18Dat { get; set; }
         public UserSpectra UserSData { get; set; }
         public UserAcc UserAData { get; set; }
+        public string RectDirAnalyse { get; set; }
     }
     public class EC8Data
     {

@@ -1,9 +1,7 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
-using devDept.Geometry;
 using Microsoft.Win32;
-using MathNet.Numerics;
 using System.Windows.Threading;
 using Xceed.Wpf.Toolkit;
 
