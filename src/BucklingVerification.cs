@@ -180,7 +180,7 @@ namespace SeismoTank
 
             
 
-            if (tank_type == "flexible")
+            if (tank_type == "Flexible")
             {
                 pif_eff = pif;
                 pvf_eff = pvf;

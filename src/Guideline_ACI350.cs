@@ -230,10 +230,10 @@ namespace SeismoTank
             }
             else if (seismic_input == "Acceleration time-history")
             {
-                SDS = SDoF.SDoF_TH(Gv.STInput.SeismicDem.UserAData.tH, Gv.STInput.SeismicDem.UserAData.agH, csi, Gv.STInput.TankMatPr.Damping);
-                SD1 = SDoF.SDoF_TH(Gv.STInput.SeismicDem.UserAData.tH, Gv.STInput.SeismicDem.UserAData.agH, csiw, Gv.STInput.TankMatPr.Damping);
-                Sac1 = SDoF.SDoF_TH(Gv.STInput.SeismicDem.UserAData.tH, Gv.STInput.SeismicDem.UserAData.agH, wc, Gv.STInput.FluidMatPr.Damping);
-                Savr = SDoF.SDoF_TH(Gv.STInput.SeismicDem.UserAData.tV, Gv.STInput.SeismicDem.UserAData.agV, wv, Gv.STInput.TankMatPr.Damping); 
+                SDS = SDoF.SDoF_TH(Gv.STInput.SeismicDem.UserAData.tH, Gv.STInput.SeismicDem.UserAData.agH, csi, Gv.STInput.TankMatPr.Damping / 100);
+                SD1 = SDoF.SDoF_TH(Gv.STInput.SeismicDem.UserAData.tH, Gv.STInput.SeismicDem.UserAData.agH, csiw, Gv.STInput.TankMatPr.Damping / 100);
+                Sac1 = SDoF.SDoF_TH(Gv.STInput.SeismicDem.UserAData.tH, Gv.STInput.SeismicDem.UserAData.agH, wc, Gv.STInput.FluidMatPr.Damping / 100);
+                Savr = SDoF.SDoF_TH(Gv.STInput.SeismicDem.UserAData.tV, Gv.STInput.SeismicDem.UserAData.agV, wv, Gv.STInput.TankMatPr.Damping / 100); 
             }
             else if (seismic_input == "NTC18")                       //spettri NTC18
             {

@@ -248,7 +248,7 @@ namespace SeismoTank
 
             if (Timp_type == "Impulsive period")
             {
-              T_imp = it_val * Math.Sqrt(rhol) * H / (Math.Sqrt(t_m / R) * Math.Sqrt(E));  
+              T_imp = it_val * Math.Sqrt(rhol) * H / (Math.Sqrt(t_m / R) * Math.Sqrt(E * 1000));  
               T_vert = T_imp;
 
             }
@@ -286,10 +286,10 @@ namespace SeismoTank
             else if (seismic_input == "Acceleration time-history")
             {
                 
-                Sair = SDoF.SDoF_TH(Gv.STInput.SeismicDem.UserAData.tH, Gv.STInput.SeismicDem.UserAData.agH, T_imp, Gv.STInput.TankMatPr.Damping);
-                Sair1 = SDoF.SDoF_TH(Gv.STInput.SeismicDem.UserAData.tH, Gv.STInput.SeismicDem.UserAData.agH, T_conv, Gv.STInput.TankMatPr.Damping);
-                Sac1 = SDoF.SDoF_TH(Gv.STInput.SeismicDem.UserAData.tH, Gv.STInput.SeismicDem.UserAData.agH, alfa, Gv.STInput.FluidMatPr.Damping);
-                Savr = SDoF.SDoF_TH(Gv.STInput.SeismicDem.UserAData.tV, Gv.STInput.SeismicDem.UserAData.agV, T_vert, Gv.STInput.TankMatPr.Damping);
+                Sair = SDoF.SDoF_TH(Gv.STInput.SeismicDem.UserAData.tH, Gv.STInput.SeismicDem.UserAData.agH, T_imp, Gv.STInput.TankMatPr.Damping / 100);
+                Sair1 = SDoF.SDoF_TH(Gv.STInput.SeismicDem.UserAData.tH, Gv.STInput.SeismicDem.UserAData.agH, T_conv, Gv.STInput.TankMatPr.Damping / 100);
+                Sac1 = SDoF.SDoF_TH(Gv.STInput.SeismicDem.UserAData.tH, Gv.STInput.SeismicDem.UserAData.agH, alfa, Gv.STInput.FluidMatPr.Damping / 100);
+                Savr = SDoF.SDoF_TH(Gv.STInput.SeismicDem.UserAData.tV, Gv.STInput.SeismicDem.UserAData.agV, T_vert, Gv.STInput.TankMatPr.Damping / 100);
                   
             }
             else if (seismic_input == "NTC18")

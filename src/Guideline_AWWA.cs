@@ -249,10 +249,10 @@ namespace SeismoTank
 			}
 			else if (seismic_input == "Acceleration time-history")
 			{
-				Sair = SDoF.SDoF_TH(Gv.STInput.SeismicDem.UserAData.tH, Gv.STInput.SeismicDem.UserAData.agH, Ag, Gv.STInput.TankMatPr.Damping);
-				Sair1 = SDoF.SDoF_TH(Gv.STInput.SeismicDem.UserAData.tH, Gv.STInput.SeismicDem.UserAData.agH, T1, Gv.STInput.TankMatPr.Damping);
-				Sac1 = SDoF.SDoF_TH(Gv.STInput.SeismicDem.UserAData.tH, Gv.STInput.SeismicDem.UserAData.agH, Tc, Gv.STInput.FluidMatPr.Damping);
-				Savr = SDoF.SDoF_TH(Gv.STInput.SeismicDem.UserAData.tV, Gv.STInput.SeismicDem.UserAData.agV, T_v, Gv.STInput.TankMatPr.Damping);
+				Sair = SDoF.SDoF_TH(Gv.STInput.SeismicDem.UserAData.tH, Gv.STInput.SeismicDem.UserAData.agH, Ag, Gv.STInput.TankMatPr.Damping / 100);
+				Sair1 = SDoF.SDoF_TH(Gv.STInput.SeismicDem.UserAData.tH, Gv.STInput.SeismicDem.UserAData.agH, T1, Gv.STInput.TankMatPr.Damping / 100);
+				Sac1 = SDoF.SDoF_TH(Gv.STInput.SeismicDem.UserAData.tH, Gv.STInput.SeismicDem.UserAData.agH, Tc, Gv.STInput.FluidMatPr.Damping / 100);
+				Savr = SDoF.SDoF_TH(Gv.STInput.SeismicDem.UserAData.tV, Gv.STInput.SeismicDem.UserAData.agV, T_v, Gv.STInput.TankMatPr.Damping / 100);
 			}
 			else if (seismic_input == "NTC18")
 			{

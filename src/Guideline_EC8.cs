@@ -103,8 +103,8 @@ namespace SeismoTank
         public static string tank_type;
 
         /// <summary>
-        /// Delete zeroes the profiles and clears the lists. It leaves EC8_heights, EC8_Ovrturn and
-        /// the somma accumulator untouched.
+        /// Delete zeroes the profiles, clears the lists and resets the somma accumulator.
+        /// EC8_heights is not cleared: each run replaces it.
         /// </summary>
         public static void Delete()
         {
@@ -139,6 +139,8 @@ namespace SeismoTank
             Guideline_EC8.EC8_moment.Clear();
             Guideline_EC8.EC8_moment_prime.Clear();
             Guideline_EC8.EC8_wave.Clear();
+            EC8_Ovrturn.Clear();
+            somma = 0;
 
 
         }
@@ -177,8 +179,7 @@ namespace SeismoTank
             double sum_altezze = 0;
             for (int a=0; a < spessori.Length; a++)
             {   
-                // somma is a static field and is never reset, not even by Delete. Its accumulated
-                // value feeds t_r on later calls.
+                // somma is a static field that Delete resets before a new run. It feeds t_r.
                 somma +=spessori[a];
                 sum_altezze +=altezze[a];
                 h = h + (spessori[a] / 1000) * (altezze[a]);
@@ -1464,8 +1465,8 @@ namespace SeismoTank
                 h_stab = "Tank is not stable and cannot be sef-anchored.";
             }
 
-            // EC8_Ovrturn is only appended to here and is not emptied by Delete, so each run adds
-            // four more entries after those of earlier runs.
+            // EC8_Ovrturn is appended to here and emptied by Delete, so each run leaves its own
+            // four entries.
             EC8_Ovrturn.Add(Convert.ToString(h_overturn_force / 1000));
             EC8_Ovrturn.Add(Convert.ToString(h_L_overturn_stab / 1000));
             EC8_Ovrturn.Add(Convert.ToString(h_ratio_stab));

@@ -87,7 +87,7 @@ namespace SeismoTank
 
         /// <summary>
         /// This zeroes the pressure arrays and clears the result lists. pc relies on it, because
-        /// the convective loop adds into pc. somma and idx are not reset here.
+        /// the convective loop adds into pc. somma is reset here too; idx is not.
         /// </summary>
         public static void Delete()
         {
@@ -129,6 +129,7 @@ namespace SeismoTank
             NZSEE_moment_prime.Clear();
             NZSEE_wave.Clear();
             NZSEE_Ovrturn.Clear();
+            somma = 0;
 
         }
 
