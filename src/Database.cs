@@ -17,7 +17,7 @@ namespace SeismoTank
         public static List<double[]> Parameters()
         {
             string path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "NTC18_grid.csv");
-            return File.ReadAllLines(path).Skip(1).Where(line => line.Trim() != "")
+            return File.ReadAllLines(path).Skip(1)
                 .Select(line => line.Split(',').Select(cell => double.Parse(cell, CultureInfo.InvariantCulture)).ToArray())
                 .ToList();
         }

@@ -75,7 +75,6 @@ namespace LiveCharts.Wpf
 
         protected override void OnRender(DrawingContext dc)
         {
-            dc.DrawRectangle(Brushes.Transparent, null, new Rect(0, 0, ActualWidth, ActualHeight));
             if (Series == null || Series.Count == 0)
                 return;
 
