@@ -185,8 +185,8 @@ namespace SeismoTank
 
             // !fattori di sostituzione
             double Cw = (double)0.09375 + (double)0.2039 * (H / Dmedio) - (double)0.1034 * Math.Pow((H / Dmedio), 2) - (double)0.1253 * Math.Pow((H / Dmedio), 3) + (double)0.1267 * Math.Pow((H / Dmedio), 4) - (double)0.03186 * Math.Pow((H / Dmedio), 5);
-            // Ci scales Cw by √(tw / 10R), with tw and R both in metres.
-            double Ci = Cw * Math.Pow((tw / ((double)10 * R)), 0.5);
+            // Ci scales Cw by √(tw / 10R), with tw in mm and R in metres.
+            double Ci = Cw * Math.Pow((tw * 1000 / ((double)10 * R)), 0.5);
             double gammac = (double)rhow * g;     //KN/m3
             double gammal = (double)rhol * g;   //KN/m3
 
@@ -201,7 +201,7 @@ namespace SeismoTank
             double wc = (2 * Math.PI) * Math.Pow(((double)Dmedio / ((double)3.68 * g * Math.Tanh(3.68 * H / Dmedio))), 0.5);
             // wv is likewise the vertical period in seconds. It is the value passed as a period to
             // the spectrum calls below.
-            double wv = (2 * Math.PI) * Math.Pow(((double)gammal * Dmedio * Math.Pow(H, 2) / ((double)2 * g * (double)tw * (double)es)), 0.5);
+            double wv = (2 * Math.PI) * Math.Pow(((double)gammal * Dmedio * Math.Pow(H, 2) / ((double)2 * g * (double)tw * 1000 * (double)es)), 0.5);
             Console.WriteLine(" Cw " + Cw + " CI " + Ci + "gammac" + gammac+" gamma_l "+gammal + " wi " + wi);
             Console.WriteLine(" "+csi+" " + csiw + " " + wc+ "  " + wv);
 

@@ -88,6 +88,23 @@ namespace SeismoTank.Tests
             Assert.Equal(expected, Guideline_API650.API650_periods[0], 6);
         }
 
+        [Fact]
+        public void Aci350PeriodsTakeTheWallThicknessInMillimetres()
+        {
+            Run.Analysis(Run.Tank("ACI350"));
+
+            // Cw at H/D = 0.5; Ci = Cw √(t/10R) with t in mm; ω = Ci/H √(1000 E/ρ), E in MPa, ρ in t/m³
+            double x = 0.5;
+            double Cw = 0.09375 + 0.2039 * x - 0.1034 * x * x - 0.1253 * Math.Pow(x, 3) + 0.1267 * Math.Pow(x, 4) - 0.03186 * Math.Pow(x, 5);
+            double Ci = Cw * Math.Sqrt(20 / (10.0 * 15));
+            double impulsive = 2 * Math.PI / (Ci / 15 * Math.Sqrt(1000 * 210000 / 7.86));
+            // 2π √(γl D H² / (2 g t E)), γl in kN/m³
+            double vertical = 2 * Math.PI * Math.Sqrt(9.81 * 30 * 15 * 15 / (2 * 9.81 * 20 * 210000));
+            List<double> periods = Guideline_ACI350.ACI350_periods;
+            Assert.Equal(impulsive, periods[0], 6);
+            Assert.Equal(vertical, periods[2], 6);
+        }
+
         [Theory]
         [InlineData("EC8", 5, 15, 20, "Rigid")]
         [InlineData("EC8", 15, 10, 10, "Flexible")]
