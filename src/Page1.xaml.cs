@@ -397,11 +397,8 @@ namespace SeismoTank
         private void NewButtonClick(object sender, RoutedEventArgs e)
         {
 
-            // Navigation shows a Page0 instance that differs from the one filled in below, so
-            // these default texts do not reach the displayed page.
-            App.ParentWindowRef.Parent.Navigate(new Page0());
-
             Page0 page0 = new Page0();
+            App.ParentWindowRef.Parent.Navigate(page0);
 
 
 
