@@ -200,9 +200,9 @@ namespace SeismoTank
 
             }
 
-            // Entry n-1-k holds the shell mass of courses 0..k, so the array is filled from the
-            // end. Example with course masses w0, w1, w2: W_cum[2]=w0, W_cum[1]=w0+w1,
-            // W_cum[0]=w0+w1+w2.
+            // Entry k holds the shell mass of course k and the courses above it, so the array is
+            // filled from the top course down. Example with course masses w0, w1, w2 (w0 at the
+            // base): W_cum[2]=w2, W_cum[1]=w1+w2, W_cum[0]=w0+w1+w2.
             for (int panel_idx = 0; panel_idx < numeropannelli; panel_idx++)
             {
                 int rev_idx = numeropannelli - panel_idx - 1;
@@ -211,14 +211,14 @@ namespace SeismoTank
 
                     // 2πR·height·thickness(mm)/1000 is the course shell volume. Multiplied by rhow
                     // it gives the course mass.
-                    W_cum[rev_idx] = 2.0 * Math.PI * R * rhow * altezze[panel_idx] * spessori[panel_idx] / 1000;
+                    W_cum[rev_idx] = 2.0 * Math.PI * R * rhow * altezze[rev_idx] * spessori[rev_idx] / 1000;
 
 
                 }
                 else
                 {
 
-                    W_cum[rev_idx] = W_cum[rev_idx + 1] + 2.0 * Math.PI * R * rhow * altezze[panel_idx] * spessori[panel_idx] / 1000;
+                    W_cum[rev_idx] = W_cum[rev_idx + 1] + 2.0 * Math.PI * R * rhow * altezze[rev_idx] * spessori[rev_idx] / 1000;
 
                 }
 
@@ -529,7 +529,11 @@ namespace SeismoTank
 
                     else
                     {
-                        if (lbd_theta <= lbd_thetap)
+                        if (lbd_theta <= lbd_theta0)
+                        {
+                            qsi_theta = 1;
+                        }
+                        else if (lbd_theta <= lbd_thetap)
                         {
                             qsi_theta = 1 - beta * Math.Pow((lbd_theta - lbd_theta0) / (lbd_thetap - lbd_theta0), eta);
 

@@ -55,9 +55,7 @@ namespace SeismoTank
             }
             else if (Gv.STInput.Guideline == "ACI350")
             {
-                // The count comes from the NZSEE list while values come from ACI350, so the ACI350
-                // list needs at least that many entries.
-                for (int i = 0; i < Guideline_NZSEE.Hz_p.Count; i++)
+                for (int i = 0; i < Guideline_ACI350.Hz_p.Count; i++)
                 {
                     Action.Add(Guideline_ACI350.M_p[Guideline_ACI350.M_p.Count() - 1 - i]);
                 }

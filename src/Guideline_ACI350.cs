@@ -36,19 +36,19 @@ namespace SeismoTank
         /// </summary>
         public static void Delete()
         {
-            // Arrays are zeroed in place and keep their length of 101. pif and pinertia are not
-            // reset here.
+            // Arrays are zeroed in place and keep their length of 101.
             for (int i = 0; i < z_ad.Length; i++)
             {
                 z_ad[i]=0;
                 ph[i]=0;
                 pc[i]=0;
                 pir[i]=0;
+                pif[i]=0;
+                pinertia[i]=0;
                 pvr[i]=0;
                 pvf[i]=0;
                 pt[i]=0;
             }
-            // ACI350_heights is not cleared here, unlike the other lists.
             ACI350_hdngs_periods.Clear();
             ACI350_hdngs_masses.Clear();
             ACI350_hdngs_heights.Clear();
@@ -62,6 +62,7 @@ namespace SeismoTank
             Hz_p.Clear();
             ACI350_periods.Clear();
             ACI350_masses.Clear();
+            ACI350_heights.Clear();
             ACI350_heights_prime.Clear();
             ACI350_shear.Clear();
             ACI350_moment.Clear();
@@ -321,9 +322,9 @@ namespace SeismoTank
 
             Console.WriteLine("WL"+Wl+"Ww" + Ww);//!--->Masse ci
 
-            // Impulsive and convective shares of the fluid weight depend only on D/H through
-            // 3.68·H/D.
-            double Wi = ((double)1 - ((Math.Cosh(3.68 * H / Dmedio) - 1) / (3.68 * H / Dmedio * Math.Sinh(3.68 * H / Dmedio)))) * Wl;
+            // Impulsive and convective shares of the fluid weight depend only on D/H, through
+            // 0.866·D/H and 3.68·H/D.
+            double Wi = Math.Tanh(0.866 * Dmedio / H) / (0.866 * Dmedio / H) * Wl;
             double Wc = (double)0.23 * ((double)Dmedio / H) * Math.Tanh(3.68 * H / Dmedio) * Wl;
             Console.WriteLine("Wi" + Wi + "Wc" + Wc);
 
@@ -507,8 +508,8 @@ namespace SeismoTank
             // The resisting fluid weight at the base is the smaller of the plate-yield bound and
             // the fluid-column bound.
             double wcrit=Min(99 * tbott * Sqrt(Syb * H * gamma_eff), 201.1 * H * 2 * R * gamma_eff);
-            // This is the impulsive base moment, not the SRSS total.
-            double aa = m[0];
+            // This is the SRSS overturning moment.
+            double aa = m[2];
             // The overturning ratio is the moment over D² times the reduced shell load plus the
             // resisting fluid weight.
             double Ovtn = (aa * 1000) / (Pow(2*R, 2) * (pglobale * (1 - 0.4 * nuovoSDS) + wcrit));

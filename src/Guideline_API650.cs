@@ -131,6 +131,7 @@ namespace SeismoTank
 
             API650_periods.Clear();
             API650_masses.Clear();
+            API650_heights.Clear();
             API650_heights_prime.Clear();
             API650_shear.Clear();
             API650_moment.Clear();
@@ -613,15 +614,16 @@ namespace SeismoTank
 
                for(int w=0; w<i; w=w+1)
                {
-                   for(int d1 = 0; d1<i; d1++)
+                   for(int d1 = 0; d1<numeropannelli-i; d1++)
                     {
                       yn1=yn1+h[d1];
 
                     }
 
-               // yn2 is H minus the summed height of the first i panels. Each of the last i panel
-               // forces is multiplied by its mid-height c minus yn2 to give the moment.
-               yn2 = H-yn1;
+               // yn2 is the base of the last i panels, the summed height of the panels below
+               // them. Each of the last i panel forces is multiplied by its mid-height c minus yn2
+               // to give the moment.
+               yn2 = yn1;
                yn1=0;
                zh1 = zh1+a[numeropannelli-1-w]*(c[numeropannelli-1-w]-yn2);
                zh2 = zh2+b[numeropannelli-1-w]*(c[numeropannelli-1-w]-yn2);
@@ -824,9 +826,8 @@ namespace SeismoTank
             // t2 is the bottom plate's resisting weight: the smaller of the yield-based limit and
             // the 201.1 H D Ge cap.
             double t2 = Math.Min(99 * tb * Math.Sqrt(fby * H * E_git), 201.1 * H * Rt * E_git);
-            // Only the impulsive base moment (moment[0]) enters the anchorage ratio, not the SRSS
-            // value.
-            double Mwt = moment[0];
+            // The SRSS overturning moment (moment[2]) enters the anchorage ratio.
+            double Mwt = moment[2];
 
 
             double J = Mwt * 1000 / (Math.Pow(Rt, 2) * (t1 * (1 - 0.4 * Y_rs) + t2));

@@ -568,14 +568,14 @@ namespace SeismoTank
 
 				for (int j = 0; j < i; j++)
 				{
-					for (int k = 0; k < i; k++)
+					for (int k = 0; k < numeropannelli - i; k++)
 					{
-						// Hzp is the height of the first i panels, which gives the lever arm
-						// reference Lc = H − Hzp. Lc does not depend on j.
+						// Hzp is the height of the panels below the top i panels, which gives the
+						// lever arm reference Lc, their base. Lc does not depend on j.
 						Hzp = Hzp + h[k];
 					}
 
-					Lc = H - Hzp;
+					Lc = Hzp;
 					Hzp = 0;
 
 
@@ -799,8 +799,8 @@ namespace SeismoTank
 			// The resisting term is the smaller of the bottom-plate expression and the
 			// liquid-weight cap. Both are scaled by ps, which the vertical ordinate reduces.
 			double Mprev = Math.Min((99 * tb * Math.Sqrt(Fy * H * ps)), (201.1 * H * (R * 2) * ps));
-			// Only the impulsive moment Msi is taken for the check, not the combined value.
-			double Momw = moment[0];
+			// The SRSS overturning moment Ms is taken for the check.
+			double Momw = moment[2];
 
 			// Overturning ratio. The limits at 0.785 and 1.54 decide between no uplift, uplift
 			// that is still stable, and not stable. The last branch is reached only when fo is

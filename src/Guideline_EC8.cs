@@ -558,11 +558,12 @@ namespace SeismoTank
                 {
                     double a1 = (z_ad[z]) * mi;
                     // a1_a = mu_n / (H/R) is the Bessel argument mu_n*R/H. For a squat tank and
-                    // large n it grows large, and I0 and I1 can overflow to infinity.
+                    // large n it grows large, so I0 and I1 are taken scaled by exp(-a1_a), which
+                    // cancels in their ratio and keeps them finite.
                     double a1_a = mi / H_R;
                     double e = -1;
-                    double I_vvc = MathNet.Numerics.SpecialFunctions.BesselI1(a1_a);
-                    double I_vvh = MathNet.Numerics.SpecialFunctions.BesselI0(a1_a);
+                    double I_vvc = MathNet.Numerics.SpecialFunctions.BesselIScaled(1, a1_a);
+                    double I_vvh = MathNet.Numerics.SpecialFunctions.BesselIScaled(0, a1_a);
                     
 
                     agv[z] = agv[z] + 2 * (Math.Pow(e, n1) / Math.Pow(mi, 2)) * I_vvc / (I_vvh - I_vvc / a1_a) * coss[z];
@@ -659,8 +660,8 @@ namespace SeismoTank
             {
                 double mi_1 = (2 * n1 + 1) * (Math.PI / 2);
                 double mi_2 = mi_1 / H_R;
-                double I_vvc = MathNet.Numerics.SpecialFunctions.BesselI1(mi_2);
-                double I_vvh_EN = MathNet.Numerics.SpecialFunctions.BesselI0(mi_2) - MathNet.Numerics.SpecialFunctions.BesselI1(mi_2) / (mi_2);
+                double I_vvc = MathNet.Numerics.SpecialFunctions.BesselIScaled(1, mi_2);
+                double I_vvh_EN = MathNet.Numerics.SpecialFunctions.BesselIScaled(0, mi_2) - MathNet.Numerics.SpecialFunctions.BesselIScaled(1, mi_2) / (mi_2);
                 double c_n = Math.Pow(-1, n1) * I_vvc / (Math.Pow(mi_1, 2) * I_vvh_EN);
 
                 for (int z = 0; z < z_ad.Length; z++)
@@ -806,10 +807,10 @@ namespace SeismoTank
 
                 double mi_2 = mi_1 / H_R;
 
-                double I_vvc = MathNet.Numerics.SpecialFunctions.BesselI1(mi_2);
-                double I_vvh_EN = MathNet.Numerics.SpecialFunctions.BesselI0(mi_2) - MathNet.Numerics.SpecialFunctions.BesselI1(mi_2)/ (mi_2);
+                double I_vvc = MathNet.Numerics.SpecialFunctions.BesselIScaled(1, mi_2);
+                double I_vvh_EN = MathNet.Numerics.SpecialFunctions.BesselIScaled(0, mi_2) - MathNet.Numerics.SpecialFunctions.BesselIScaled(1, mi_2)/ (mi_2);
 
-                double I_vvh_prime = MathNet.Numerics.SpecialFunctions.BesselI0(mi_2) - 2* MathNet.Numerics.SpecialFunctions.BesselI1(mi_2)/ (mi_2);
+                double I_vvh_prime = MathNet.Numerics.SpecialFunctions.BesselIScaled(0, mi_2) - 2* MathNet.Numerics.SpecialFunctions.BesselIScaled(1, mi_2)/ (mi_2);
 
                 for (int z = 0; z < z_ad.Length; z++)
                 {
@@ -856,7 +857,7 @@ namespace SeismoTank
             for (int terms = 0; terms < 101; terms++)
             {
                 double mi_bessel_0 = (2 * terms + 1) * (Math.PI / 2);
-                mi_b_c = mi_b_c + ((2 * _m1 * H_R * MathNet.Numerics.SpecialFunctions.BesselI1(mi_bessel_0 / H_R)) / (Math.Pow(mi_bessel_0, 3) * (MathNet.Numerics.SpecialFunctions.BesselI0(mi_bessel_0 / H_R) - MathNet.Numerics.SpecialFunctions.BesselI1(mi_bessel_0 / H_R) / (mi_bessel_0 / H_R))));
+                mi_b_c = mi_b_c + ((2 * _m1 * H_R * MathNet.Numerics.SpecialFunctions.BesselIScaled(1, mi_bessel_0 / H_R)) / (Math.Pow(mi_bessel_0, 3) * (MathNet.Numerics.SpecialFunctions.BesselIScaled(0, mi_bessel_0 / H_R) - MathNet.Numerics.SpecialFunctions.BesselIScaled(1, mi_bessel_0 / H_R) / (mi_bessel_0 / H_R))));
 
             }
             // Rigid impulsive mass is the full series minus the flexible impulsive mass. For rigid
@@ -869,9 +870,9 @@ namespace SeismoTank
             for (int terms_c = 0; terms_c < 101; terms_c++)
             {
                 double mi_bessel_0_c = (2 * terms_c + 1) * (Math.PI / 2);
-                sum_mi_b_c = sum_mi_b_c + (MathNet.Numerics.SpecialFunctions.BesselI1(mi_bessel_0_c / H_R) / (Math.Pow(mi_bessel_0_c, 4) * (MathNet.Numerics.SpecialFunctions.BesselI0(mi_bessel_0_c / H_R) - MathNet.Numerics.SpecialFunctions.BesselI1(mi_bessel_0_c / H_R) / (mi_bessel_0_c / H_R))) * (mi_bessel_0_c + 2 * Math.Pow(-1, terms_c + 1)));
-                mi_b_c_c = mi_b_c_c + (Math.Pow(-1, terms_c) * MathNet.Numerics.SpecialFunctions.BesselI1(mi_bessel_0_c / H_R) / (Math.Pow(mi_bessel_0_c, 4) * (MathNet.Numerics.SpecialFunctions.BesselI0(mi_bessel_0_c / H_R) - MathNet.Numerics.SpecialFunctions.BesselI1(mi_bessel_0_c / H_R) / (mi_bessel_0_c / H_R))) * ((mi_bessel_0_c * Math.Pow(-1, terms_c)) - 1));
-                mi_b_c_c_c = mi_b_c_c_c + (MathNet.Numerics.SpecialFunctions.BesselI1(mi_bessel_0_c / H_R) / (Math.Pow(mi_bessel_0_c, 3) * (MathNet.Numerics.SpecialFunctions.BesselI0(mi_bessel_0_c / H_R) - MathNet.Numerics.SpecialFunctions.BesselI1(mi_bessel_0_c / H_R) / (mi_bessel_0_c / H_R))));
+                sum_mi_b_c = sum_mi_b_c + (MathNet.Numerics.SpecialFunctions.BesselIScaled(1, mi_bessel_0_c / H_R) / (Math.Pow(mi_bessel_0_c, 4) * (MathNet.Numerics.SpecialFunctions.BesselIScaled(0, mi_bessel_0_c / H_R) - MathNet.Numerics.SpecialFunctions.BesselIScaled(1, mi_bessel_0_c / H_R) / (mi_bessel_0_c / H_R))) * (mi_bessel_0_c + 2 * Math.Pow(-1, terms_c + 1)));
+                mi_b_c_c = mi_b_c_c + (Math.Pow(-1, terms_c) * MathNet.Numerics.SpecialFunctions.BesselIScaled(1, mi_bessel_0_c / H_R) / (Math.Pow(mi_bessel_0_c, 4) * (MathNet.Numerics.SpecialFunctions.BesselIScaled(0, mi_bessel_0_c / H_R) - MathNet.Numerics.SpecialFunctions.BesselIScaled(1, mi_bessel_0_c / H_R) / (mi_bessel_0_c / H_R))) * ((mi_bessel_0_c * Math.Pow(-1, terms_c)) - 1));
+                mi_b_c_c_c = mi_b_c_c_c + (MathNet.Numerics.SpecialFunctions.BesselIScaled(1, mi_bessel_0_c / H_R) / (Math.Pow(mi_bessel_0_c, 3) * (MathNet.Numerics.SpecialFunctions.BesselIScaled(0, mi_bessel_0_c / H_R) - MathNet.Numerics.SpecialFunctions.BesselIScaled(1, mi_bessel_0_c / H_R) / (mi_bessel_0_c / H_R))));
 
             }
             /*Height of rigid impulsive mass including base pressure*/
@@ -1126,13 +1127,13 @@ namespace SeismoTank
                 /* Start Calculation of the moment*/
                 for (int z1 = 0; z1 < numpan; z1++)
                 {
-                    for (int z = 0; z < numpan; z++)
+                    for (int z = 0; z < numeropannelli - numpan; z++)
                     {
                         sum_z = sum_z + altezze[z];
                     }
-                    // sh_x3 is H minus the heights of the lowest numpan courses. Each lever arm is
-                    // a course mid-height minus this level.
-                    sh_x3 = H - sum_z;
+                    // sh_x3 is the base of the top numpan courses, the heights of the courses
+                    // below them. Each lever arm is a course mid-height minus this level.
+                    sh_x3 = sum_z;
                     sum_z = 0;
                     // The moment loops over the top numpan courses by index from the end of F_p
                     // and h_p. This assumes numeropannelli equals the number of entries in

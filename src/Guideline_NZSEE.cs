@@ -275,11 +275,10 @@ namespace SeismoTank
 
                     }
 
-                    // idx is set only when hr equals a tabulated aspect ratio exactly. For any
-                    // other hr it keeps whatever value the static field already held.
+                    // idx is the row of Hr_mod, the tabulated aspect ratio taken for hr.
                     for (int i = 0; i < Hr_2P.Length; i++)
                     {
-                        if (Hr_2P[i] == hr)
+                        if (Hr_2P[i] == Hr_mod)
                         {
                             double n_aspectratio = Hr_2P[i];
                             idx = Array.IndexOf(Hr_2P, n_aspectratio);
@@ -652,8 +651,10 @@ namespace SeismoTank
                     double z = z_ad[i] * mc;
                     double Bc = mc / hr;
                     double h = -1;
-                    double I1 = MathNet.Numerics.SpecialFunctions.BesselI1(Bc);
-                    double I0 = MathNet.Numerics.SpecialFunctions.BesselI0(Bc);
+                    // I0 and I1 are scaled by exp(-Bc), which cancels in their ratio and keeps a
+                    // squat tank's terms finite.
+                    double I1 = MathNet.Numerics.SpecialFunctions.BesselIScaled(1, Bc);
+                    double I0 = MathNet.Numerics.SpecialFunctions.BesselIScaled(0, Bc);
                         pvir[i] = pvir[i] + 2 * (Math.Pow(h, k) / Math.Pow(mc, 2))
                             * I1 / (I0 - I1 / Bc) * fr[i];
                 }
@@ -794,10 +795,10 @@ namespace SeismoTank
                 double m1 = (2 * dd + 1) * Math.PI / 2;
 
                 double zz = m1 / hr;
-                double I1z = MathNet.Numerics.SpecialFunctions.BesselI1(zz);
+                double I1z = MathNet.Numerics.SpecialFunctions.BesselIScaled(1, zz);
             
-                double In0 = MathNet.Numerics.SpecialFunctions.BesselI0(zz) - MathNet.Numerics.
-                    SpecialFunctions.BesselI1(zz)/zz;
+                double In0 = MathNet.Numerics.SpecialFunctions.BesselIScaled(0, zz) - MathNet.Numerics.
+                    SpecialFunctions.BesselIScaled(1, zz)/zz;
                 // ccn alternates sign with dd. In0 is I0 − I1/z, the same denominator as in the
                 // rigid series.
                 double ccn = Math.Pow(-1.0, (double)dd) * I1z / (Math.Pow(m1, 2.0) * In0);
@@ -938,13 +939,13 @@ namespace SeismoTank
             {
                 double m2 = (2 * jj + 1) * Math.PI / 2;
                 double ccx = m2 / hr;
-                double cna = MathNet.Numerics.SpecialFunctions.BesselI1(ccx);
-                double cn1 = MathNet.Numerics.SpecialFunctions.BesselI0(ccx) - MathNet.Numerics.
-                    SpecialFunctions.BesselI1(ccx) / ccx;
+                double cna = MathNet.Numerics.SpecialFunctions.BesselIScaled(1, ccx);
+                double cn1 = MathNet.Numerics.SpecialFunctions.BesselIScaled(0, ccx) - MathNet.Numerics.
+                    SpecialFunctions.BesselIScaled(1, ccx) / ccx;
                 
                 
-                double cn2 = MathNet.Numerics.SpecialFunctions.BesselI0(ccx) - MathNet.Numerics.
-                    SpecialFunctions.BesselI1(ccx) * 2 / ccx;
+                double cn2 = MathNet.Numerics.SpecialFunctions.BesselIScaled(0, ccx) - MathNet.Numerics.
+                    SpecialFunctions.BesselIScaled(1, ccx) * 2 / ccx;
                 double SumR;
 
                 for (int i = 0; i < z_ad.Length; i++)
@@ -999,7 +1000,7 @@ namespace SeismoTank
                    double cxa = (2 * kk + 1) * Math.PI / 2;
 
                     // This is the rigid impulsive mass series over 101 terms.
-                    i1 = i1 + 2 * mi_c * (hr) * MathNet.Numerics.SpecialFunctions.BesselI1(cxa / hr) / (Math.Pow(cxa, 3) * (MathNet.Numerics.SpecialFunctions.BesselI0(cxa / hr) - MathNet.Numerics.SpecialFunctions.BesselI1(cxa / hr) / (cxa / hr)));
+                    i1 = i1 + 2 * mi_c * (hr) * MathNet.Numerics.SpecialFunctions.BesselIScaled(1, cxa / hr) / (Math.Pow(cxa, 3) * (MathNet.Numerics.SpecialFunctions.BesselIScaled(0, cxa / hr) - MathNet.Numerics.SpecialFunctions.BesselIScaled(1, cxa / hr) / (cxa / hr)));
                 }
                 
                 // Subtracting the flexible mass leaves the rigid share. For rigid tanks eff_mass
@@ -1014,12 +1015,12 @@ namespace SeismoTank
                 {
                     double cxa = (2 * kk + 1) * Math.PI / 2;
 
-                    i2 = i2 + MathNet.Numerics.SpecialFunctions.BesselI1(cxa/hr) / (Math.Pow(cxa, 4) * (MathNet.Numerics.SpecialFunctions.BesselI0(cxa / hr) - 
-                    MathNet.Numerics.SpecialFunctions.BesselI1(cxa / hr) / (cxa / hr))) * (cxa + 2 * Math.Pow(-1, kk + 1));
-                    i21 = i21 + Math.Pow(-1, kk) * MathNet.Numerics.SpecialFunctions.BesselI1(cxa / hr) / (Math.Pow(cxa, 4) * (MathNet.Numerics.SpecialFunctions.BesselI0(cxa / hr) -
-                        MathNet.Numerics.SpecialFunctions.BesselI1(cxa / hr) / (cxa / hr))) * (cxa * Math.Pow(-1, kk) - 1);
-                    i22 = i22 + MathNet.Numerics.SpecialFunctions.BesselI1(cxa / hr) / (Math.Pow(cxa, 3) *
-                    (MathNet.Numerics.SpecialFunctions.BesselI0(cxa / hr) -MathNet.Numerics.SpecialFunctions.BesselI1(cxa / hr) / (cxa / hr)));
+                    i2 = i2 + MathNet.Numerics.SpecialFunctions.BesselIScaled(1, cxa/hr) / (Math.Pow(cxa, 4) * (MathNet.Numerics.SpecialFunctions.BesselIScaled(0, cxa / hr) - 
+                    MathNet.Numerics.SpecialFunctions.BesselIScaled(1, cxa / hr) / (cxa / hr))) * (cxa + 2 * Math.Pow(-1, kk + 1));
+                    i21 = i21 + Math.Pow(-1, kk) * MathNet.Numerics.SpecialFunctions.BesselIScaled(1, cxa / hr) / (Math.Pow(cxa, 4) * (MathNet.Numerics.SpecialFunctions.BesselIScaled(0, cxa / hr) -
+                        MathNet.Numerics.SpecialFunctions.BesselIScaled(1, cxa / hr) / (cxa / hr))) * (cxa * Math.Pow(-1, kk) - 1);
+                    i22 = i22 + MathNet.Numerics.SpecialFunctions.BesselIScaled(1, cxa / hr) / (Math.Pow(cxa, 3) *
+                    (MathNet.Numerics.SpecialFunctions.BesselIScaled(0, cxa / hr) -MathNet.Numerics.SpecialFunctions.BesselIScaled(1, cxa / hr) / (cxa / hr)));
                 }
 
                 // h_con_p1 is the height used for moments that include base pressure (the primed
@@ -1290,15 +1291,15 @@ namespace SeismoTank
                     ct = 0;
 
                     // The moment is each of those panel forces times its lever arm, measured from
-                    // the mid-height to a cut at H minus the first i panel heights.
+                    // the mid-height to a cut at the base of those i panels.
                     for (int ii = 0; ii < i; ii++)
                     {
-                        for (int z = 0; z < i; z++)
+                        for (int z = 0; z < numeropannelli - i; z++)
                         {
                             Acxl1 += altezze[z];
                         }
 
-                        Acxl11 = H - Acxl1;
+                        Acxl11 = Acxl1;
                         Acxl1 = 0;
                         ct += F_p[numeropannelli - 1 - ii] * (Q[numeropannelli - 1 - ii] - Acxl11);
                     }

@@ -37,10 +37,10 @@ namespace SeismoTank
                 for (int i = 0; i < HRValuesx.Length; i++)
                 {
                     // Takes the first tabulated ratio not below HR, a step lookup with no
-                    // interpolation. Example: HR 1.2 selects the 1.5 row, giving bound 250.
+                    // interpolation. Example: HR 1.2 selects the 1.5 row, giving bound 800.
                     if (HRValuesx[i] >= HR)
                     {
-                        RtBound = RRtValues[i];
+                        RtBound = HRValuesy[i];
                         break;
                     }
                 }

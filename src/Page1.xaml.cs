@@ -98,8 +98,9 @@ namespace SeismoTank
                         // ES PRESSURES
                         writer.WriteLine("----PRESSURES----");
                         DataTable PressuresTab = new DataTable();
-                        // Every section is read back from its on-screen grid, so a grid that was
-                        // never loaded exports as empty.
+                        // Every section is read back from its grid. The pressures grid fills with
+                        // the page's first tab; each other grid is filled from the results just
+                        // before it is read, so a tab that was never opened exports in full.
                         PressuresTab = DefPanel.DataGridtoDataTable1(datagrid1);
                         object[,] vect_Pressures = DefPanel.CreateArrayFromDataTable(PressuresTab);
                         kload = vect_Pressures.GetLength(0);
@@ -127,6 +128,7 @@ namespace SeismoTank
                     // PERIODS
                     writer.WriteLine("----PERIODS----");
                     DataTable PeriodsTab = new DataTable();
+                    Periods_Loaded(null, null);
                     PeriodsTab = DefPanel.DataGridtoDataTable1(Periods);
                     object[,] vect_Periods = DefPanel.CreateArrayFromDataTable(PeriodsTab);
                     kload = vect_Periods.GetLength(0);
@@ -150,6 +152,7 @@ namespace SeismoTank
                     // MASSES
                     writer.WriteLine("----MASSES----");
                     DataTable MassTab = new DataTable();
+                    Masses_Loaded(null, null);
                     MassTab = DefPanel.DataGridtoDataTable1(Masses);
                     object[,] vect_Mass = DefPanel.CreateArrayFromDataTable(MassTab);
                     kload = vect_Mass.GetLength(0);
@@ -173,6 +176,7 @@ namespace SeismoTank
                     // HEIGHTS
                     writer.WriteLine("----HEIGHTS----");
                     DataTable HeigthsTab = new DataTable();
+                    Heighs_Loaded(null, null);
                     HeigthsTab = DefPanel.DataGridtoDataTable1(Heighs);
                     object[,] vect_Heights = DefPanel.CreateArrayFromDataTable(HeigthsTab);
                     kload = vect_Heights.GetLength(0);
@@ -196,6 +200,7 @@ namespace SeismoTank
                     DataTable HeigthsTab2 = new DataTable();
                     // The second heights grid is written under the same HEIGHTS heading without
                     // its own title.
+                    Heights2_Loaded(null, null);
                     HeigthsTab2 = DefPanel.DataGridtoDataTable1(Heights2);
                     object[,] vect_Heights2 = DefPanel.CreateArrayFromDataTable(HeigthsTab2);
                     kload = vect_Heights2.GetLength(0);
@@ -219,6 +224,7 @@ namespace SeismoTank
                     // BASE SHEARS
                     writer.WriteLine("----BASE SHEARS----");
                     DataTable BaseShearsTab = new DataTable();
+                    BaseShears_Loaded(null, null);
                     BaseShearsTab = DefPanel.DataGridtoDataTable1(BaseShears);
                     object[,] vect_BaseShears = DefPanel.CreateArrayFromDataTable(BaseShearsTab);
                     kload = vect_BaseShears.GetLength(0);
@@ -242,6 +248,7 @@ namespace SeismoTank
                     // BASE MOMENTS
                     writer.WriteLine("----BASE MOMENTS----");
                     DataTable AboveMomentsTab = new DataTable();
+                    Abovebasemoment_Loaded(null, null);
                     AboveMomentsTab = DefPanel.DataGridtoDataTable1(Abovebasemoment);
                     object[,] vect_AboveMom = DefPanel.CreateArrayFromDataTable(AboveMomentsTab);
                     kload = vect_AboveMom.GetLength(0);
@@ -264,6 +271,7 @@ namespace SeismoTank
 
                     DataTable BelowMomentsTab = new DataTable();
                     // Below-base moments follow above-base moments under one BASE MOMENTS heading.
+                    Belowbasemoments_Loaded(null, null);
                     BelowMomentsTab = DefPanel.DataGridtoDataTable1(belowbasemoments);
                     object[,] vect_BelowMom = DefPanel.CreateArrayFromDataTable(BelowMomentsTab);
                     kload = vect_BelowMom.GetLength(0);
@@ -295,6 +303,7 @@ namespace SeismoTank
                     {
                         writer.WriteLine("----PANELS SHEARS AND MOMENTS----");
                         DataTable SheJMomTab = new DataTable();
+                        PanelSandM_Loaded(null, null);
                         SheJMomTab = DefPanel.DataGridtoDataTable1(PanelSandM);
                         object[,] vect_ShesMom = DefPanel.CreateArrayFromDataTable(SheJMomTab);
                         kload = vect_ShesMom.GetLength(0);
@@ -318,6 +327,7 @@ namespace SeismoTank
                     // WAVE
                     writer.WriteLine("----WAVE----");
                     DataTable WaveTab = new DataTable();
+                    Wave_Loaded(null, null);
                     WaveTab = DefPanel.DataGridtoDataTable1(Wave);
                     object[,] vect_Wave = DefPanel.CreateArrayFromDataTable(WaveTab);
                     kload = vect_Wave.GetLength(0);
@@ -344,6 +354,7 @@ namespace SeismoTank
                     {
                         writer.WriteLine("----OVERTURNING----");
                         DataTable OverTab = new DataTable();
+                        Overturning_Loaded(null, null);
                         OverTab = DefPanel.DataGridtoDataTable1(Overturning);
                         object[,] vect_Over = DefPanel.CreateArrayFromDataTable(OverTab);
                         kload = vect_Over.GetLength(0);
@@ -369,6 +380,7 @@ namespace SeismoTank
                     {
                         writer.WriteLine("----BUCKLING RESULTS----");
                         DataTable BuckTab = new DataTable();
+                        PanelBuck_Loaded(null, null);
                         BuckTab = DefPanel.DataGridtoDataTable1(PanelBuck);
                         object[,] vect_Buck = DefPanel.CreateArrayFromDataTable(BuckTab);
                         kload = vect_Buck.GetLength(0);

@@ -375,7 +375,8 @@ namespace SeismoTank
             double[] cosin = new double[z_ad.Length];
             // SumCi is a 51-term series with arg = (2i+1)·π/2. Each term carries (−1)^i / arg²
             // times I1/(I0 − I1/x) of x = arg/hi_mod, times cos(arg·z). All 51 terms go into every
-            // level j.
+            // level j. I0 and I1 here and below are scaled by exp(−x), which cancels in each
+            // ratio and keeps them finite for a shallow fill.
             for (int i = 0; i < z_ad.Length; i++)
             {
                 double arg = (2 * i + 1) * Math.PI / 2;
@@ -390,8 +391,8 @@ namespace SeismoTank
                     double arg2 = z_ad[j] * arg;
                     double arg3 = arg / hi_mod;
                     double arg4 = -1;
-                    double inum = SpecialFunctions.BesselI1(arg3);
-                    double iden = SpecialFunctions.BesselI0(arg3);
+                    double inum = SpecialFunctions.BesselIScaled(1, arg3);
+                    double iden = SpecialFunctions.BesselIScaled(0, arg3);
                     SumCi[j] = SumCi[j] + 2 * (Math.Pow(arg4, i) / Math.Pow(arg, 2)) * inum / (iden - inum / arg3) * cosin[j];
                 }
 
@@ -485,7 +486,7 @@ namespace SeismoTank
                 // Rigid impulsive mass series: M times the sum of 2·hi_mod·I1(x) / (arg³·(I0(x) −
                 // I1(x)/x)) with x = arg/hi_mod, over the same 51 terms as the pressure series.
                 // Mturncr is 0, so the subtraction below leaves it unchanged.
-                SumCnc += 2 * M * hi_mod * SpecialFunctions.BesselI1(arg / hi_mod) / (Math.Pow(arg, 3) * (SpecialFunctions.BesselI0(arg / hi_mod) - SpecialFunctions.BesselI1(arg / hi_mod) / (arg / hi_mod)));
+                SumCnc += 2 * M * hi_mod * SpecialFunctions.BesselIScaled(1, arg / hi_mod) / (Math.Pow(arg, 3) * (SpecialFunctions.BesselIScaled(0, arg / hi_mod) - SpecialFunctions.BesselIScaled(1, arg / hi_mod) / (arg / hi_mod)));
             }
 
             SumCnc = (SumCnc - Mturncr);
@@ -500,11 +501,11 @@ namespace SeismoTank
             {
                 double arg = (2 * j + 1) * Math.PI / 2;
 
-                SumSLcr += SpecialFunctions.BesselI1(arg / hi_mod) / (Math.Pow(arg, 4) * (SpecialFunctions.BesselI0(arg / hi_mod) - SpecialFunctions.BesselI1(arg / hi_mod) / (arg / hi_mod))) * (arg + 2 * Math.Pow(-1, j + 1));
+                SumSLcr += SpecialFunctions.BesselIScaled(1, arg / hi_mod) / (Math.Pow(arg, 4) * (SpecialFunctions.BesselIScaled(0, arg / hi_mod) - SpecialFunctions.BesselIScaled(1, arg / hi_mod) / (arg / hi_mod))) * (arg + 2 * Math.Pow(-1, j + 1));
 
-                SumOLcrinterA += Math.Pow(-1, j) * SpecialFunctions.BesselI1(arg / hi_mod) / (Math.Pow(arg, 4) * (SpecialFunctions.BesselI0(arg / hi_mod) - SpecialFunctions.BesselI1(arg / hi_mod) / (arg / hi_mod))) * (arg * Math.Pow(-1, j) - 1);
+                SumOLcrinterA += Math.Pow(-1, j) * SpecialFunctions.BesselIScaled(1, arg / hi_mod) / (Math.Pow(arg, 4) * (SpecialFunctions.BesselIScaled(0, arg / hi_mod) - SpecialFunctions.BesselIScaled(1, arg / hi_mod) / (arg / hi_mod))) * (arg * Math.Pow(-1, j) - 1);
 
-                SumDLcr += SpecialFunctions.BesselI1(arg / hi_mod) / (Math.Pow(arg, 3) * (SpecialFunctions.BesselI0(arg / hi_mod) - SpecialFunctions.BesselI1(arg / hi_mod) / (arg / hi_mod)));
+                SumDLcr += SpecialFunctions.BesselIScaled(1, arg / hi_mod) / (Math.Pow(arg, 3) * (SpecialFunctions.BesselIScaled(0, arg / hi_mod) - SpecialFunctions.BesselIScaled(1, arg / hi_mod) / (arg / hi_mod)));
             }
 
             // Hi_prime is the impulsive height including base pressure, and Hi is the height from
@@ -627,19 +628,19 @@ namespace SeismoTank
                 for (int j = 0; j < z_ad.Length; j++)
                 {
 
-                    // The convective pressure shape is 2·cosh(λ·z)/(λ²·cosh(λ·H/somma_t)). pc is
-                    // added to for each of the three modes and is never cleared in this method, so
-                    // it must start at zero; Delete zeros it.
-                    double pc0 = 2 * Math.Cosh(t_theta[k] * z_ad[j]) / (t_theta[k] * t_theta[k] * Math.Cosh(t_theta[k] * H / somma_t));
+                    // The convective pressure shape is 2·cosh(λ·z/H)/(λ²·cosh(λ)), z measured over
+                    // the liquid depth H. pc is added to for each of the three modes and is never
+                    // cleared in this method, so it must start at zero; Delete zeros it.
+                    double pc0 = 2 * Math.Cosh(t_theta[k] * z_ad[j]) / (t_theta[k] * t_theta[k] * Math.Cosh(t_theta[k]));
                     pc[j] += pc0 * rhol * R_t * Pa;
 
 
                 }
 
-                // Convective mass of mode n is M·2·tanh(λ·h)/(λ·h·(λ²−1)) with h = H/R_t. For λ =
-                // π/2 and h = 0.8, tanh(1.257) ≈ 0.850, the denominator is 1.257·1.467 ≈ 1.844,
-                // and the mass is about 0.92·M.
-                double m_cn = M * 2 * Math.Tanh(t_theta[k] * hi_mod) / (t_theta[k] * hi_mod * (Math.Pow(t_theta[k], 2) - 1));
+                // Convective mass of mode n is M·2·tanh(λ·h)/(λ·h·λ²) with h = H/R_t. For λ = π/2
+                // and h = 0.8, tanh(1.257) ≈ 0.850, the denominator is 1.257·2.467 ≈ 3.101, and
+                // the mass is about 0.55·M.
+                double m_cn = M * 2 * Math.Tanh(t_theta[k] * hi_mod) / (t_theta[k] * hi_mod * Math.Pow(t_theta[k], 2));
                 mass_cn.Add(m_cn);
                 Qcn.Add(m_cn * Pa);
 
@@ -777,12 +778,13 @@ namespace SeismoTank
 
                 for (int c = 0; c < nn; c++)
                 {
-                    for (int cM = 0; cM < nn; cM++)
+                    // Per is the base of the top nn panels: the heights of the panels below them.
+                    for (int cM = 0; cM < numeropannelli - nn; cM++)
                     {
                         FpC += acc[cM];
                     }
 
-                    Per = H - FpC;
+                    Per = FpC;
 
                     FpC = 0;
 
@@ -1074,8 +1076,8 @@ namespace SeismoTank
             string YtypUNz = "";
 
             // An overturning ratio up to 0.785 means no uplift. Up to 1.54 the tank uplifts but is
-            // stable. Above 1.54 it is unstable. Each call appends four strings, and Delete does
-            // not clear EC8_Ovrturn.
+            // stable. Above 1.54 it is unstable. Each call appends four strings, and Delete
+            // clears EC8_Ovrturn.
             if (OTM_ratio <= 0.785)
             {
                 YtypUNz = "No calculated uplift. The tank is self-anchored.";
@@ -1332,7 +1334,7 @@ namespace SeismoTank
 
         /// <summary>
         /// Zeros the profile arrays in place, including z_ad, and clears the result lists so the
-        /// next Rect starts from empty tables. EC8_heights and EC8_Ovrturn are not cleared here.
+        /// next Rect starts from empty tables. EC8_heights is not cleared here: each Rect replaces it.
         /// </summary>
         public static void Delete()
         {
@@ -1370,7 +1372,7 @@ namespace SeismoTank
             EC8_moment.Clear();
             EC8_moment_prime.Clear();
             EC8_wave.Clear();
-
+            EC8_Ovrturn.Clear();
 
 
         }

@@ -32,7 +32,7 @@ namespace SeismoTank
                 // coefficient remains. The final *100 converts the ratio to percent.
                 if (H / R <= 1)
                 {
-                    damp = 0.7925916165976389 * Math.Pow(vc / Math.Pow(Math.Pow(R, 3) * 9.81, 0.5), 0.5) * (1 + 0.318 / Math.Sinh(1.8412 * (H / R)) * (1 + (1 - H / R / Math.Cosh(1.8412 * (H / R))))) * 100;
+                    damp = 0.7925916165976389 * Math.Pow(vc / Math.Pow(Math.Pow(R, 3) * 9.81, 0.5), 0.5) * (1 + 0.318 / Math.Sinh(1.8412 * (H / R)) * (1 + (1 - H / R) / Math.Cosh(1.8412 * (H / R)))) * 100;
                 }
 
                 else
@@ -155,7 +155,8 @@ namespace SeismoTank
     public static class Ec8_Spectra
     {
         /// <summary>
-        /// Uses the shared static fields as scratch storage and resets them to 0 afterwards. Calls
+        /// Uses the shared static fields as scratch storage and resets them afterwards, to 0 and Sv
+        /// to the 1 that EC8_spectra_function reads. Calls
         /// must not run concurrently. An unrecognised soil letter leaves S and every corner period
         /// at 0. Sa keeps its previous value if demand_type matches neither option.
         /// </summary>
@@ -170,7 +171,7 @@ namespace SeismoTank
             Te = 0;
             Tf = 0;
             agv = 0;
-            Sv = 0;
+            Sv = 1;
             Sah = 0;
             Sav = 0;
 
@@ -279,8 +280,8 @@ namespace SeismoTank
                     double Tbv = 0.05;
                     double Tcv = 0.15;
                     double Tdv = 1;
-                    // This local Sv hides the static field of the same name, so the reset at the
-                    // end clears the field, not this value.
+                    // This local Sv hides the static field of the same name, which the resets keep
+                    // at 1.
                     double Sv = 1;
 
                     if (T <= Tbv)
@@ -447,7 +448,7 @@ namespace SeismoTank
             Te = 0;
             Tf = 0;
             agv = 0;
-            Sv = 0;
+            Sv = 1;
             Sah = 0;
             Sav = 0;
 
@@ -786,25 +787,25 @@ namespace SeismoTank
 
                 for (int i = 0; i < Tst.Length; i++)
                 {
-                    if (Sav[i] <= Tbv)
+                    if (Tst[i] <= Tbv)
                     {
-                        Sa[i] = (agv * Sv) * (1 + (Sav[i] / Tbv) * (eta * 2.50 / q - 1));
+                        Sa[i] = (agv * Sv) * (1 + (Tst[i] / Tbv) * (eta * 2.50 / q - 1));
                     }
 
-                    else if ((Sav[i] > Tbv) && (Sav[i] <= Tcv))
+                    else if ((Tst[i] > Tbv) && (Tst[i] <= Tcv))
                     {
                         Sa[i] = (agv * Sv) * eta * 2.50 / q;
 
                     }
 
-                    else if ((Sav[i] > Tcv) && (Sav[i] <= Tdv))
+                    else if ((Tst[i] > Tcv) && (Tst[i] <= Tdv))
                     {
-                        Sa[i] = (agv * Sv) * eta * 2.50 / q * Tcv / Sav[i];
+                        Sa[i] = (agv * Sv) * eta * 2.50 / q * Tcv / Tst[i];
                     }
 
-                    else if (Sav[i] > Tdv)
+                    else if (Tst[i] > Tdv)
                     {
-                        Sa[i] = (agv * eta * 2.50 / q) * Tcv * Tdv / Math.Pow(Sav[i], 2);
+                        Sa[i] = (agv * eta * 2.50 / q) * Tcv * Tdv / Math.Pow(Tst[i], 2);
 
                     }
                 }
@@ -928,9 +929,9 @@ namespace SeismoTank
                         double dlo = lo - Long;
                         double dla = la - Lat;
                         double d = Math.Pow(dlo, 2) + Math.Pow(dla, 2);
-                        // If the site lies exactly on a grid node, d is 0 and mult becomes
-                        // Infinity. The weighted sums then become Infinity or NaN.
-                        double mult = 1 / d;
+                        // A site exactly on a grid node has d = 0; the floor on d gives that node
+                        // all the weight.
+                        double mult = 1 / Math.Max(d, 1e-12);
                         // Each return period occupies three consecutive columns from column 3 (ag,
                         // F0, TcStar). startCol advances by 3 per period, so the column order must
                         // match the order of Rettur.
@@ -1188,7 +1189,7 @@ namespace SeismoTank
             {
                 if (T >= 0 && T < TB) //branch between 0 and TB
                 {
-                    Sa = ag * S * qq * Sv * (T / TB + 1 / (qq * F0) * (1 - T / TB));
+                    Sa = ag * S * qq * Sv * (T / TB + 1 / (qq * Sv) * (1 - T / TB));
                 }
                 else if (T >= TB && T < TC) //the plateau
                 {
