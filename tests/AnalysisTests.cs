@@ -52,8 +52,65 @@ namespace SeismoTank.Tests
             {
                 Assert.Equal(g * 15, ((double[])Run.Field(guideline, "ph"))[0], 6);
             }
+            // The impulsive and the (first listed) convective share never exceed the fluid
+            var headings = (List<string>)Run.Field(guideline, "hdngs_masses");
+            var masses = (List<double>)Run.Field(guideline, "masses");
+            Func<string, double> share = part => masses[headings.FindIndex(h => h.Contains(part))];
+            Assert.True(share("mpulsive") + share("onvective") <= fluid, share("mpulsive") + " + " + share("onvective") + " <= " + fluid);
             Assert.Equal(4, ((IList)Run.Field(guideline, "Ovrturn")).Count);
             Assert.Equal(3, BucklingVerification.status_all.Count);
+        }
+
+        [Theory]
+        [InlineData("EC8")]
+        [InlineData("NZSEE")]
+        [InlineData("API650")]
+        [InlineData("AWWAB")]
+        public void PanelMomentsTakeTheCutBelowTheUpperPanels(string guideline)
+        {
+            Input input = Run.Tank(guideline);
+            input.TankGeom.Panels.height = new List<double> { 7, 5, 3 };
+            Run.Analysis(input);
+
+            // The top panel alone acts at its own mid-height, 1.5 m above its base
+            string code = guideline.StartsWith("AWWA") ? "AWWA" : guideline;
+            var V_p = (List<double>)Run.Field(code, "V_p");
+            var M_p = (List<double>)Run.Field(code, "M_p");
+            Assert.Equal(V_p[0] * 1.5, M_p[0], 6);
+        }
+
+        [Theory]
+        [InlineData("ACI350")]
+        [InlineData("API650")]
+        [InlineData("AWWAB")]
+        public void OverturningRatioTakesTheSrssMoment(string guideline)
+        {
+            Run.Analysis(Run.Tank(guideline));
+
+            // M / (D² (w (1 − 0.4 Sv) + wL)), with w and wL as listed in kN/m
+            var overturning = (List<string>)Run.Field(guideline, "Ovrturn");
+            double Sv = (double)Run.Field(guideline, "Savr");
+            double M = ((List<double>)Run.Field(guideline, "moment"))[2];
+            double expected = M / (30 * 30 * (double.Parse(overturning[0]) * (1 - 0.4 * Sv) + double.Parse(overturning[1])));
+            Assert.Equal(expected, double.Parse(overturning[2]), 6);
+        }
+
+        [Theory]
+        [InlineData("EC8")]
+        [InlineData("NZSEE")]
+        public void SquatTankKeepsItsResultsFinite(string guideline)
+        {
+            // H/R 0.27: the Bessel arguments of the impulsive series reach about 1200
+            Input input = Run.Tank(guideline);
+            input.TankGeom.Height = 4;
+            input.TankGeom.Panels.height = new List<double> { 2, 1, 1 };
+            Run.Analysis(input);
+
+            foreach (string values in new[] { "masses", "shear", "moment" })
+            {
+                Assert.All((List<double>)Run.Field(guideline, values), x => Assert.False(double.IsNaN(x) || double.IsInfinity(x), values));
+            }
+            Assert.All((double[])Run.Field(guideline, "pir"), x => Assert.False(double.IsNaN(x)));
         }
 
         [Fact]
@@ -136,6 +193,9 @@ namespace SeismoTank.Tests
                 Assert.Equal(2 * damping[method + 1.0], damping[method + 4.0], 9);
             }
             Assert.NotEqual(damping["Miles (1956)1"], damping["Stephens et al. (1962)1"]);
+            // H = R: the depth term of Mikishev and Dorozhkin is 1 + 0.318 / sinh(1.8412) (1 + 0)
+            double deep = 0.7925916165976389 * Math.Sqrt(1e-6 / Math.Sqrt(Math.Pow(15, 3) * 9.81)) * 100;
+            Assert.Equal(deep * (1 + 0.318 / Math.Sinh(1.8412)), damping["Mikishev and Dorozhkin (1961)1"], 9);
         }
 
         [Fact]
@@ -148,6 +208,22 @@ namespace SeismoTank.Tests
 
             // The flexible impulsive pressure adds to the shear and moment on each course
             Assert.True(flexible > rigid, flexible + " > " + rigid);
+        }
+
+        [Fact]
+        public void BucklingWeighsTheShellAboveEachCourse()
+        {
+            // At the zero period no result of the top course depends on the courses below it
+            Input input = Run.Tank("EC8");
+            input.ImpPeriod = "Zero period";
+            Run.Analysis(input);
+            double even = BucklingVerification.ratioA_all[0];
+            input = Run.Tank("EC8");
+            input.ImpPeriod = "Zero period";
+            input.TankGeom.Panels.thickness = new List<double> { 40, 20, 20 };
+            Run.Analysis(input);
+
+            Assert.Equal(even, BucklingVerification.ratioA_all[0], 9);
         }
 
         private static List<string> Results(string guideline)
