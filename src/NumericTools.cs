@@ -14,7 +14,6 @@ namespace SeismoTank
             string RF = "Rigid";
 
             // Values from Table 8 of NZSEE notes (seismic design of storage tanks), originaly from california.
-            double[] RRtValues = new double[] { 100, 125, 150, 250, 400, 600, 600, 1000, 1500, 2000 };
             double[,] HRValues = new double[,] { { 0.5, 1000}, {0.75,1000}, {1,800}, {1.5,800}, {2,800}, {2.5,600}, {3,400}, {4,250}, {5,150}, {6,125} };
             double[] HRValuesx = new double[(HRValues.GetLength(0))];
             double[] HRValuesy = new double[(HRValues.GetLength(0))];
