@@ -189,7 +189,7 @@ namespace SeismoTank
 
             for (int i = 0; i < spessori.Length; i++)
             {
-                mw = mw + 2 * 3.141592653589793 * R * spessori[i]/1000 * altezze[i] * rhow;
+                mw = mw + 2 * Math.PI * R * spessori[i]/1000 * altezze[i] * rhow;
             }
 
 
@@ -402,7 +402,7 @@ namespace SeismoTank
             // divided by 1000.
             double qi = 785.4*mr*Math.Pow(Rt,2)*H/1000;
             // The wall mass uses the mean thickness t_m, and the roof mass qc is added to it.
-            double qv = rhow*t_m*2*3.141592653589793*R*H+qc;
+            double qv = rhow*t_m*2*Math.PI*R*H+qc;
 
             double vc=0;
             double xi=0;
@@ -817,7 +817,7 @@ namespace SeismoTank
 
             // t1 is the wall and roof weight per unit length of circumference, scaled by 1000. It
             // is divided by 1000 again when stored in API650_Ovrturn.
-            double t1 = (mw + qc) * g / (3.141592653589793 * Rt) * 1000;
+            double t1 = (mw + qc) * g / (Math.PI * Rt) * 1000;
             double Y_rs = Savr;
             // The liquid's effective density is reduced by 40 % of the vertical ordinate Savr.
             double E_git = rhol * (1 - 0.4 * Y_rs);

@@ -405,10 +405,10 @@ namespace SeismoTank
             double R_thickness = f1_3the / 1000;
 
             /*Parameters to calculate Ac0*/
-            double w_c = 2 * Math.PI / (3.141592653589793 * Math.Pow(R_thickness * E / (rhol * H), 0.5) / (R * (0.157 * Math.Pow(H_R, 2) + H_R + 1.49)));
-            double I_vc = MathNet.Numerics.SpecialFunctions.BesselI1((3.141592653589793) / (2 * H_R));
-            double I_vh = MathNet.Numerics.SpecialFunctions.BesselI0((3.141592653589793) / (2 * H_R));
-            double w_v = 1 / (Math.Pow(4 * R, -1) * (Math.Pow((2 * E * I_vc * R_thickness) / (3.141592653589793 * rhol * H * (1 - Math.Pow(v, 2)) * I_vh), 0.5)));
+            double w_c = 2 * Math.PI / (Math.PI * Math.Pow(R_thickness * E / (rhol * H), 0.5) / (R * (0.157 * Math.Pow(H_R, 2) + H_R + 1.49)));
+            double I_vc = MathNet.Numerics.SpecialFunctions.BesselI1((Math.PI) / (2 * H_R));
+            double I_vh = MathNet.Numerics.SpecialFunctions.BesselI0((Math.PI) / (2 * H_R));
+            double w_v = 1 / (Math.Pow(4 * R, -1) * (Math.Pow((2 * E * I_vc * R_thickness) / (Math.PI * rhol * H * (1 - Math.Pow(v, 2)) * I_vh), 0.5)));
             
             
             Console.WriteLine("tr "+Ti1+" T1 "+Tf+" Tf "+w_c+" Tvr "+Ti2+" Tvf "+w_v);
@@ -963,7 +963,7 @@ namespace SeismoTank
             {
                 // Sloshing period of mode n: Tn = 2*pi / sqrt(g * lambda_n * tanh(lambda_n * H/R)
                 // / R). For example, R = 10, H/R = 1 and lambda = 1.8412 give about 4.8 s.
-                double eaw = ((3.141592653589793 * 2) / Math.Pow(g * mi_mexican * Math.Tanh(mi_mexican * H_R) / R, 0.5));
+                double eaw = ((Math.PI * 2) / Math.Pow(g * mi_mexican * Math.Tanh(mi_mexican * H_R) / R, 0.5));
                 plm_n2.Add(eaw);
                 // hx_3_x_f and M_x3f carry over from the previous mode if seismic_input matches no
                 // branch. After the loop, "Sacn" prints only the last mode's value.
@@ -1416,7 +1416,7 @@ namespace SeismoTank
 
 
             double g_P_overturn = Gv.STInput.TankMatPr.RoofMass;
-            double h_overturn_force = ((H_total + g_P_overturn)*g / (3.141592653589793 * R * 2))*1000;
+            double h_overturn_force = ((H_total + g_P_overturn)*g / (Math.PI * R * 2))*1000;
             double h_Prho_overturn = rhol;
 
             // Uplift check: the vertical spectral ordinate scales both the shell weight and the

@@ -145,7 +145,7 @@ namespace SeismoTank
     /// Holds ten columns, C1 to C10. Each constructor fills only the leading columns it takes, so a
     /// row built from six values keeps C7 to C10 null until they are set.
     /// </summary>
-    public class SevenColumn_grid : INotifyPropertyChanged
+    public class TenColumn_grid : INotifyPropertyChanged
     {
         public event PropertyChangedEventHandler PropertyChanged;
         private string p;
@@ -162,9 +162,9 @@ namespace SeismoTank
         /// <summary>
         /// All ten columns start null.
         /// </summary>
-        public SevenColumn_grid()
+        public TenColumn_grid()
         { }
-        public SevenColumn_grid(string p1, string p2, string p3, string p4, string p5, string p6)
+        public TenColumn_grid(string p1, string p2, string p3, string p4, string p5, string p6)
         {
             p = p1;
             pp = p2;
@@ -173,7 +173,7 @@ namespace SeismoTank
             p_5 = p5;
             p_6 = p6;
         }
-        public SevenColumn_grid(string p1, string p2, string p3, string p4, string p5, string p6, string p7)
+        public TenColumn_grid(string p1, string p2, string p3, string p4, string p5, string p6, string p7)
         {
             p = p1;
             pp = p2;
@@ -183,7 +183,7 @@ namespace SeismoTank
             p_6 = p6;
             p_7 = p7;
         }
-        public SevenColumn_grid(string p1, string p2, string p3, string p4, string p5, string p6, string p7, string p8)
+        public TenColumn_grid(string p1, string p2, string p3, string p4, string p5, string p6, string p7, string p8)
         {
             p = p1;
             pp = p2;
@@ -197,7 +197,7 @@ namespace SeismoTank
         /// <summary>
         /// Fills all ten columns. The shorter overloads leave the trailing columns null.
         /// </summary>
-        public SevenColumn_grid(string p1, string p2, string p3, string p4, string p5, string p6, string p7, string p8, string p9, string p10)
+        public TenColumn_grid(string p1, string p2, string p3, string p4, string p5, string p6, string p7, string p8, string p9, string p10)
         {
             p = p1;
             pp = p2;

@@ -1046,7 +1046,7 @@ namespace SeismoTank
                         for (int i = 0; i < Guideline_EC8.ph.Length; i++)
                         {
                             // Rigid tanks fill 7 columns (C1 to C7) and leave the eighth unused.
-                            datagrid1.Items.Add(new SevenColumn_grid(Math.Round(Guideline_EC8.z_ad[i], Var.currentSpinnerdigits).ToString(), Math.Round(Guideline_EC8.pir[i], Var.currentSpinnerdigits).ToString(), Math.Round(Guideline_EC8.pc[i], Var.currentSpinnerdigits).ToString(), Math.Round(Guideline_EC8.pvr[i], Var.currentSpinnerdigits).ToString(), Math.Round(Guideline_EC8.ph[i], Var.currentSpinnerdigits).ToString(), Math.Round(Guideline_EC8.pinertia[i], Var.currentSpinnerdigits).ToString(), Math.Round(Guideline_EC8.pt[i], Var.currentSpinnerdigits).ToString()));
+                            datagrid1.Items.Add(new TenColumn_grid(Math.Round(Guideline_EC8.z_ad[i], Var.currentSpinnerdigits).ToString(), Math.Round(Guideline_EC8.pir[i], Var.currentSpinnerdigits).ToString(), Math.Round(Guideline_EC8.pc[i], Var.currentSpinnerdigits).ToString(), Math.Round(Guideline_EC8.pvr[i], Var.currentSpinnerdigits).ToString(), Math.Round(Guideline_EC8.ph[i], Var.currentSpinnerdigits).ToString(), Math.Round(Guideline_EC8.pinertia[i], Var.currentSpinnerdigits).ToString(), Math.Round(Guideline_EC8.pt[i], Var.currentSpinnerdigits).ToString()));
 
                         }
                     }
@@ -1104,7 +1104,7 @@ namespace SeismoTank
                         {
                             // The flexible layout passes 8 values in the order z/H, pir, pif, pc,
                             // pvr, pvf, ph, pt, matching the C1 to C8 headers above.
-                            datagrid1.Items.Add(new SevenColumn_grid(Math.Round(Guideline_EC8.z_ad[i], Var.currentSpinnerdigits).ToString(), Math.Round(Guideline_EC8.pir[i], Var.currentSpinnerdigits).ToString(), Math.Round(Guideline_EC8.pif[i], Var.currentSpinnerdigits).ToString(), Math.Round(Guideline_EC8.pc[i], Var.currentSpinnerdigits).ToString(), Math.Round(Guideline_EC8.pvr[i], Var.currentSpinnerdigits).ToString(), Math.Round(Guideline_EC8.pvf[i], Var.currentSpinnerdigits).ToString(), Math.Round(Guideline_EC8.ph[i], Var.currentSpinnerdigits).ToString(), Math.Round(Guideline_EC8.pt[i], Var.currentSpinnerdigits).ToString()));
+                            datagrid1.Items.Add(new TenColumn_grid(Math.Round(Guideline_EC8.z_ad[i], Var.currentSpinnerdigits).ToString(), Math.Round(Guideline_EC8.pir[i], Var.currentSpinnerdigits).ToString(), Math.Round(Guideline_EC8.pif[i], Var.currentSpinnerdigits).ToString(), Math.Round(Guideline_EC8.pc[i], Var.currentSpinnerdigits).ToString(), Math.Round(Guideline_EC8.pvr[i], Var.currentSpinnerdigits).ToString(), Math.Round(Guideline_EC8.pvf[i], Var.currentSpinnerdigits).ToString(), Math.Round(Guideline_EC8.ph[i], Var.currentSpinnerdigits).ToString(), Math.Round(Guideline_EC8.pt[i], Var.currentSpinnerdigits).ToString()));
 
                         }
                     }
@@ -1158,7 +1158,7 @@ namespace SeismoTank
 
                         for (int i = 0; i < Guideline_NZSEE.ph.Length; i++)
                         {
-                            datagrid1.Items.Add(new SevenColumn_grid(Math.Round(Guideline_NZSEE.z_ad[i], Var.currentSpinnerdigits).ToString(), Math.Round(Guideline_NZSEE.pir[i], Var.currentSpinnerdigits).ToString(), Math.Round(Guideline_NZSEE.pc[i], Var.currentSpinnerdigits).ToString(), Math.Round(Guideline_NZSEE.pvr[i], Var.currentSpinnerdigits).ToString(), Math.Round(Guideline_NZSEE.ph[i], Var.currentSpinnerdigits).ToString(), Math.Round(Guideline_NZSEE.pinertia[i], Var.currentSpinnerdigits).ToString(), Math.Round(Guideline_NZSEE.pt[i], Var.currentSpinnerdigits).ToString()));
+                            datagrid1.Items.Add(new TenColumn_grid(Math.Round(Guideline_NZSEE.z_ad[i], Var.currentSpinnerdigits).ToString(), Math.Round(Guideline_NZSEE.pir[i], Var.currentSpinnerdigits).ToString(), Math.Round(Guideline_NZSEE.pc[i], Var.currentSpinnerdigits).ToString(), Math.Round(Guideline_NZSEE.pvr[i], Var.currentSpinnerdigits).ToString(), Math.Round(Guideline_NZSEE.ph[i], Var.currentSpinnerdigits).ToString(), Math.Round(Guideline_NZSEE.pinertia[i], Var.currentSpinnerdigits).ToString(), Math.Round(Guideline_NZSEE.pt[i], Var.currentSpinnerdigits).ToString()));
 
                         }
                     }
@@ -1214,7 +1214,7 @@ namespace SeismoTank
 
                         for (int i = 0; i < Guideline_NZSEE.ph.Length; i++)
                         {
-                            datagrid1.Items.Add(new SevenColumn_grid(Math.Round(Guideline_NZSEE.z_ad[i], Var.currentSpinnerdigits).ToString(), Math.Round(Guideline_NZSEE.pir[i], Var.currentSpinnerdigits).ToString(), Math.Round(Guideline_NZSEE.pif[i], Var.currentSpinnerdigits).ToString(), Math.Round(Guideline_NZSEE.pc[i], Var.currentSpinnerdigits).ToString(), Math.Round(Guideline_NZSEE.pvr[i], Var.currentSpinnerdigits).ToString(), Math.Round(Guideline_NZSEE.pvf[i], Var.currentSpinnerdigits).ToString(), Math.Round(Guideline_NZSEE.ph[i], Var.currentSpinnerdigits).ToString(), Math.Round(Guideline_NZSEE.pt[i], Var.currentSpinnerdigits).ToString()));
+                            datagrid1.Items.Add(new TenColumn_grid(Math.Round(Guideline_NZSEE.z_ad[i], Var.currentSpinnerdigits).ToString(), Math.Round(Guideline_NZSEE.pir[i], Var.currentSpinnerdigits).ToString(), Math.Round(Guideline_NZSEE.pif[i], Var.currentSpinnerdigits).ToString(), Math.Round(Guideline_NZSEE.pc[i], Var.currentSpinnerdigits).ToString(), Math.Round(Guideline_NZSEE.pvr[i], Var.currentSpinnerdigits).ToString(), Math.Round(Guideline_NZSEE.pvf[i], Var.currentSpinnerdigits).ToString(), Math.Round(Guideline_NZSEE.ph[i], Var.currentSpinnerdigits).ToString(), Math.Round(Guideline_NZSEE.pt[i], Var.currentSpinnerdigits).ToString()));
 
                         }
                     }
@@ -1267,7 +1267,7 @@ namespace SeismoTank
                         for (int i = 0; i < Guideline_API650.ph.Length; i++)
                         {
                             // API650 and AWWA pass 6 values, so only C1 to C6 are bound.
-                            datagrid1.Items.Add(new SevenColumn_grid(Math.Round(Guideline_API650.z_ad[i], Var.currentSpinnerdigits).ToString(), Math.Round(Guideline_API650.pir[i], Var.currentSpinnerdigits).ToString(), Math.Round(Guideline_API650.pc[i], Var.currentSpinnerdigits).ToString(), Math.Round(Guideline_API650.pvr[i], Var.currentSpinnerdigits).ToString(), Math.Round(Guideline_API650.ph[i], Var.currentSpinnerdigits).ToString(), Math.Round(Guideline_API650.pt[i], Var.currentSpinnerdigits).ToString()));
+                            datagrid1.Items.Add(new TenColumn_grid(Math.Round(Guideline_API650.z_ad[i], Var.currentSpinnerdigits).ToString(), Math.Round(Guideline_API650.pir[i], Var.currentSpinnerdigits).ToString(), Math.Round(Guideline_API650.pc[i], Var.currentSpinnerdigits).ToString(), Math.Round(Guideline_API650.pvr[i], Var.currentSpinnerdigits).ToString(), Math.Round(Guideline_API650.ph[i], Var.currentSpinnerdigits).ToString(), Math.Round(Guideline_API650.pt[i], Var.currentSpinnerdigits).ToString()));
 
                         }
                     }
@@ -1275,7 +1275,7 @@ namespace SeismoTank
                     {
                         for (int i = 0; i < Guideline_AWWA.ph.Length; i++)
                         {
-                            datagrid1.Items.Add(new SevenColumn_grid(Math.Round(Guideline_AWWA.z_ad[i], Var.currentSpinnerdigits).ToString(), Math.Round(Guideline_AWWA.pir[i], Var.currentSpinnerdigits).ToString(), Math.Round(Guideline_AWWA.pc[i], Var.currentSpinnerdigits).ToString(), Math.Round(Guideline_AWWA.pvr[i], Var.currentSpinnerdigits).ToString(), Math.Round(Guideline_AWWA.ph[i], Var.currentSpinnerdigits).ToString(), Math.Round(Guideline_AWWA.pt[i], Var.currentSpinnerdigits).ToString()));
+                            datagrid1.Items.Add(new TenColumn_grid(Math.Round(Guideline_AWWA.z_ad[i], Var.currentSpinnerdigits).ToString(), Math.Round(Guideline_AWWA.pir[i], Var.currentSpinnerdigits).ToString(), Math.Round(Guideline_AWWA.pc[i], Var.currentSpinnerdigits).ToString(), Math.Round(Guideline_AWWA.pvr[i], Var.currentSpinnerdigits).ToString(), Math.Round(Guideline_AWWA.ph[i], Var.currentSpinnerdigits).ToString(), Math.Round(Guideline_AWWA.pt[i], Var.currentSpinnerdigits).ToString()));
 
                         }
                     }
@@ -1660,14 +1660,14 @@ namespace SeismoTank
         }
 
         // Container of data from seven column grid
-        public static List<SevenColumn_grid> totalSandM { get; set; }
+        public static List<TenColumn_grid> totalSandM { get; set; }
 
         // Definition of panel shears and moments grid
         private void PanelSandM_Loaded(object sender, RoutedEventArgs e)
         {
             // ACI350 adds no panel rows, matching its collapsed panel tab and the export that
             // skips it.
-            totalSandM = new List<SevenColumn_grid>();
+            totalSandM = new List<TenColumn_grid>();
             if (Gv.STInput.Guideline == "EC8")
             {
                 for (int i = 0; i < Guideline_EC8.Hz_p.Count; i++)
@@ -1675,7 +1675,7 @@ namespace SeismoTank
                     // Shear and moment lists are read from the end (Count - 1 - i) while panel
                     // tables and Hz_p are read forward, so V_p and M_p are held in the reverse
                     // panel order; with 3 panels, row 0 takes V_p[2] and M_p[2].
-                    totalSandM.Add(new SevenColumn_grid(SeismoTank.Guideline_Definition.panelTable[i].ToString(), Math.Round(Guideline_Definition.heightpanelTable[i], Var.currentSpinnerdigits).ToString(), Math.Round(Guideline_Definition.thickpanelTable[i], Var.currentSpinnerdigits).ToString(), Math.Round(Guideline_EC8.Hz_p[i], Var.currentSpinnerdigits).ToString(), Math.Round(Guideline_EC8.V_p[Guideline_EC8.V_p.Count() - 1 - i], Var.currentSpinnerdigits).ToString(), Math.Round(Guideline_EC8.M_p[Guideline_EC8.M_p.Count() - 1 - i], Var.currentSpinnerdigits).ToString()));
+                    totalSandM.Add(new TenColumn_grid(SeismoTank.Guideline_Definition.panelTable[i].ToString(), Math.Round(Guideline_Definition.heightpanelTable[i], Var.currentSpinnerdigits).ToString(), Math.Round(Guideline_Definition.thickpanelTable[i], Var.currentSpinnerdigits).ToString(), Math.Round(Guideline_EC8.Hz_p[i], Var.currentSpinnerdigits).ToString(), Math.Round(Guideline_EC8.V_p[Guideline_EC8.V_p.Count() - 1 - i], Var.currentSpinnerdigits).ToString(), Math.Round(Guideline_EC8.M_p[Guideline_EC8.M_p.Count() - 1 - i], Var.currentSpinnerdigits).ToString()));
                 }
             }
             else if (Gv.STInput.Guideline == "NZSEE")
@@ -1684,7 +1684,7 @@ namespace SeismoTank
                 {
                     // Same reversed indexing as the EC8 branch; V_p and M_p must hold as many
                     // entries as Hz_p.
-                    totalSandM.Add(new SevenColumn_grid(SeismoTank.Guideline_Definition.panelTable[i].ToString(), Math.Round(Guideline_Definition.heightpanelTable[i], Var.currentSpinnerdigits).ToString(), Math.Round(Guideline_Definition.thickpanelTable[i], Var.currentSpinnerdigits).ToString(), Math.Round(Guideline_NZSEE.Hz_p[i], Var.currentSpinnerdigits).ToString(), Math.Round(Guideline_NZSEE.V_p[Guideline_NZSEE.V_p.Count() - 1 - i], Var.currentSpinnerdigits).ToString(), Math.Round(Guideline_NZSEE.M_p[Guideline_NZSEE.M_p.Count() - 1 - i], Var.currentSpinnerdigits).ToString()));
+                    totalSandM.Add(new TenColumn_grid(SeismoTank.Guideline_Definition.panelTable[i].ToString(), Math.Round(Guideline_Definition.heightpanelTable[i], Var.currentSpinnerdigits).ToString(), Math.Round(Guideline_Definition.thickpanelTable[i], Var.currentSpinnerdigits).ToString(), Math.Round(Guideline_NZSEE.Hz_p[i], Var.currentSpinnerdigits).ToString(), Math.Round(Guideline_NZSEE.V_p[Guideline_NZSEE.V_p.Count() - 1 - i], Var.currentSpinnerdigits).ToString(), Math.Round(Guideline_NZSEE.M_p[Guideline_NZSEE.M_p.Count() - 1 - i], Var.currentSpinnerdigits).ToString()));
                 }
             }
             else if (Gv.STInput.Guideline == "ACI350")
@@ -1698,7 +1698,7 @@ namespace SeismoTank
                 {
                     // V_p and M_p are read from the end to match the forward panel order of Hz_p
                     // and the panel tables.
-                    totalSandM.Add(new SevenColumn_grid(SeismoTank.Guideline_Definition.panelTable[i].ToString(), Math.Round(Guideline_Definition.heightpanelTable[i], Var.currentSpinnerdigits).ToString(), Math.Round(Guideline_Definition.thickpanelTable[i], Var.currentSpinnerdigits).ToString(), Math.Round(Guideline_API650.Hz_p[i], Var.currentSpinnerdigits).ToString(), Math.Round(Guideline_API650.V_p[Guideline_API650.V_p.Count() - 1 - i], Var.currentSpinnerdigits).ToString(), Math.Round(Guideline_API650.M_p[Guideline_API650.M_p.Count() - 1 - i], Var.currentSpinnerdigits).ToString()));
+                    totalSandM.Add(new TenColumn_grid(SeismoTank.Guideline_Definition.panelTable[i].ToString(), Math.Round(Guideline_Definition.heightpanelTable[i], Var.currentSpinnerdigits).ToString(), Math.Round(Guideline_Definition.thickpanelTable[i], Var.currentSpinnerdigits).ToString(), Math.Round(Guideline_API650.Hz_p[i], Var.currentSpinnerdigits).ToString(), Math.Round(Guideline_API650.V_p[Guideline_API650.V_p.Count() - 1 - i], Var.currentSpinnerdigits).ToString(), Math.Round(Guideline_API650.M_p[Guideline_API650.M_p.Count() - 1 - i], Var.currentSpinnerdigits).ToString()));
                 }
             }
             else if (Gv.STInput.Guideline == "AWWAW" || Gv.STInput.Guideline == "AWWAB")
@@ -1708,7 +1708,7 @@ namespace SeismoTank
                 {
                     // V_p and M_p are read from the end to match the forward panel order of Hz_p
                     // and the panel tables.
-                    totalSandM.Add(new SevenColumn_grid(SeismoTank.Guideline_Definition.panelTable[i].ToString(), Math.Round(Guideline_Definition.heightpanelTable[i], Var.currentSpinnerdigits).ToString(), Math.Round(Guideline_Definition.thickpanelTable[i], Var.currentSpinnerdigits).ToString(), Math.Round(Guideline_AWWA.Hz_p[i], Var.currentSpinnerdigits).ToString(), Math.Round(Guideline_AWWA.V_p[Guideline_AWWA.V_p.Count() - 1 - i], Var.currentSpinnerdigits).ToString(), Math.Round(Guideline_AWWA.M_p[Guideline_AWWA.M_p.Count() - 1 - i], Var.currentSpinnerdigits).ToString()));
+                    totalSandM.Add(new TenColumn_grid(SeismoTank.Guideline_Definition.panelTable[i].ToString(), Math.Round(Guideline_Definition.heightpanelTable[i], Var.currentSpinnerdigits).ToString(), Math.Round(Guideline_Definition.thickpanelTable[i], Var.currentSpinnerdigits).ToString(), Math.Round(Guideline_AWWA.Hz_p[i], Var.currentSpinnerdigits).ToString(), Math.Round(Guideline_AWWA.V_p[Guideline_AWWA.V_p.Count() - 1 - i], Var.currentSpinnerdigits).ToString(), Math.Round(Guideline_AWWA.M_p[Guideline_AWWA.M_p.Count() - 1 - i], Var.currentSpinnerdigits).ToString()));
                 }
             }
 
@@ -1820,13 +1820,13 @@ namespace SeismoTank
         }
 
         // Container for seven column grid
-        public static List<SevenColumn_grid> resultTable { get; set; }
+        public static List<TenColumn_grid> resultTable { get; set; }
 
         // Buckling grid
         private void PanelBuck_Loaded(object sender, RoutedEventArgs e)
         {
             // ACI350 and AWWA add no rows, so their buckling grid stays empty.
-            resultTable = new List<SevenColumn_grid>();
+            resultTable = new List<TenColumn_grid>();
             if (Gv.STInput.Guideline == "EC8")
             {
                // The row count follows ratioD_all, so panelTable, heightpanelTable,
@@ -1837,7 +1837,7 @@ namespace SeismoTank
                     // Each buckling ratio, sig_m_all and status_all entry is read reversed (Count
                     // - 1 - i) to line up with the forward panel tables; with 3 panels, row 0
                     // takes ratioA_all[2].
-                    resultTable.Add(new SevenColumn_grid(SeismoTank.Guideline_Definition.panelTable[i].ToString(), Math.Round(Guideline_Definition.heightpanelTable[i], Var.currentSpinnerdigits).ToString(), Math.Round(Guideline_Definition.thickpanelTable[i], Var.currentSpinnerdigits).ToString(), Math.Round(Guideline_EC8.Hz_p[i], Var.currentSpinnerdigits).ToString(), 
+                    resultTable.Add(new TenColumn_grid(SeismoTank.Guideline_Definition.panelTable[i].ToString(), Math.Round(Guideline_Definition.heightpanelTable[i], Var.currentSpinnerdigits).ToString(), Math.Round(Guideline_Definition.thickpanelTable[i], Var.currentSpinnerdigits).ToString(), Math.Round(Guideline_EC8.Hz_p[i], Var.currentSpinnerdigits).ToString(), 
                         Math.Round( BucklingVerification.ratioA_all[BucklingVerification.ratioA_all.Count()-1-i], Var.currentSpinnerdigits).ToString(), Math.Round(BucklingVerification.ratioB_all[BucklingVerification.ratioB_all.Count() - 1 - i], Var.currentSpinnerdigits).ToString(), Math.Round(BucklingVerification.ratioC_all[BucklingVerification.ratioC_all.Count() - 1 - i], Var.currentSpinnerdigits).ToString(), Math.Round(BucklingVerification.ratioD_all[BucklingVerification.ratioD_all.Count()-1-i], Var.currentSpinnerdigits).ToString(), Math.Round(BucklingVerification.sig_m_all[BucklingVerification.sig_m_all.Count() - 1 - i], Var.currentSpinnerdigits).ToString(), BucklingVerification.status_all[BucklingVerification.status_all.Count-1-i]));
 
                 }
@@ -1848,7 +1848,7 @@ namespace SeismoTank
                 {
                     // Same reversed indexing as the EC8 branch, so the NZSEE panel rows line up
                     // with the forward panel tables.
-                    resultTable.Add(new SevenColumn_grid(SeismoTank.Guideline_Definition.panelTable[i].ToString(), Math.Round(Guideline_Definition.heightpanelTable[i], Var.currentSpinnerdigits).ToString(), Math.Round(Guideline_Definition.thickpanelTable[i], Var.currentSpinnerdigits).ToString(), Math.Round(Guideline_NZSEE.Hz_p[i], Var.currentSpinnerdigits).ToString(),
+                    resultTable.Add(new TenColumn_grid(SeismoTank.Guideline_Definition.panelTable[i].ToString(), Math.Round(Guideline_Definition.heightpanelTable[i], Var.currentSpinnerdigits).ToString(), Math.Round(Guideline_Definition.thickpanelTable[i], Var.currentSpinnerdigits).ToString(), Math.Round(Guideline_NZSEE.Hz_p[i], Var.currentSpinnerdigits).ToString(),
                         Math.Round(BucklingVerification.ratioA_all[BucklingVerification.ratioA_all.Count() - 1 - i], Var.currentSpinnerdigits).ToString(), Math.Round(BucklingVerification.ratioB_all[BucklingVerification.ratioB_all.Count() - 1 - i], Var.currentSpinnerdigits).ToString(), Math.Round(BucklingVerification.ratioC_all[BucklingVerification.ratioC_all.Count() - 1 - i], Var.currentSpinnerdigits).ToString(), Math.Round(BucklingVerification.ratioD_all[BucklingVerification.ratioD_all.Count() - 1 - i], Var.currentSpinnerdigits).ToString(), Math.Round(BucklingVerification.sig_m_all[BucklingVerification.sig_m_all.Count() - 1 - i], Var.currentSpinnerdigits).ToString(), BucklingVerification.status_all[BucklingVerification.status_all.Count - 1 - i]));
 
                 }
