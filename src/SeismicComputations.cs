@@ -89,65 +89,65 @@ namespace SeismoTank
         /// </summary>
         public static double SDoF_TH(double[] t, double[] p, double T, double xi)
         {
-            double a = 0;
-            double d = 0;
-            double e = 1.0 / 2.0;
-            double i = 0.166666666667;
-            double[] n = new double[p.Length];
+            double u0 = 0;
+            double v0 = 0;
+            double gamma = 1.0 / 2.0;
+            double beta = 0.166666666667;
+            double[] abs_p = new double[p.Length];
             if (T == 0)
             {
-                for (int w = 0; w < p.Length; w++)
+                for (int k = 0; k < p.Length; k++)
                 {
-                    n[w] = Math.Abs(p[w]);
+                    abs_p[k] = Math.Abs(p[k]);
                 }
-                double v = n.Max();
-                return v;
+                double peak = abs_p.Max();
+                return peak;
             }
             else
             {
-                double ag = 2 * Math.PI / T;
-                double @as = t[1] - t[0];
+                double omega = 2 * Math.PI / T;
+                double step = t[1] - t[0];
                 // Effective stiffness of the incremental Newmark scheme, k + gamma/(beta*dt)*c +
                 // 1/(beta*dt^2), for unit mass.
-                double by = Math.Pow(ag, 2) + e / (i * @as) * 2 * xi * ag + 1 / (i * Math.Pow(@as, 2));
-                double cs = 1 / (i * @as) + e * 2 * xi * ag / (i);
-                double dc = 0.5 / (i) + @as * (0.5 * e / (i) - 1) * 2 * xi * ag;
-                double[] dg = new double[p.Length];
-                for (int @in = 0; @in < p.Length - 1; @in++)
+                double k_eff = Math.Pow(omega, 2) + gamma / (beta * step) * 2 * xi * omega + 1 / (beta * Math.Pow(step, 2));
+                double c_vel = 1 / (beta * step) + gamma * 2 * xi * omega / (beta);
+                double c_acc = 0.5 / (beta) + step * (0.5 * gamma / (beta) - 1) * 2 * xi * omega;
+                double[] dp = new double[p.Length];
+                for (int k = 0; k < p.Length - 1; k++)
                 {
                     // The last increment stays 0 and is never used; the loop below stops one step
                     // earlier.
-                    dg[@in] = p[@in + 1] - p[@in];
+                    dp[k] = p[k + 1] - p[k];
                 }
-                double[] @do = new double[t.Length];
-                double[] ds = new double[@do.Length];
-                double[] dt = new double[@do.Length];
-                @do[0] = a;
-                ds[0] = d;
+                double[] u = new double[t.Length];
+                double[] vel = new double[u.Length];
+                double[] acc = new double[u.Length];
+                u[0] = u0;
+                vel[0] = v0;
                 // The system starts at rest, so the initial relative acceleration equals minus the
                 // ground acceleration.
-                dt[0] = -p[0] - 2 * xi * ag * d - Math.Pow(ag, 2) * a;
-                for (int mr = 0; mr < t.Length - 1; mr++)
+                acc[0] = -p[0] - 2 * xi * omega * v0 - Math.Pow(omega, 2) * u0;
+                for (int k = 0; k < t.Length - 1; k++)
                 {
-                    double on = -dg[mr] + cs * ds[mr] + dc * dt[mr];
-                    double @or = on / by;
-                    double pc = e / (i * @as) * @or - e / (i) * ds[mr] + @as * (1 - 0.5 * e / (i)) * dt[mr];
-                    double ph = 1 / (i * Math.Pow(@as, 2)) * @or - 1 / (i * @as) * ds[mr] - 0.5 / (i) * dt[mr];
-                    @do[mr + 1] = @or + @do[mr];
-                    ds[mr + 1] = pc + ds[mr];
-                    dt[mr + 1] = ph + dt[mr];
+                    double dp_eff = -dp[k] + c_vel * vel[k] + c_acc * acc[k];
+                    double du = dp_eff / k_eff;
+                    double dvel = gamma / (beta * step) * du - gamma / (beta) * vel[k] + step * (1 - 0.5 * gamma / (beta)) * acc[k];
+                    double dacc = 1 / (beta * Math.Pow(step, 2)) * du - 1 / (beta * step) * vel[k] - 0.5 / (beta) * acc[k];
+                    u[k + 1] = du + u[k];
+                    vel[k + 1] = dvel + vel[k];
+                    acc[k + 1] = dacc + acc[k];
                 }
-                double[] fm = new double[p.Length];
-                double[] fy = new double[p.Length];
-                for (int pt = 0; pt < p.Length; pt++)
+                double[] abs_acc = new double[p.Length];
+                double[] abs_acc_mag = new double[p.Length];
+                for (int k = 0; k < p.Length; k++)
                 {
                     // The total (absolute) acceleration is relative plus ground, and its peak over
                     // the record is returned.
-                    fm[pt] = dt[pt] + p[pt];
-                    fy[pt] = Math.Abs(fm[pt]);
+                    abs_acc[k] = acc[k] + p[k];
+                    abs_acc_mag[k] = Math.Abs(abs_acc[k]);
                 }
-                double @if = fy.Max();
-                return @if;
+                double peak = abs_acc_mag.Max();
+                return peak;
             }
         }
     }
@@ -871,7 +871,7 @@ namespace SeismoTank
 
 
                 List<double[]> paramAtRP = new List<double[]>();
-                int[] Rettur = { 30, 50, 72, 101, 140, 201, 475, 975, 2475 };
+                int[] returnPeriods = { 30, 50, 72, 101, 140, 201, 475, 975, 2475 };
                 int startCol = 3;
                 List<int> position = new List<int>();
 
@@ -915,7 +915,7 @@ namespace SeismoTank
                 }
 
                 
-                for (int i = 0; i < Rettur.Length; i++) //interpolate coefficients
+                for (int i = 0; i < returnPeriods.Length; i++) //interpolate coefficients
                 {
                     double sum_ag = 0;
                     double sum_F0 = 0;
@@ -934,7 +934,7 @@ namespace SeismoTank
                         double mult = 1 / Math.Max(d, 1e-12);
                         // Each return period occupies three consecutive columns from column 3 (ag,
                         // F0, TcStar). startCol advances by 3 per period, so the column order must
-                        // match the order of Rettur.
+                        // match the order of returnPeriods.
                         sum_ag += rows[id][startCol] * mult;
                         sum_F0 += rows[id][startCol + 1] * mult;
                         sum_TcSt += rows[id][startCol + 2] * mult;
@@ -946,8 +946,8 @@ namespace SeismoTank
                     sum_ag /= sum_mult * 10;
                     sum_F0 /= sum_mult;
                     sum_TcSt /= sum_mult;
-                    double[] intor = { sum_ag, sum_F0, sum_TcSt };
-                    paramAtRP.Add(intor);
+                    double[] weighted = { sum_ag, sum_F0, sum_TcSt };
+                    paramAtRP.Add(weighted);
                     startCol += 3;
                 }
 
@@ -956,21 +956,22 @@ namespace SeismoTank
 
                 //interpolate the parameters at RP
                 int pos = 1;
-                // pos counts how many grid periods RP exceeds, starting from 1, so Rettur[pos-1] <
-                // RP <= Rettur[pos]. RP equal to 30 gives pos=1 and the lower bound 30 itself.
+                // pos counts how many grid periods RP exceeds, starting from 1, so
+                // returnPeriods[pos-1] < RP <= returnPeriods[pos]. RP equal to 30 gives pos=1 and
+                // the lower bound 30 itself.
                 // RP=2475 gives pos=8, the last index. This only holds because RP was already
                 // limited to 30..2475 above.
-                for (int i = 1; i < Rettur.Length; i++)
+                for (int i = 1; i < returnPeriods.Length; i++)
                 {
 
-                    if (RP > Rettur[i])
+                    if (RP > returnPeriods[i])
                         pos += 1;
                 }
 
                 int low = pos - 1;
 
-                double upperRP = Rettur[pos];
-                double lowerRP = Rettur[low];
+                double upperRP = returnPeriods[pos];
+                double lowerRP = returnPeriods[low];
 
               
                 double uagInt = paramAtRP[pos][0];
