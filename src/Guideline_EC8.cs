@@ -174,7 +174,7 @@ namespace SeismoTank
   
             // Start of calculation of mean shell thickness and shell mass
 
-            double rhoshell;
+            double t_mean;
             double h = 0;
             double sum_altezze = 0;
             for (int a=0; a < spessori.Length; a++)
@@ -184,17 +184,17 @@ namespace SeismoTank
                 sum_altezze +=altezze[a];
                 h = h + (spessori[a] / 1000) * (altezze[a]);
             }
-            // rhoshell is the height-weighted mean thickness in metres, sum(t_i * h_i) / sum(h_i).
+            // t_mean is the height-weighted mean thickness in metres, sum(t_i * h_i) / sum(h_i).
             // Thicknesses are given in mm.
-            rhoshell = h / (sum_altezze);
+            t_mean = h / (sum_altezze);
 
-            double H_total;
-            H_total = 0;
+            double shell_mass;
+            shell_mass = 0;
             for (int a = 0;a<spessori.Length ;a++)
             {
                 // Shell mass per course is 2*pi*R*t*h*rhow, using rhow after it has been divided
                 // by 1000.
-                H_total = H_total + (2 * Math.PI * R * spessori[a] / 1000) * (altezze[a]) * (rhow);
+                shell_mass = shell_mass + (2 * Math.PI * R * spessori[a] / 1000) * (altezze[a]) * (rhow);
             }
             // End of calculation of mean shell thickness and shell mass
 
@@ -347,7 +347,7 @@ namespace SeismoTank
             }
             double val = (y1 - y2) / (x1 - x2) * A_G + y1 - (y1 - y2) / (x1 - x2) * x1;
             /*Rigid impulsive period*/
-            double Tr = val * Math.Sqrt(rhol) * H / (Math.Sqrt(rhoshell / R) * Math.Sqrt(E));
+            double Tr = val * Math.Sqrt(rhol) * H / (Math.Sqrt(t_mean / R) * Math.Sqrt(E));
             /*Periods used for the rigid impulsive and rigid vertical terms*/
             double Ti2 = 0; double Ti1 = 0;
 
@@ -385,17 +385,17 @@ namespace SeismoTank
             {
                 somme = somme + fh[s1];
             }
-            double H_1166;
-            H_1166 = 0;
+            double H_two_thirds;
+            H_two_thirds = 0;
             // Thickness is read from the first course whose top reaches 2/3 of the total shell
             // height, measured from the bottom.
-            H_1166 = .6666666666666666666666666 * somme;
+            H_two_thirds = .6666666666666666666666666 * somme;
 
 
             double f1_3the = 0;
             for (int f3 = 0; f3 < vs.Length; f3++)
             {
-                if (vs[f3] >= H_1166)
+                if (vs[f3] >= H_two_thirds)
                 {
                     f1_3the = fy[f3];
                     break;
@@ -405,13 +405,13 @@ namespace SeismoTank
             double R_thickness = f1_3the / 1000;
 
             /*Parameters to calculate Ac0*/
-            double w_c = 2 * Math.PI / (Math.PI * Math.Pow(R_thickness * E / (rhol * H), 0.5) / (R * (0.157 * Math.Pow(H_R, 2) + H_R + 1.49)));
+            double T_if = 2 * Math.PI / (Math.PI * Math.Pow(R_thickness * E / (rhol * H), 0.5) / (R * (0.157 * Math.Pow(H_R, 2) + H_R + 1.49)));
             double I_vc = MathNet.Numerics.SpecialFunctions.BesselI1((Math.PI) / (2 * H_R));
             double I_vh = MathNet.Numerics.SpecialFunctions.BesselI0((Math.PI) / (2 * H_R));
-            double w_v = 1 / (Math.Pow(4 * R, -1) * (Math.Pow((2 * E * I_vc * R_thickness) / (Math.PI * rhol * H * (1 - Math.Pow(v, 2)) * I_vh), 0.5)));
+            double T_vf = 1 / (Math.Pow(4 * R, -1) * (Math.Pow((2 * E * I_vc * R_thickness) / (Math.PI * rhol * H * (1 - Math.Pow(v, 2)) * I_vh), 0.5)));
             
             
-            Console.WriteLine("tr "+Ti1+" T1 "+Tf+" Tf "+w_c+" Tvr "+Ti2+" Tvf "+w_v);
+            Console.WriteLine("tr "+Ti1+" T1 "+Tf+" Tf "+T_if+" Tvr "+Ti2+" Tvf "+T_vf);
 
             
             Console.WriteLine(Gv.STInput.FluidMatPr.Damping+" "+ Gv.STInput.TankMatPr.Damping);
@@ -431,8 +431,8 @@ namespace SeismoTank
                 Ec8_Spectra.Calc_spectrum(Gv.STInput.SeismicDem.EC8Dat.pga, Ti2, Gv.STInput.TankMatPr.Damping, Gv.STInput.SeismicDem.EC8Dat.qv, Gv.STInput.SeismicDem.EC8Dat.SoilType, Gv.STInput.SeismicDem.EC8Dat.SpecType, "vertical");
                 Savr = Ec8_Spectra.Sa;
                 Av = Savr * g;
-                Saif = Ec8_Spectra.Calc_spectrum(Gv.STInput.SeismicDem.EC8Dat.pga, w_c, Gv.STInput.TankMatPr.Damping, Gv.STInput.SeismicDem.EC8Dat.qi, Gv.STInput.SeismicDem.EC8Dat.SoilType, Gv.STInput.SeismicDem.EC8Dat.SpecType, "horizontal");
-                Savf = Ec8_Spectra.Calc_spectrum(Gv.STInput.SeismicDem.EC8Dat.pga, w_v, Gv.STInput.TankMatPr.Damping, Gv.STInput.SeismicDem.EC8Dat.qv, Gv.STInput.SeismicDem.EC8Dat.SoilType, Gv.STInput.SeismicDem.EC8Dat.SpecType, "vertical");
+                Saif = Ec8_Spectra.Calc_spectrum(Gv.STInput.SeismicDem.EC8Dat.pga, T_if, Gv.STInput.TankMatPr.Damping, Gv.STInput.SeismicDem.EC8Dat.qi, Gv.STInput.SeismicDem.EC8Dat.SoilType, Gv.STInput.SeismicDem.EC8Dat.SpecType, "horizontal");
+                Savf = Ec8_Spectra.Calc_spectrum(Gv.STInput.SeismicDem.EC8Dat.pga, T_vf, Gv.STInput.TankMatPr.Damping, Gv.STInput.SeismicDem.EC8Dat.qv, Gv.STInput.SeismicDem.EC8Dat.SoilType, Gv.STInput.SeismicDem.EC8Dat.SpecType, "vertical");
                 
                 // Flexible spectral accelerations are always computed but are zeroed for rigid
                 // tanks, so every flexible pressure and force below becomes 0.
@@ -458,8 +458,8 @@ namespace SeismoTank
                 Ac =  g* Sac1;
                 Savr = Math.Max(Linear(Ti2, Gv.STInput.SeismicDem.UserSData.T1, Gv.STInput.SeismicDem.UserSData.SaV, Gv.STInput.SeismicDem.UserSData.SaV[0], Gv.STInput.SeismicDem.UserSData.SaV[Gv.STInput.SeismicDem.UserSData.SaV.Length-1]), 0);
                 Av = g * Savr;
-                Saif = Math.Max(Linear(w_c, Gv.STInput.SeismicDem.UserSData.T1, Gv.STInput.SeismicDem.UserSData.SaI, Gv.STInput.SeismicDem.UserSData.SaI[0], Gv.STInput.SeismicDem.UserSData.SaI[Gv.STInput.SeismicDem.UserSData.SaI.Length-1]), 0);
-                Savf = Math.Max(Linear(w_v, Gv.STInput.SeismicDem.UserSData.T1,Gv.STInput.SeismicDem.UserSData.SaV, Gv.STInput.SeismicDem.UserSData.SaV[0],  Gv.STInput.SeismicDem.UserSData.SaV[Gv.STInput.SeismicDem.UserSData.SaV.Length-1]), 0);
+                Saif = Math.Max(Linear(T_if, Gv.STInput.SeismicDem.UserSData.T1, Gv.STInput.SeismicDem.UserSData.SaI, Gv.STInput.SeismicDem.UserSData.SaI[0], Gv.STInput.SeismicDem.UserSData.SaI[Gv.STInput.SeismicDem.UserSData.SaI.Length-1]), 0);
+                Savf = Math.Max(Linear(T_vf, Gv.STInput.SeismicDem.UserSData.T1,Gv.STInput.SeismicDem.UserSData.SaV, Gv.STInput.SeismicDem.UserSData.SaV[0],  Gv.STInput.SeismicDem.UserSData.SaV[Gv.STInput.SeismicDem.UserSData.SaV.Length-1]), 0);
 
                 if (tank_type == "Rigid")
                 {
@@ -482,8 +482,8 @@ namespace SeismoTank
                 Ac = g * Sac1;
                 Savr = SDoF.SDoF_TH(Gv.STInput.SeismicDem.UserAData.tV, Gv.STInput.SeismicDem.UserAData.agV, Ti2, Gv.STInput.TankMatPr.Damping/100);
                 Av = g * Savr;
-                Saif = SDoF.SDoF_TH(Gv.STInput.SeismicDem.UserAData.tH, Gv.STInput.SeismicDem.UserAData.agH, w_c, Gv.STInput.TankMatPr.Damping/100);
-                Savf = SDoF.SDoF_TH(Gv.STInput.SeismicDem.UserAData.tV, Gv.STInput.SeismicDem.UserAData.agV, w_v, Gv.STInput.TankMatPr.Damping/100);
+                Saif = SDoF.SDoF_TH(Gv.STInput.SeismicDem.UserAData.tH, Gv.STInput.SeismicDem.UserAData.agH, T_if, Gv.STInput.TankMatPr.Damping/100);
+                Savf = SDoF.SDoF_TH(Gv.STInput.SeismicDem.UserAData.tV, Gv.STInput.SeismicDem.UserAData.agV, T_vf, Gv.STInput.TankMatPr.Damping/100);
 
                 if (tank_type == "Rigid")
                 {
@@ -505,9 +505,9 @@ namespace SeismoTank
                 Ac = g * Sac1;
                 Savr = Ntc18_Spectra.Calc_spectrum(Ti2, Gv.STInput.SeismicDem.NTC18Dat.qv, "vertical");
                 Av = g * Savr;
-                Saif = Ntc18_Spectra.Calc_spectrum(w_c, Gv.STInput.SeismicDem.NTC18Dat.qi, "horizontal");
+                Saif = Ntc18_Spectra.Calc_spectrum(T_if, Gv.STInput.SeismicDem.NTC18Dat.qi, "horizontal");
                 Af = g * Saif;
-                Savf = Ntc18_Spectra.Calc_spectrum(w_v, Gv.STInput.SeismicDem.NTC18Dat.qv, "vertical");
+                Savf = Ntc18_Spectra.Calc_spectrum(T_vf, Gv.STInput.SeismicDem.NTC18Dat.qv, "vertical");
                 Avf = g * Savf;
                 if (tank_type == "Rigid")
                 {
@@ -550,8 +550,8 @@ namespace SeismoTank
                 
                 for (int z = 0; z < z_ad.Length; z++)
                 {
-                    double old = z_ad[z] * mi;
-                    coss[z] = Math.Cos(old);
+                    double arg = z_ad[z] * mi;
+                    coss[z] = Math.Cos(arg);
 
                 }
                 for (int z = 0; z < agv.Length; z++)
@@ -666,8 +666,8 @@ namespace SeismoTank
 
                 for (int z = 0; z < z_ad.Length; z++)
                 {
-                    double old = z_ad[z] * mi_1;
-                    coss[z] = Math.Cos(old);
+                    double arg = z_ad[z] * mi_1;
+                    coss[z] = Math.Cos(arg);
                 }
 
                 for (int z = 1; z < z_ad.Length; z++)
@@ -814,8 +814,8 @@ namespace SeismoTank
 
                 for (int z = 0; z < z_ad.Length; z++)
                 {
-                    double old = z_ad[z] * mi_1;
-                    coss[z] = Math.Cos(old);
+                    double arg = z_ad[z] * mi_1;
+                    coss[z] = Math.Cos(arg);
 
 
                 }
@@ -876,43 +876,43 @@ namespace SeismoTank
 
             }
             /*Height of rigid impulsive mass including base pressure*/
-            double hix_x3c = (0.5 + 2*(H_R) * sum_mi_b_c) * (H) / (2*(H_R) * mi_b_c_c_c);
+            double hi_prime = (0.5 + 2*(H_R) * sum_mi_b_c) * (H) / (2*(H_R) * mi_b_c_c_c);
             /*Height of rigid impulsive mass*/
-            double qx_x3c = (mi_b_c_c * (H)) / ((mi_b_c_c_c));
+            double hi = (mi_b_c_c * (H)) / ((mi_b_c_c_c));
             /*Height ratios of the flexible impulsive mass*/
             double hydro1 = sum_h_a / sum_h_b;
             double hydro2 = (H_R * sum_hp_a + sum_hp_b) / ((H_R) * sum_hp_c);
             /*Heights of the flexible impulsive mass*/
-            double hydro_mass = hydro1 * H;
-            double hydro_mass_height = hydro2 * H;
+            double hf = hydro1 * H;
+            double hf_prime = hydro2 * H;
 
 
             /*Impulsive base shear*/
-            double M_h_x3 = mi_b_c * Ag;
+            double Qi = mi_b_c * Ag;
             // Impulsive base moment including base pressure
-            double M_hix3 = mi_b_c * (hix_x3c) * Ag;
+            double Mi_prime = mi_b_c * (hi_prime) * Ag;
             //Impulsive base moment
-            double M_xi_xe = mi_b_c * (qx_x3c) * Ag;
+            double Mi = mi_b_c * (hi) * Ag;
 
             Console.WriteLine("Impulsive base shear and moment ");
-            Console.WriteLine("Qi " + M_h_x3);
-            Console.WriteLine("Mi_prime " + M_hix3);
-            Console.WriteLine("Mi " + M_xi_xe);
+            Console.WriteLine("Qi " + Qi);
+            Console.WriteLine("Mi_prime " + Mi_prime);
+            Console.WriteLine("Mi " + Mi);
 
 
             /* End Impulsive base shear and moment */
             /*Flexibile impulsive base shear and moment*/
             // Impulsive flexbile base shear
-            double Qnx_if = mi_b_c1 * (Af);
+            double Qif = mi_b_c1 * (Af);
             // Impulsive base flexible ending momentum + moment
-            double Mnx_pr_if = mi_b_c1 * (hydro_mass_height) * (Af);
+            double Mi_primef = mi_b_c1 * (hf_prime) * (Af);
             //Impulsive flexible base ending momentum
-            double Mnx_if = mi_b_c1 * (hydro_mass) * (Af);
+            double Mif = mi_b_c1 * (hf) * (Af);
 
             Console.WriteLine("Flexible impulsive base shear and moment ");
-            Console.WriteLine("Qif " + Qnx_if);
-            Console.WriteLine("Mi_primef " + Mnx_pr_if);
-            Console.WriteLine("Mif " + Mnx_if);
+            Console.WriteLine("Qif " + Qif);
+            Console.WriteLine("Mi_primef " + Mi_primef);
+            Console.WriteLine("Mif " + Mif);
 
 
             //Overturning of the tanks*
@@ -920,14 +920,14 @@ namespace SeismoTank
             double csi_p = 0; double sum_pp = 0; double sum_mm = 0; double sum_zcs = 0, z_cs;
             for (int z_c=0; z_c < fh.Length; z_c++)
             {
-                // This mass uses the diameter and divides by g, which differs from H_total. z_cs
+                // This mass uses the diameter and divides by g, which differs from shell_mass. z_cs
                 // only needs the ratio, so the constant cancels.
-                double volume_cn = Math.PI * (R*2) * fy[z_c] / 1000 * fh[z_c] * rhow/g;
-                double _m_ch = fh[z_c];
+                double m_panel = Math.PI * (R*2) * fy[z_c] / 1000 * fh[z_c] * rhow/g;
+                double h_panel = fh[z_c];
                 
-                sum_zcs = sum_zcs+(volume_cn*(csi_p+(_m_ch/2)));
-                sum_mm = sum_mm + volume_cn;
-                csi_p = csi_p + _m_ch;
+                sum_zcs = sum_zcs+(m_panel*(csi_p+(h_panel/2)));
+                sum_mm = sum_mm + m_panel;
+                csi_p = csi_p + h_panel;
             }
             z_cs =sum_zcs/sum_mm;
 
@@ -937,91 +937,91 @@ namespace SeismoTank
             // Self-weight is added after the output lines above, so the printed Qi excludes the
             // shell and roof while the stored values include them. The roof acts at the top of the
             // shell, z_p = total course height.
-            M_h_x3 = M_h_x3 + (H_total+g_P) * (Ag);
-            M_hix3 = M_hix3 + (H_total * z_cs + g_P * z_p)*Ag;
-            M_xi_xe = M_xi_xe + (H_total * z_cs + g_P * z_p) * Ag;
+            Qi = Qi + (shell_mass+g_P) * (Ag);
+            Mi_prime = Mi_prime + (shell_mass * z_cs + g_P * z_p)*Ag;
+            Mi = Mi + (shell_mass * z_cs + g_P * z_p) * Ag;
             Console.WriteLine("Impulsive base shear and moment with self-weight ");
-            Console.WriteLine("Qi_sw " + M_h_x3);
-            Console.WriteLine("Mi_prime_sw " + M_hix3);
-            Console.WriteLine("Mi_sw " + M_xi_xe);
+            Console.WriteLine("Qi_sw " + Qi);
+            Console.WriteLine("Mi_prime_sw " + Mi_prime);
+            Console.WriteLine("Mi_sw " + Mi);
 
 
             /* Convective Base shear and moment*/
-            List<double> plm_n2 = new List<double>();
+            List<double> Tn_modes = new List<double>();
             List<double> m_n_per = new List<double>();
             List<double> m_n = new List<double>();
             List<double> Q_n_x3_per = new List<double>();
             List<double> h_xi_x3 = new List<double>();
-            List<double> Q_if = new List<double>();
-            List<double> Q_y_x3f = new List<double>();
+            List<double> Acn_modes = new List<double>();
+            List<double> Qcn_modes = new List<double>();
             List<double> h_xi_x3_p = new List<double>();
-            double hx_3_x_f = 0, M_x3f = 0;
+            double Sacn = 0, Acn = 0;
             // First ten roots of the Bessel J1 derivative, ten convective sloshing modes. The
             // 1.8412 used for Tf is the first of these, so Tf equals the first Tn.
-            double[] pippo = new double[] { 1.8412, 5.3314, 8.5363, 11.706, 14.8636, 18.0155, 21.1644, 24.3113, 27.4571, 30.6019 };
-            foreach (double mi_mexican in pippo)
+            double[] convective_roots = new double[] { 1.8412, 5.3314, 8.5363, 11.706, 14.8636, 18.0155, 21.1644, 24.3113, 27.4571, 30.6019 };
+            foreach (double lambda_n in convective_roots)
             {
                 // Sloshing period of mode n: Tn = 2*pi / sqrt(g * lambda_n * tanh(lambda_n * H/R)
                 // / R). For example, R = 10, H/R = 1 and lambda = 1.8412 give about 4.8 s.
-                double eaw = ((Math.PI * 2) / Math.Pow(g * mi_mexican * Math.Tanh(mi_mexican * H_R) / R, 0.5));
-                plm_n2.Add(eaw);
-                // hx_3_x_f and M_x3f carry over from the previous mode if seismic_input matches no
+                double Tn = ((Math.PI * 2) / Math.Pow(g * lambda_n * Math.Tanh(lambda_n * H_R) / R, 0.5));
+                Tn_modes.Add(Tn);
+                // Sacn and Acn carry over from the previous mode if seismic_input matches no
                 // branch. After the loop, "Sacn" prints only the last mode's value.
                 if (seismic_input == "EC8") 
                 {
-                    hx_3_x_f = Ec8_Spectra.Calc_spectrum(Gv.STInput.SeismicDem.EC8Dat.pga, eaw , Gv.STInput.FluidMatPr.Damping, Gv.STInput.SeismicDem.EC8Dat.qc, Gv.STInput.SeismicDem.EC8Dat.SoilType, Gv.STInput.SeismicDem.EC8Dat.SpecType, "horizontal");
-                    M_x3f = hx_3_x_f * g;
+                    Sacn = Ec8_Spectra.Calc_spectrum(Gv.STInput.SeismicDem.EC8Dat.pga, Tn , Gv.STInput.FluidMatPr.Damping, Gv.STInput.SeismicDem.EC8Dat.qc, Gv.STInput.SeismicDem.EC8Dat.SoilType, Gv.STInput.SeismicDem.EC8Dat.SpecType, "horizontal");
+                    Acn = Sacn * g;
                 }
                 else if (seismic_input == "User-defined spectra") 
                 {
-                    hx_3_x_f = Math.Max(Linear(eaw, Gv.STInput.SeismicDem.UserSData.T1, Gv.STInput.SeismicDem.UserSData.SaC, Gv.STInput.SeismicDem.UserSData.SaC[0], Gv.STInput.SeismicDem.UserSData.SaC[Gv.STInput.SeismicDem.UserSData.SaC.Length-1]), 0);
-                    M_x3f = hx_3_x_f * g;
+                    Sacn = Math.Max(Linear(Tn, Gv.STInput.SeismicDem.UserSData.T1, Gv.STInput.SeismicDem.UserSData.SaC, Gv.STInput.SeismicDem.UserSData.SaC[0], Gv.STInput.SeismicDem.UserSData.SaC[Gv.STInput.SeismicDem.UserSData.SaC.Length-1]), 0);
+                    Acn = Sacn * g;
                 }
 
                 else if (seismic_input == "Acceleration time-history")
                 {
-                    hx_3_x_f = SDoF.SDoF_TH(Gv.STInput.SeismicDem.UserAData.tH, Gv.STInput.SeismicDem.UserAData.agH, eaw, Gv.STInput.FluidMatPr.Damping/100);
-                    M_x3f = hx_3_x_f * g;
+                    Sacn = SDoF.SDoF_TH(Gv.STInput.SeismicDem.UserAData.tH, Gv.STInput.SeismicDem.UserAData.agH, Tn, Gv.STInput.FluidMatPr.Damping/100);
+                    Acn = Sacn * g;
                 }
                 else if (seismic_input == "NTC18")
                 {
-                    hx_3_x_f = Ntc18_Spectra.Calc_spectrum(eaw, Gv.STInput.SeismicDem.NTC18Dat.qc, "horizontal");
-                    M_x3f = hx_3_x_f * g;
+                    Sacn = Ntc18_Spectra.Calc_spectrum(Tn, Gv.STInput.SeismicDem.NTC18Dat.qc, "horizontal");
+                    Acn = Sacn * g;
                 }
 
-                Q_if.Add(M_x3f);
+                Acn_modes.Add(Acn);
 
-                double c_n_x3 = 2 * R / ((Math.Pow(mi_mexican, 2) - 1) * MathNet.Numerics.SpecialFunctions.BesselJ(1, mi_mexican) * Math.Cosh(mi_mexican * H_R));
+                double c_n_x3 = 2 * R / ((Math.Pow(lambda_n, 2) - 1) * MathNet.Numerics.SpecialFunctions.BesselJ(1, lambda_n) * Math.Cosh(lambda_n * H_R));
                 for (int z = 0; z < z_ad.Length; z++)
                 {
-                    double old = mi_mexican * H_R * z_ad[z];
-                    pc[z] = pc[z] + rhol * Math.Cos(t) * c_n_x3 * Math.Cosh(old) * MathNet.Numerics.SpecialFunctions.BesselJ(1, mi_mexican) * M_x3f;
+                    double arg = lambda_n * H_R * z_ad[z];
+                    pc[z] = pc[z] + rhol * Math.Cos(t) * c_n_x3 * Math.Cosh(arg) * MathNet.Numerics.SpecialFunctions.BesselJ(1, lambda_n) * Acn;
                 }
 
                 /*Convective mass of the n-th mode*/
-                double _m_n_x3_EN = _m1 * 2 * Math.Tanh(mi_mexican * H_R) / (mi_mexican * H_R * (Math.Pow(mi_mexican, 2) - 1));
+                double mcn = _m1 * 2 * Math.Tanh(lambda_n * H_R) / (lambda_n * H_R * (Math.Pow(lambda_n, 2) - 1));
         
-                m_n.Add(_m_n_x3_EN);
+                m_n.Add(mcn);
                
-                double __Q_n_x3f = _m_n_x3_EN * M_x3f;
-                Q_y_x3f.Add(__Q_n_x3f);
+                double Qcn = mcn * Acn;
+                Qcn_modes.Add(Qcn);
 
                 /*Height of center of mass of the n convective masses*/
-                double h_x3 = H * (1 + (2 - Math.Cosh(mi_mexican * (H_R))) / (mi_mexican * (H_R) * Math.Sinh(mi_mexican * (H_R))));
-                h_xi_x3_p.Add(h_x3);
-                m_n_per.Add(__Q_n_x3f * h_x3);
+                double hcn_prime = H * (1 + (2 - Math.Cosh(lambda_n * (H_R))) / (lambda_n * (H_R) * Math.Sinh(lambda_n * (H_R))));
+                h_xi_x3_p.Add(hcn_prime);
+                m_n_per.Add(Qcn * hcn_prime);
 
-                double qee = H * (1 + ((1 - Math.Cosh(mi_mexican * H_R)) / (mi_mexican * H_R * Math.Sinh(mi_mexican * H_R))));
-                h_xi_x3.Add(qee);
-                Q_n_x3_per.Add(__Q_n_x3f * qee);
+                double hcn = H * (1 + ((1 - Math.Cosh(lambda_n * H_R)) / (lambda_n * H_R * Math.Sinh(lambda_n * H_R))));
+                h_xi_x3.Add(hcn);
+                Q_n_x3_per.Add(Qcn * hcn);
 
             }
 
 
 
             Console.WriteLine("Tn : ");
-            plm_n2.ForEach(Console.WriteLine);
-            Console.WriteLine("Sacn "+ hx_3_x_f);
+            Tn_modes.ForEach(Console.WriteLine);
+            Console.WriteLine("Sacn "+ Sacn);
             Console.WriteLine("pc");
             Printarray(pc);
 
@@ -1029,10 +1029,10 @@ namespace SeismoTank
             double sum_qn = 0;
             double sum_m_n_x3_prime = 0;
             double sum_Q_n_x3_per = 0;
-            for (int n = 0; n < pippo.Length; n++)
+            for (int n = 0; n < convective_roots.Length; n++)
             {
                 sum_m_n = sum_m_n + m_n[n];
-                sum_qn = sum_qn + Q_y_x3f[n];
+                sum_qn = sum_qn + Qcn_modes[n];
                 sum_m_n_x3_prime = sum_m_n_x3_prime + m_n_per[n];
                 sum_Q_n_x3_per = sum_Q_n_x3_per + Q_n_x3_per[n];
             }
@@ -1057,39 +1057,39 @@ namespace SeismoTank
                 fh_d[z] = z_ad[z] * H;
             }
             
-            double sqsq = 0;
-            double sqsq_1 = 0;
-            double sqsq_2 = 0;
-            // For each shell course, sqsq_2 is the mid-height of that course measured from the
+            double z_base = 0;
+            double half_height = 0;
+            double z_mid = 0;
+            // For each shell course, z_mid is the mid-height of that course measured from the
             // base. For course 1 it is altezze[0]/2, for course 2 it is altezze[0] + altezze[1]/2.
-            for (int a_2_The_Long_Road = 1; a_2_The_Long_Road <= numeropannelli; a_2_The_Long_Road++)
+            for (int panel = 1; panel <= numeropannelli; panel++)
                 {
 
-                if (a_2_The_Long_Road == 1)
+                if (panel == 1)
                 {
-                    sqsq = 0;
-                    sqsq_1 = altezze[0] / 2;
+                    z_base = 0;
+                    half_height = altezze[0] / 2;
                 }
                 else
                 {
 
-                    for (int loop_variable = 1; loop_variable < a_2_The_Long_Road; loop_variable++)
+                    for (int below = 1; below < panel; below++)
                     {
                         
-                            sqsq = sqsq + altezze[loop_variable-1];
+                            z_base = z_base + altezze[below-1];
                             
                             
                         
                     }
-                    sqsq_1 =sqsq_1+ altezze[a_2_The_Long_Road-1]/2;
+                    half_height =half_height+ altezze[panel-1]/2;
                 }
-                Hz_p.Add(sqsq);
-                sqsq_2 = sqsq + sqsq_1;
-                h_p.Add(sqsq_2);
-                sqsq_1 = 0;
-                sqsq = 0;
+                Hz_p.Add(z_base);
+                z_mid = z_base + half_height;
+                h_p.Add(z_mid);
+                half_height = 0;
+                z_base = 0;
                 // A course whose mid-height lies above the liquid height H gets zero pressure.
-                if(sqsq_2> H)
+                if(z_mid> H)
                 {
                     p_f_p = 0;
 
@@ -1099,10 +1099,10 @@ namespace SeismoTank
                     // Pressure at the course mid-height is interpolated from the 101-point pt
                     // profile over z = 0..H. The force per course is that pressure times the
                     // course height.
-                    p_f_p = Linear(sqsq_2, fh_d, pt, z_ad[0] * H, z_ad[z_ad.Length - 1]);
+                    p_f_p = Linear(z_mid, fh_d, pt, z_ad[0] * H, z_ad[z_ad.Length - 1]);
 
                 }
-                F_p.Add(p_f_p * altezze[a_2_The_Long_Road - 1]);
+                F_p.Add(p_f_p * altezze[panel - 1]);
 
             }
             Console.WriteLine("F_p: ");
@@ -1110,7 +1110,7 @@ namespace SeismoTank
             double sum__f_f = 0;
             double sum_Fpx_3 = 0;
             double sum_z = 0;
-            double sh_x3 = 0;
+            double base_level = 0;
             for (int numpan = 1; numpan <= numeropannelli; numpan++)
             {
                 /*calcolo taglio alla base in questo giro*/
@@ -1131,14 +1131,14 @@ namespace SeismoTank
                     {
                         sum_z = sum_z + altezze[z];
                     }
-                    // sh_x3 is the base of the top numpan courses, the heights of the courses
+                    // base_level is the base of the top numpan courses, the heights of the courses
                     // below them. Each lever arm is a course mid-height minus this level.
-                    sh_x3 = sum_z;
+                    base_level = sum_z;
                     sum_z = 0;
                     // The moment loops over the top numpan courses by index from the end of F_p
                     // and h_p. This assumes numeropannelli equals the number of entries in
                     // altezze.
-                    sum_Fpx_3 = sum_Fpx_3 + F_p[numeropannelli -1 - z1] * (h_p[numeropannelli - 1- z1] - sh_x3);
+                    sum_Fpx_3 = sum_Fpx_3 + F_p[numeropannelli -1 - z1] * (h_p[numeropannelli - 1- z1] - base_level);
                 }
                 M_p.Add(sum_Fpx_3);
                 /* End Calculation of the moment*/
@@ -1158,16 +1158,16 @@ namespace SeismoTank
             List<double> dat = new List<double>();
             List<String> hdngs_dat = new List<String>();
             dat.Add(Ti1);
-            dat.Add(w_c);
+            dat.Add(T_if);
             dat.Add(Ti2);
-            dat.Add(w_v);
-            for (int i=0; i < plm_n2.Count; i++)
+            dat.Add(T_vf);
+            for (int i=0; i < Tn_modes.Count; i++)
             {
-                dat.Add(plm_n2[i]);
+                dat.Add(Tn_modes[i]);
             }
             // The first four headings are blank prefixes for the named periods, and the ten
-            // ordinals match the ten convective roots in pippo. Both arrays must keep the same
-            // length as dat.
+            // ordinals match the ten convective_roots. Both arrays must keep the same length as
+            // dat.
             String[] hdngs_EC8 = new string[] { " "," "," "," ", "1st", "2nd", "3rd", "4th", "5th", "6th", "7th", "8th", "9th", "10th" };
 
 
@@ -1264,10 +1264,10 @@ namespace SeismoTank
             List<String> h_hdngs_dat = new List<String>();
             List<double> prime_h_dat = new List<double>();
             List<String> prime_h_hdngs_dat = new List<String>();
-            h_dat.Add(qx_x3c);
-            h_dat.Add(hydro_mass);
-            prime_h_dat.Add(hix_x3c);
-            prime_h_dat.Add(hydro_mass_height);
+            h_dat.Add(hi);
+            h_dat.Add(hf);
+            prime_h_dat.Add(hi_prime);
+            prime_h_dat.Add(hf_prime);
 
             for (int n = 0; n < h_xi_x3.Count; n++)
             {
@@ -1317,12 +1317,12 @@ namespace SeismoTank
             List<double> Q_dat = new List<double>();               
             List<String> Q_hdngs_dat = new List<String>();
 
-            Q_dat.Add(M_h_x3);
-            Q_dat.Add(Qnx_if);
+            Q_dat.Add(Qi);
+            Q_dat.Add(Qif);
             Q_dat.Add(sum_qn);
-            for (int n = 0; n < Q_y_x3f.Count; n++)
+            for (int n = 0; n < Qcn_modes.Count; n++)
             {
-                Q_dat.Add(Q_y_x3f[n]);
+                Q_dat.Add(Qcn_modes[n]);
             }
             String[] Q_hdngs_EC8 = new string[] { " "," ", "All ", "1st", "2nd", "3rd", "4th", "5th", "6th", "7th", "8th", "9th", "10th" };
 
@@ -1357,11 +1357,11 @@ namespace SeismoTank
             List<String> m_Q_hdngs_dat = new List<String>();
             List<String> m_Q_dat_pr_String = new List<String>();
 
-            m_Q_dat.Add(M_xi_xe);
-            m_Q_dat.Add(Mnx_if);
+            m_Q_dat.Add(Mi);
+            m_Q_dat.Add(Mif);
             m_Q_dat.Add(sum_Q_n_x3_per);
-            m_Q_dat_pr.Add(M_hix3);
-            m_Q_dat_pr.Add(Mnx_pr_if);
+            m_Q_dat_pr.Add(Mi_prime);
+            m_Q_dat_pr.Add(Mi_primef);
             m_Q_dat_pr.Add(sum_m_n_x3_prime);
             for (int n= 0; n < Q_n_x3_per.Count; n++)
             {
@@ -1416,7 +1416,7 @@ namespace SeismoTank
 
 
             double g_P_overturn = Gv.STInput.TankMatPr.RoofMass;
-            double h_overturn_force = ((H_total + g_P_overturn)*g / (Math.PI * R * 2))*1000;
+            double h_overturn_force = ((shell_mass + g_P_overturn)*g / (Math.PI * R * 2))*1000;
             double h_Prho_overturn = rhol;
 
             // Uplift check: the vertical spectral ordinate scales both the shell weight and the
