@@ -436,7 +436,7 @@ namespace SeismoTank
 
             // This is the flexible horizontal impulsive period. It uses the thickness ts found
             // above rather than the average thickness.
-            double tec8 = 2 * Math.PI / ((Math.PI
+            double T_if = 2 * Math.PI / ((Math.PI
                 * Math.Pow((ts * E) / (rhol * H), 0.5)) / (R * (0.157 * Math.Pow(hr, 2)
                 + hr + 1.49)));
 
@@ -472,7 +472,7 @@ namespace SeismoTank
                 Av = Savr * g;
 
                 //Saif is spectrum of horizontal flexible impulsive acceleration
-                Saif = Ec8_Spectra.Calc_spectrum(Gv.STInput.SeismicDem.EC8Dat.pga, tec8, Gv.STInput.TankMatPr.Damping, Gv.STInput.SeismicDem.EC8Dat.qi,
+                Saif = Ec8_Spectra.Calc_spectrum(Gv.STInput.SeismicDem.EC8Dat.pga, T_if, Gv.STInput.TankMatPr.Damping, Gv.STInput.SeismicDem.EC8Dat.qi,
                 Gv.STInput.SeismicDem.EC8Dat.SoilType, Gv.STInput.SeismicDem.EC8Dat.SpecType, "horizontal");
 
                 //Savf is spectrum of vertical flexible impulsive acceleration
@@ -515,7 +515,7 @@ namespace SeismoTank
                                 0);
                 Av = g * Savr;
 
-                Saif = Math.Max(Guideline_EC8.Linear(tec8, Gv.STInput.SeismicDem.UserSData.T1, Gv.STInput.SeismicDem.UserSData.SaI,
+                Saif = Math.Max(Guideline_EC8.Linear(T_if, Gv.STInput.SeismicDem.UserSData.T1, Gv.STInput.SeismicDem.UserSData.SaI,
                                 Gv.STInput.SeismicDem.UserSData.SaI[0], Gv.STInput.SeismicDem.UserSData.SaI[Gv.STInput.SeismicDem.UserSData.SaI.Length - 1]),
                                 0);
                 Savf = Math.Max(Guideline_EC8.Linear(tv, Gv.STInput.SeismicDem.UserSData.T1, Gv.STInput.SeismicDem.UserSData.SaV,
@@ -549,7 +549,7 @@ namespace SeismoTank
                 Savr = SDoF.SDoF_TH(Gv.STInput.SeismicDem.UserAData.tV, Gv.STInput.SeismicDem.UserAData.agV, Te, Gv.STInput.TankMatPr.Damping/100);
                 Av = g * Savr;
 
-                Saif = SDoF.SDoF_TH(Gv.STInput.SeismicDem.UserAData.tH, Gv.STInput.SeismicDem.UserAData.agH, tec8, Gv.STInput.TankMatPr.Damping/100);
+                Saif = SDoF.SDoF_TH(Gv.STInput.SeismicDem.UserAData.tH, Gv.STInput.SeismicDem.UserAData.agH, T_if, Gv.STInput.TankMatPr.Damping/100);
                 Savf = SDoF.SDoF_TH(Gv.STInput.SeismicDem.UserAData.tV, Gv.STInput.SeismicDem.UserAData.agV, tv, Gv.STInput.TankMatPr.Damping/100);
 
 
@@ -579,7 +579,7 @@ namespace SeismoTank
                 "vertical");
                 Av = g * Savr;
 
-                Saif = Ntc18_Spectra.Calc_spectrum(tec8, Gv.STInput.SeismicDem.NTC18Dat.qi,
+                Saif = Ntc18_Spectra.Calc_spectrum(T_if, Gv.STInput.SeismicDem.NTC18Dat.qi,
                 "horizontal");
                 // Unlike the other branches, Af and Avf are set first and then overwritten for
                 // rigid tanks. The end result is the same.
@@ -606,10 +606,10 @@ namespace SeismoTank
 
 //-------------------------------------CONVECTIVE WAVE-------------------------------
             //Max horizontal displacement EC8
-            double dEC8 = 0.84 * R * Sac1;
+            double d_max = 0.84 * R * Sac1;
 
             Console.WriteLine("Convective wave : ");
-            Console.WriteLine("d max : " + dEC8.ToString());
+            Console.WriteLine("d max : " + d_max.ToString());
             
             //Factor taking into account the amplification of the vertical forces
             double agv = 0;
@@ -801,7 +801,7 @@ namespace SeismoTank
                     SpecialFunctions.BesselIScaled(1, zz)/zz;
                 // ccn alternates sign with dd. In0 is I0 − I1/z, the same denominator as in the
                 // rigid series.
-                double ccn = Math.Pow(-1.0, (double)dd) * I1z / (Math.Pow(m1, 2.0) * In0);
+                double ccn = Math.Pow(-1.0, dd) * I1z / (Math.Pow(m1, 2.0) * In0);
                 double sum0r, sum1r, sum0fr;
 
                 for (int ii = 0; ii < z_ad.Length; ii++)
@@ -813,14 +813,14 @@ namespace SeismoTank
                 for (int i = 1; i < z_ad.Length; i++)
                 {
                    double ff = (z_ad[i]) * fr[i] + (z_ad[i - 1]) * fr[i - 1];
-                   double fff = z_ad[i] - (z_ad[i - 1]);
-                   f01b[i-1] = ff / 2 * fff;
+                   double dz = z_ad[i] - (z_ad[i - 1]);
+                   f01b[i-1] = ff / 2 * dz;
                    f01 += f01b[i-1];
 
                    double aax = z_ad[i] * (ccn * (fr[i]));
                    double aax1 = z_ad[i - 1] * (ccn * (fr[i - 1]));
 
-                   f02b[i-1] = ((aax + aax1) / 2) * fff ;
+                   f02b[i-1] = ((aax + aax1) / 2) * dz ;
                    f02 += f02b[i-1];
                 }
 
@@ -958,9 +958,9 @@ namespace SeismoTank
                 for (int i = 1; i < z_ad.Length; i++)
                 {
                     double ff = (z_ad[i]) * fr[i] + (z_ad[i - 1]) * fr[i - 1];
-                    double fff = z_ad[i] - (z_ad[i - 1]);
+                    double dz = z_ad[i] - (z_ad[i - 1]);
 
-                    f01b[i-1] = ff / 2 * fff;
+                    f01b[i-1] = ff / 2 * dz;
                     f01 += f01b[i-1];
                 }
 
@@ -1103,14 +1103,14 @@ namespace SeismoTank
 
                 // These are the first ten roots used for the sloshing modes. The first one,
                 // 1.8412, matches fm above.
-                double[] betaz12 = new double[] {1.8412, 5.3314, 8.5363 ,11.706,
+                double[] convective_roots = new double[] {1.8412, 5.3314, 8.5363 ,11.706,
                                         14.8636, 18.0155, 21.1644, 24.3113, 27.4571, 30.601};
 
-                foreach (double name in betaz12)
+                foreach (double lambda_n in convective_roots)
                 {
                     // This is the period of the sloshing mode for this root. The periods shorten
                     // as the root grows.
-                    double Tcn = 2 * Math.PI / Math.Pow(g * name * Math.Tanh(name * hr) / R, 0.5);
+                    double Tcn = 2 * Math.PI / Math.Pow(g * lambda_n * Math.Tanh(lambda_n * hr) / R, 0.5);
 
                     F1.Add(Tcn);
 
@@ -1146,48 +1146,48 @@ namespace SeismoTank
 
                     // w is the modal pressure factor. The J1 and cosh terms in its denominator
                     // shrink higher modes quickly.
-                    double w = 2 * R / ((Math.Pow(name, 2) - 1) * MathNet.Numerics.SpecialFunctions.BesselJ(1, name) * Math.Cosh(name * hr));
+                    double w = 2 * R / ((Math.Pow(lambda_n, 2) - 1) * MathNet.Numerics.SpecialFunctions.BesselJ(1, lambda_n) * Math.Cosh(lambda_n * hr));
 
                 for (int ii = 0; ii < z_ad.Length; ii++)
                     {
-                        double cx_11 = name * hr * z_ad[ii];
-                        double cx_12 = Math.Cosh(cx_11);
-                        double Euu11 = MathNet.Numerics.SpecialFunctions.BesselJ(1, name);
+                        double arg = lambda_n * hr * z_ad[ii];
+                        double cosh_arg = Math.Cosh(arg);
+                        double J1_n = MathNet.Numerics.SpecialFunctions.BesselJ(1, lambda_n);
                         // pc accumulates over all ten modes. It is not reset here and relies on
                         // Delete having cleared it.
-                        pc[ii] = pc[ii] + rhol * Math.Cos(t) * w * cx_12 * Euu11 * an;
+                        pc[ii] = pc[ii] + rhol * Math.Cos(t) * w * cosh_arg * J1_n * an;
                     }
 
-                    // q is the convective mass of the mode. TO, their sum, is reported as the
-                    // total convective mass.
-                    double q = mi_c * 2 * Math.Tanh(name * hr) / (name * hr * (Math.Pow(name, 2) - 1));
-                    W_h.Add(q);
-                    Qf.Add(q * an);
+                    // mcn is the convective mass of the mode. sum_mcn, their sum, is reported as
+                    // the total convective mass.
+                    double mcn = mi_c * 2 * Math.Tanh(lambda_n * hr) / (lambda_n * hr * (Math.Pow(lambda_n, 2) - 1));
+                    W_h.Add(mcn);
+                    Qf.Add(mcn * an);
 
                     // The Hf2 height differs from Hf by the 2 − cosh term, which includes the
                     // effect of base pressure on the primed moment.
-                    double m = H * (1 + (2 - Math.Cosh(name * hr)) / (name * hr * Math.Sinh(name * hr)));
-                    Hf2.Add(m);
-                    Mf2.Add(q * an * m);
+                    double hcn_prime = H * (1 + (2 - Math.Cosh(lambda_n * hr)) / (lambda_n * hr * Math.Sinh(lambda_n * hr)));
+                    Hf2.Add(hcn_prime);
+                    Mf2.Add(mcn * an * hcn_prime);
 
-                    double hh = H * (1 + (1 - Math.Cosh(name * hr)) / (name * hr * Math.Sinh(name * hr)));
-                    Hf.Add(hh);
-                    Mf.Add(q * an * hh);
+                    double hcn = H * (1 + (1 - Math.Cosh(lambda_n * hr)) / (lambda_n * hr * Math.Sinh(lambda_n * hr)));
+                    Hf.Add(hcn);
+                    Mf.Add(mcn * an * hcn);
                 }
 
                 // These are plain algebraic sums over modes, not SRSS combinations. Mass, shear
                 // and both moments are totalled here.
-                double TO = 0;
-                double TO2 = 0;
-                double TO21 = 0;
-                double TO22 = 0;
+                double sum_mcn = 0;
+                double sum_Qcn = 0;
+                double sum_Mcn_prime = 0;
+                double sum_Mcn = 0;
 
-                for (int ii = 0; ii < betaz12.Length; ii++)
+                for (int ii = 0; ii < convective_roots.Length; ii++)
                 {
-                    TO = TO + W_h[ii];
-                    TO2 = TO2 + Qf[ii];
-                    TO21 = TO21 + Mf2[ii];
-                    TO22 = TO22 + Mf[ii];
+                    sum_mcn = sum_mcn + W_h[ii];
+                    sum_Qcn = sum_Qcn + Qf[ii];
+                    sum_Mcn_prime = sum_Mcn_prime + Mf2[ii];
+                    sum_Mcn = sum_Mcn + Mf[ii];
                 }
 
                 for (int i = 0; i < z_ad.Length; i++)
@@ -1273,9 +1273,9 @@ namespace SeismoTank
 
                 //calculation of panel shears and moments
                 double Vsum = 0;
-                double Acxl1 = 0;
+                double sum_z = 0;
                 double ct = 0;
-                double Acxl11 = 0;
+                double base_level = 0;
 
                 // V_p[i−1] sums the forces of the i panels counted back from the last entry of
                 // F_p.
@@ -1296,12 +1296,12 @@ namespace SeismoTank
                     {
                         for (int z = 0; z < numeropannelli - i; z++)
                         {
-                            Acxl1 += altezze[z];
+                            sum_z += altezze[z];
                         }
 
-                        Acxl11 = Acxl1;
-                        Acxl1 = 0;
-                        ct += F_p[numeropannelli - 1 - ii] * (Q[numeropannelli - 1 - ii] - Acxl11);
+                        base_level = sum_z;
+                        sum_z = 0;
+                        ct += F_p[numeropannelli - 1 - ii] * (Q[numeropannelli - 1 - ii] - base_level);
                     }
 
                     M_p.Add(ct);
@@ -1316,7 +1316,7 @@ namespace SeismoTank
                 NZSEE_hdngs_periods = new List<string>();
 
                 NZSEE_periods.Add(Ti);
-                NZSEE_periods.Add(tec8);
+                NZSEE_periods.Add(T_if);
                 NZSEE_periods.Add(Te);
                 NZSEE_periods.Add(tv);
 
@@ -1327,36 +1327,36 @@ namespace SeismoTank
 
                 // There are four impulsive or vertical rows followed by ten convective rows,
                 // matching the fourteen entries of NZSEE_periods.
-                string[] natural = new string[] { " ", " ", " ", " ", "1st", "2nd", "3rd", "4th", "5th", "6th", "7th", "8th", "9th", "10th" };
-                string natural2;
+                string[] period_prefixes = new string[] { " ", " ", " ", " ", "1st", "2nd", "3rd", "4th", "5th", "6th", "7th", "8th", "9th", "10th" };
+                string period_heading;
 
-                for (int k = 0; k < natural.Length; k++)
+                for (int k = 0; k < period_prefixes.Length; k++)
                 {
                     if (k == 0)
                     {
-                        natural2 = natural[k] + "Rigid Impulsive";
+                        period_heading = period_prefixes[k] + "Rigid Impulsive";
                     }
 
                     else if (k == 1)
                     {
-                        natural2 = natural[k] + "Flexible Impulsive";
+                        period_heading = period_prefixes[k] + "Flexible Impulsive";
                     }
 
                     else if (k == 2)
                     {
-                        natural2 = natural[k] + "Rigid Vertical";
+                        period_heading = period_prefixes[k] + "Rigid Vertical";
                     }
 
                     else if (k == 3)
                     {
-                        natural2 = natural[k] + "Flexible Vertical";
+                        period_heading = period_prefixes[k] + "Flexible Vertical";
                     }
 
                     else
                     {
-                        natural2 = natural[k] + " convective";
+                        period_heading = period_prefixes[k] + " convective";
                     }
-                    NZSEE_hdngs_periods.Add(natural2);
+                    NZSEE_hdngs_periods.Add(period_heading);
 
                 }
                 if (tank_type == "Rigid")
@@ -1376,35 +1376,35 @@ namespace SeismoTank
                 NZSEE_masses.Add(mi_c);
                 NZSEE_masses.Add(i1);
                 NZSEE_masses.Add(eff_mass);
-                NZSEE_masses.Add(TO);
+                NZSEE_masses.Add(sum_mcn);
 
                 for (int k = 0; k < W_h.Count; k++)
                 {
                     NZSEE_masses.Add(W_h[k]);
                 }
 
-                string[] natural_2 = new string[] { " ", " ", " ", "All ", "1st", "2nd", "3rd", "4th", "5th", "6th", "7th", "8th", "9th", "10th" };
-                string natural_3;
+                string[] mass_prefixes = new string[] { " ", " ", " ", "All ", "1st", "2nd", "3rd", "4th", "5th", "6th", "7th", "8th", "9th", "10th" };
+                string mass_heading;
 
-                for (int k = 0; k < natural_2.Length; k++)
+                for (int k = 0; k < mass_prefixes.Length; k++)
                 {
                     if (k == 0)
                     {
-                        natural_3 = natural_2[k] + "Total contained fluid mass";
+                        mass_heading = mass_prefixes[k] + "Total contained fluid mass";
                     }
                     else if (k == 1)
                     {
-                        natural_3 = natural_2[k] + "Rigid Impulsive mass";
+                        mass_heading = mass_prefixes[k] + "Rigid Impulsive mass";
                     }
                     else if (k == 2)
                     {
-                        natural_3 = natural_2[k] + "Flexible Impulsive Mass";
+                        mass_heading = mass_prefixes[k] + "Flexible Impulsive Mass";
                     }
                     else
                     {
-                        natural_3 = natural_2[k] + " convective";
+                        mass_heading = mass_prefixes[k] + " convective";
                     }
-                    NZSEE_hdngs_masses.Add(natural_3);
+                    NZSEE_hdngs_masses.Add(mass_heading);
 
                 }
                 // Index 2 is the flexible impulsive mass, which a rigid tank does not have.
@@ -1434,27 +1434,27 @@ namespace SeismoTank
                     NZSEE_heights_prime.Add(Hf2[k]);
                 }
 
-                string[] natural_4 = new string[] { " ", " ", "1st", "2nd", "3rd", "4th", "5th", "6th", "7th", "8th", "9th", "10th" };
-                string natural_5;
+                string[] height_prefixes = new string[] { " ", " ", "1st", "2nd", "3rd", "4th", "5th", "6th", "7th", "8th", "9th", "10th" };
+                string height_heading;
 
-                for (int k = 0; k < natural_4.Length; k++)
+                for (int k = 0; k < height_prefixes.Length; k++)
                 {
                     if (k == 0)
                     {
-                        natural_5 = natural_4[k] + "Rigid Impulsive height";
+                        height_heading = height_prefixes[k] + "Rigid Impulsive height";
                     }
 
                     else if (k == 1)
                     {
-                        natural_5 = natural_4[k] + "Flexible Impulsive height";
+                        height_heading = height_prefixes[k] + "Flexible Impulsive height";
                     }
 
                     else
                     {
-                        natural_5 = natural_4[k] + " convective height";
+                        height_heading = height_prefixes[k] + " convective height";
                     }
-                    NZSEE_hdngs_heights.Add(natural_5);
-                    NZSEE_hdngs_heights_prime.Add(natural_5);
+                    NZSEE_hdngs_heights.Add(height_heading);
+                    NZSEE_hdngs_heights_prime.Add(height_heading);
 
                 }
 
@@ -1472,33 +1472,33 @@ namespace SeismoTank
 
                 NZSEE_shear.Add(Q_i);
                 NZSEE_shear.Add(Q_ic);
-                NZSEE_shear.Add(TO2);
+                NZSEE_shear.Add(sum_Qcn);
 
                 for (int k = 0; k < Qf.Count; k++)
                 {
                     NZSEE_shear.Add(Qf[k]);
                 }
 
-                string[] natural_8 = new string[] { " ", " ", "All ", "1st", "2nd", "3rd", "4th", "5th", "6th", "7th", "8th", "9th", "10th" };
-                string natural_9;
+                string[] shear_prefixes = new string[] { " ", " ", "All ", "1st", "2nd", "3rd", "4th", "5th", "6th", "7th", "8th", "9th", "10th" };
+                string shear_heading;
 
-                for (int k = 0; k < natural_8.Length; k++)
+                for (int k = 0; k < shear_prefixes.Length; k++)
                 {
                     if (k == 0)
                     {
-                        natural_9 = natural_8[k] + "Rigid Impulsive base shear";
+                        shear_heading = shear_prefixes[k] + "Rigid Impulsive base shear";
                     }
 
                     else if (k == 1)
                     {
-                        natural_9 = natural_8[k] + "Flexible Impulsive base shear";
+                        shear_heading = shear_prefixes[k] + "Flexible Impulsive base shear";
                     }
 
                     else
                     {
-                        natural_9 = natural_8[k] + " convective base shear";
+                        shear_heading = shear_prefixes[k] + " convective base shear";
                     }
-                    NZSEE_hdngs_shear.Add(natural_9);
+                    NZSEE_hdngs_shear.Add(shear_heading);
 
                 }
 
@@ -1515,11 +1515,11 @@ namespace SeismoTank
 
                 NZSEE_moment.Add(Q_ip);
                 NZSEE_moment.Add(Q_icp1);
-                NZSEE_moment.Add(TO22);
+                NZSEE_moment.Add(sum_Mcn);
 
                 NZSEE_moment_prime.Add(Q_iprime);
                 NZSEE_moment_prime.Add(Q_icp);
-                NZSEE_moment_prime.Add(TO21);
+                NZSEE_moment_prime.Add(sum_Mcn_prime);
                 
                 for (int k = 0; k < Mf.Count; k++)
                 {
@@ -1531,29 +1531,29 @@ namespace SeismoTank
                     NZSEE_moment_prime.Add(Mf2[k]);
                 }
 
-                string[] natural_10 = new string[] { " ", " ", "All", "1st", "2nd", "3rd", "4th", "5th", "6th", "7th", "8th", "9th", "10th" };
-                string natural_12;
+                string[] moment_prefixes = new string[] { " ", " ", "All", "1st", "2nd", "3rd", "4th", "5th", "6th", "7th", "8th", "9th", "10th" };
+                string moment_heading;
 
 
 
-                for (int k = 0; k < natural_10.Length; k++)
+                for (int k = 0; k < moment_prefixes.Length; k++)
                 {
                     if (k == 0)
                     {
-                        natural_12 = natural_10[k] + "Rigid Impulsive base moment";
+                        moment_heading = moment_prefixes[k] + "Rigid Impulsive base moment";
                     }
 
                     else if (k == 1)
                     {
-                        natural_12 = natural_10[k] + "Flexible Impulsive base moment";
+                        moment_heading = moment_prefixes[k] + "Flexible Impulsive base moment";
                     }
 
                     else
                     {
-                        natural_12 = natural_10[k] + " convective base moment";
+                        moment_heading = moment_prefixes[k] + " convective base moment";
                     }
-                    NZSEE_hdngs_moment.Add(natural_12);
-                    NZSEE_hdngs_moment_prime.Add(natural_12);
+                    NZSEE_hdngs_moment.Add(moment_heading);
+                    NZSEE_hdngs_moment_prime.Add(moment_heading);
 
                 }
 
@@ -1565,11 +1565,11 @@ namespace SeismoTank
                     NZSEE_moment_prime.RemoveAt(1);
                 }
 
-                string natural_11;
+                string wave_heading;
 
-                natural_11 = "Max Wave";
-                NZSEE_hdngs_wave.Add(natural_11);
-                NZSEE_wave.Add(dEC8);
+                wave_heading = "Max Wave";
+                NZSEE_hdngs_wave.Add(wave_heading);
+                NZSEE_wave.Add(d_max);
 
                 //overturning
 
