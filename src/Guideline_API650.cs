@@ -335,19 +335,19 @@ namespace SeismoTank
             double ti;
             List<double> lir = new List<double>();
 
-            foreach(double tes in z_ad ){
+            foreach(double zeta in z_ad ){
 
               // Rt/H >= 1.333 selects the broad-tank impulsive pressure profile. For slender
               // tanks, the lower part of the wall (where 1 - z >= 0.75 Rt/H) takes a constant
               // pressure.
               if (Rt/H >=1.333)
               {
-                ti= 8.48*ai*mr*Rt*H*(1-tes-0.5*Math.Pow((1-tes),2))*Math.Tanh(0.866*Rt/H)/R; 
+                ti= 8.48*ai*mr*Rt*H*(1-zeta-0.5*Math.Pow((1-zeta),2))*Math.Tanh(0.866*Rt/H)/R; 
               }
 
-              else if (Rt/H<1.333 && (1-tes)<0.75*Rt/H)
+              else if (Rt/H<1.333 && (1-zeta)<0.75*Rt/H)
               {
-                  ti =5.22*ai*mr*Math.Pow(Rt,2)*(H*(1-tes)/(0.75*Rt)-0.5*Math.Pow(H,2)*Math.Pow((1-tes)/(0.75*Rt),2))/R; 
+                  ti =5.22*ai*mr*Math.Pow(Rt,2)*(H*(1-zeta)/(0.75*Rt)-0.5*Math.Pow(H,2)*Math.Pow((1-zeta)/(0.75*Rt),2))/R; 
               }
 
               else
@@ -681,10 +681,10 @@ namespace SeismoTank
             periods.Add(alfa);
             periods.Add(T_vert);
 
-            string[] s = { "Impulsive Period", "Convective Period", "Vertical Period" };
-            for (int i = 0; i < s.Length; i++)
+            string[] period_headings = { "Impulsive Period", "Convective Period", "Vertical Period" };
+            for (int i = 0; i < period_headings.Length; i++)
             {
-              hdngs_periods.Add(s[i]);
+              hdngs_periods.Add(period_headings[i]);
             }
 
             API650_hdngs_periods = hdngs_periods;
@@ -701,27 +701,27 @@ namespace SeismoTank
             masses.Add(xi);
 
        
-            string[] ss = { "Total contained mass of the fluid", "Impulsive Mass", "Convective Mass" };
-            for (int i = 0; i < ss.Length; i++)
+            string[] mass_headings = { "Total contained mass of the fluid", "Impulsive Mass", "Convective Mass" };
+            for (int i = 0; i < mass_headings.Length; i++)
             {
-                hdngs_masses.Add(ss[i]);
+                hdngs_masses.Add(mass_headings[i]);
             }
 
             API650_hdngs_masses = hdngs_masses;
             API650_masses = masses;
 
-            List<double> FR_mod = new List<double>();
-            List<string> hdngs_FR_mod = new List<string>();
-            FR_mod.Add(d);
+            List<double> wave = new List<double>();
+            List<string> hdngs_wave = new List<string>();
+            wave.Add(d);
 
-            string[] Ftmod = { "Max wave" };
-            for (int i = 0; i < Ftmod.Length; i++)
+            string[] wave_headings = { "Max wave" };
+            for (int i = 0; i < wave_headings.Length; i++)
             {
-                hdngs_FR_mod.Add(Ftmod[i]);
+                hdngs_wave.Add(wave_headings[i]);
             }
 
-            API650_hdngs_wave = hdngs_FR_mod;
-            API650_wave = FR_mod;
+            API650_hdngs_wave = hdngs_wave;
+            API650_wave = wave;
 
 
             List<double> heights = new List<double>();
@@ -733,10 +733,10 @@ namespace SeismoTank
             heights.Add(yc);
 
 
-            string[] ssss = { "Impulsive height" , "Convective height" };
-            for (int i = 0; i < ssss.Length; i++)
+            string[] height_headings = { "Impulsive height" , "Convective height" };
+            for (int i = 0; i < height_headings.Length; i++)
             {
-                hdngs_heights.Add(ssss[i]);
+                hdngs_heights.Add(height_headings[i]);
             }
 
             API650_hdngs_heights = hdngs_heights;
@@ -750,10 +750,10 @@ namespace SeismoTank
             heights_prime.Add(yig);
             heights_prime.Add(yic);
 
-            string[] sssss = { "Impulsive height", "Convective height" };
-            for (int i = 0; i < sssss.Length; i++)
+            string[] height_prime_headings = { "Impulsive height", "Convective height" };
+            for (int i = 0; i < height_prime_headings.Length; i++)
             {
-                heights_hdngs_prime.Add(sssss[i]);
+                heights_hdngs_prime.Add(height_prime_headings[i]);
             }
 
             API650_hdngs_heights_prime = heights_hdngs_prime;
@@ -767,10 +767,10 @@ namespace SeismoTank
             shear.Add(Vwc);
             shear.Add(Vwt);
 
-            string[] ssssss = { "Impulsive Base shear", "Convective Base shear", "SRSS Base shear" };
-            for (int i = 0; i < ssssss.Length; i++)
+            string[] shear_headings = { "Impulsive Base shear", "Convective Base shear", "SRSS Base shear" };
+            for (int i = 0; i < shear_headings.Length; i++)
             {
-                hdngs_shear.Add(ssssss[i]);
+                hdngs_shear.Add(shear_headings[i]);
             }
 
             API650_hdngs_shear = hdngs_shear;
@@ -786,10 +786,10 @@ namespace SeismoTank
             moment.Add(mw_val);
         
 
-            string[] sssssss = { "Impulsive Base moment", "Convective Base moment", "SRSS Overturining moment" };
-            for (int i = 0; i < sssssss.Length; i++)
+            string[] moment_headings = { "Impulsive Base moment", "Convective Base moment", "SRSS Overturining moment" };
+            for (int i = 0; i < moment_headings.Length; i++)
             {
-                hdngs_moment.Add(sssssss[i]);
+                hdngs_moment.Add(moment_headings[i]);
             }
 
             API650_hdngs_moment = hdngs_moment;
@@ -804,10 +804,10 @@ namespace SeismoTank
          
            
 
-            string[] ssssssss = { "Impulsive Base moment", "Convective Base moment", "SRSS Overturining moment" };
-            for (int i = 0; i < ssssssss.Length; i++)
+            string[] moment_prime_headings = { "Impulsive Base moment", "Convective Base moment", "SRSS Overturining moment" };
+            for (int i = 0; i < moment_prime_headings.Length; i++)
             {
-                hdngs_moment_prime.Add(ssssssss[i]);
+                hdngs_moment_prime.Add(moment_prime_headings[i]);
             }
 
             API650_hdngs_moment_prime = hdngs_moment_prime;
@@ -818,19 +818,19 @@ namespace SeismoTank
             // t1 is the wall and roof weight per unit length of circumference, scaled by 1000. It
             // is divided by 1000 again when stored in API650_Ovrturn.
             double t1 = (mw + qc) * g / (Math.PI * Rt) * 1000;
-            double Y_rs = Savr;
+            double Sv = Savr;
             // The liquid's effective density is reduced by 40 % of the vertical ordinate Savr.
-            double E_git = rhol * (1 - 0.4 * Y_rs);
+            double rho_eff = rhol * (1 - 0.4 * Sv);
             double tb = Gv.STInput.TankGeom.BottomThick;
             double fby = Gv.STInput.TankMatPr.BottomYield;
             // t2 is the bottom plate's resisting weight: the smaller of the yield-based limit and
             // the 201.1 H D Ge cap.
-            double t2 = Math.Min(99 * tb * Math.Sqrt(fby * H * E_git), 201.1 * H * Rt * E_git);
+            double t2 = Math.Min(99 * tb * Math.Sqrt(fby * H * rho_eff), 201.1 * H * Rt * rho_eff);
             // The SRSS overturning moment (moment[2]) enters the anchorage ratio.
-            double Mwt = moment[2];
+            double M_srss = moment[2];
 
 
-            double J = Mwt * 1000 / (Math.Pow(Rt, 2) * (t1 * (1 - 0.4 * Y_rs) + t2));
+            double J = M_srss * 1000 / (Math.Pow(Rt, 2) * (t1 * (1 - 0.4 * Sv) + t2));
 
             string s1 = "";
             // The anchorage ratio J decides the outcome: 0.785 or less means no uplift, up to 1.54

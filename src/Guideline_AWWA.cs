@@ -648,9 +648,9 @@ namespace SeismoTank
 
 
 			string[] final_hdngs_periods = { "Impulsive Period", "Convective Period", "Vertical Period" };
-			for (int jgz = 0; jgz < final_hdngs_periods.Length; jgz++)
+			for (int i = 0; i < final_hdngs_periods.Length; i++)
 			{
-				AWWA_hdngs_periods1.Add(final_hdngs_periods[jgz]);
+				AWWA_hdngs_periods1.Add(final_hdngs_periods[i]);
 			}
 			// The heading and value lists are replaced with new instances rather than filled, so
 			// Delete is not needed for these.
@@ -671,9 +671,9 @@ namespace SeismoTank
 			masses.Add(mc);
 
 			string[] final_hdngs_masses = { "Total contained mass of the fluid", "Impulsive Mass", "Convective Mass" };
-			for (int jgz = 0; jgz < final_hdngs_masses.Length; jgz++)
+			for (int i = 0; i < final_hdngs_masses.Length; i++)
 			{
-				AWWA_hdngs_masses1.Add(final_hdngs_masses[jgz]);
+				AWWA_hdngs_masses1.Add(final_hdngs_masses[i]);
 			}
 			AWWA_hdngs_masses = AWWA_hdngs_masses1;
 
@@ -688,9 +688,9 @@ namespace SeismoTank
 			wave.Add(Hw_max);
 
 			string[] final_hdngs_wave = { "Max wave" };
-			for (int jgz = 0; jgz < final_hdngs_wave.Length; jgz++)
+			for (int i = 0; i < final_hdngs_wave.Length; i++)
 			{
-				AWWA_hdngs_wave1.Add(final_hdngs_wave[jgz]);
+				AWWA_hdngs_wave1.Add(final_hdngs_wave[i]);
 			}
 			AWWA_hdngs_wave = AWWA_hdngs_wave1;
 
@@ -706,9 +706,9 @@ namespace SeismoTank
 			heights.Add(qi);
 
 			string[] final_hdngs_heights = { "Impulsive height", "Convective height" };
-			for (int jgz = 0; jgz < final_hdngs_heights.Length; jgz++)
+			for (int i = 0; i < final_hdngs_heights.Length; i++)
 			{
-				AWWA_hdngs_heights1.Add(final_hdngs_heights[jgz]);
+				AWWA_hdngs_heights1.Add(final_hdngs_heights[i]);
 			}
 			AWWA_hdngs_heights = AWWA_hdngs_heights1;
 
@@ -724,9 +724,9 @@ namespace SeismoTank
 			heights_prime.Add(qv);
 
 			string[] final_hdngs_heights_prime = { "Impulsive height", "Convective height" };
-			for (int jgz = 0; jgz < final_hdngs_heights_prime.Length; jgz++)
+			for (int i = 0; i < final_hdngs_heights_prime.Length; i++)
 			{
-				AWWA_hdngs_heights_prime1.Add(final_hdngs_heights_prime[jgz]);
+				AWWA_hdngs_heights_prime1.Add(final_hdngs_heights_prime[i]);
 			}
 			AWWA_hdngs_heights_prime = AWWA_hdngs_heights_prime1;
 
@@ -742,9 +742,9 @@ namespace SeismoTank
 			shear.Add(Vf);
 
 			string[] final_hdngs_shear = { "Impulsive Base shear", "Convective Base shear", "SRSS Base shear" };
-			for (int jgz = 0; jgz < final_hdngs_shear.Length; jgz++)
+			for (int i = 0; i < final_hdngs_shear.Length; i++)
 			{
-				AWWA_hdngs_shear1.Add(final_hdngs_shear[jgz]);
+				AWWA_hdngs_shear1.Add(final_hdngs_shear[i]);
 			}
 			AWWA_hdngs_shear = AWWA_hdngs_shear1;
 
@@ -761,9 +761,9 @@ namespace SeismoTank
 			moment.Add(Ms);
 
 			string[] final_hdngs_moment = { "Impulsive Base moment", "Convective Base moment", "SRSS Overturining moment" };
-			for (int jgz = 0; jgz < final_hdngs_moment.Length; jgz++)
+			for (int i = 0; i < final_hdngs_moment.Length; i++)
 			{
-				AWWA_hdngs_moment1.Add(final_hdngs_moment[jgz]);
+				AWWA_hdngs_moment1.Add(final_hdngs_moment[i]);
 			}
 			AWWA_hdngs_moment = AWWA_hdngs_moment1;
 
@@ -780,9 +780,9 @@ namespace SeismoTank
 			moment_prime.Add(Mmf);
 
 			string[] final_hdngs_moment_prime = { "Impulsive Base moment", "Convective Base moment", "SRSS Overturining moment" };
-			for (int jgz = 0; jgz < final_hdngs_moment_prime.Length; jgz++)
+			for (int i = 0; i < final_hdngs_moment_prime.Length; i++)
 			{
-				AWWA_hdngs_moment_prime1.Add(final_hdngs_moment_prime[jgz]);
+				AWWA_hdngs_moment_prime1.Add(final_hdngs_moment_prime[i]);
 			}
 			AWWA_hdngs_moment_prime = AWWA_hdngs_moment_prime1;
 
