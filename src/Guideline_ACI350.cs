@@ -147,7 +147,7 @@ namespace SeismoTank
             double[] tanksheight = new double[altezze.Length];
             for (int i = 0; i < altezze.Length; i++)
             {
-                 tanksheight[i] = (double)altezze[i];
+                 tanksheight[i] = altezze[i];
             }
 
             double tot_thick = 0;
@@ -155,9 +155,9 @@ namespace SeismoTank
             double somma2 = 0;
             for (int i = 0; i < spessori.Length; i++)
             {
-                tot_thick = tot_thick + (double)spessori[i];
-                somma2 = somma2 + (double)altezze[i];
-                volumeserbatoio = volumeserbatoio + ((double)spessori[i] / 1000) * (double)altezze[i];
+                tot_thick = tot_thick + spessori[i];
+                somma2 = somma2 + altezze[i];
+                volumeserbatoio = volumeserbatoio + (spessori[i] / 1000) * altezze[i];
             }
             // Wall thickness averaged over height, in metres, because spessori is in mm and
             // altezze in m. Example: 300 mm over 2 m and 200 mm over 3 m give (0.6 + 0.6) / 5 =
@@ -166,13 +166,13 @@ namespace SeismoTank
             Console.WriteLine( "tw" + tw);
 
             //UNITA' DI MISURA
-            rhol = (double) rhol / 1000; //da kg/m3 a t/m3
+            rhol = rhol / 1000; //da kg/m3 a t/m3
             // rhol and rhow are ref parameters, so the caller's densities are left in t/m3 after
             // this runs. Passing the same variables in again divides them by 1000 a second time.
             // In t/m3, multiplying by g gives kN/m3 and weights come out in kN.
-            rhow = (double)rhow / 1000;                //da kg/m3 a t/m3
+            rhow = rhow / 1000;                //da kg/m3 a t/m3
             double g = 9.81;   //m/s2
-            double Dmedio = (double)2 * R;
+            double Dmedio = 2 * R;
             double es = E;
             Console.WriteLine("rhol" + rhol +" rhow "+rhow);
 
@@ -185,63 +185,63 @@ namespace SeismoTank
             }
 
             // !fattori di sostituzione
-            double Cw = (double)0.09375 + (double)0.2039 * (H / Dmedio) - (double)0.1034 * Math.Pow((H / Dmedio), 2) - (double)0.1253 * Math.Pow((H / Dmedio), 3) + (double)0.1267 * Math.Pow((H / Dmedio), 4) - (double)0.03186 * Math.Pow((H / Dmedio), 5);
+            double Cw = 0.09375 + 0.2039 * (H / Dmedio) - 0.1034 * Math.Pow((H / Dmedio), 2) - 0.1253 * Math.Pow((H / Dmedio), 3) + 0.1267 * Math.Pow((H / Dmedio), 4) - 0.03186 * Math.Pow((H / Dmedio), 5);
             // Ci scales Cw by √(tw / 10R), with tw in mm and R in metres.
-            double Ci = Cw * Math.Pow((tw * 1000 / ((double)10 * R)), 0.5);
-            double gammac = (double)rhow * g;     //KN/m3
-            double gammal = (double)rhol * g;   //KN/m3
+            double Ci = Cw * Math.Pow((tw * 1000 / (10 * R)), 0.5);
+            double gammac = rhow * g;     //KN/m3
+            double gammal = rhol * g;   //KN/m3
 
             // The factor 1000 turns gammac from kN/m3 to N/m3 so that it matches es in N/m2.
-            double wi = ((double)Ci / H) * Math.Sqrt(((double)1000 * (double)es * g) / gammac);     //!-->wi_prima
-            // Despite its name, csi holds the impulsive period in seconds, T = 2π/ω.
-            double csi = 2 * Math.PI / wi;               //s
+            double wi = (Ci / H) * Math.Sqrt((1000 * es * g) / gammac);     //!-->wi_prima
+            // Ti is the impulsive period in seconds, T = 2π/ω.
+            double Ti = 2 * Math.PI / wi;               //s
             // The fixed 1 s period makes SD1 the spectral acceleration at T = 1 s.
-            double csiw = 1;
-            // wc holds the convective period in seconds, not a frequency. Example: D = 20 m, H =
+            double T_1s = 1;
+            // Tc is the convective period in seconds. Example: D = 20 m, H =
             // 10 m gives tanh(1.84) ≈ 0.951 and 2π·√(20 / (3.68·9.81·0.951)) ≈ 4.80 s.
-            double wc = (2 * Math.PI) * Math.Pow(((double)Dmedio / ((double)3.68 * g * Math.Tanh(3.68 * H / Dmedio))), 0.5);
-            // wv is likewise the vertical period in seconds. It is the value passed as a period to
+            double Tc = (2 * Math.PI) * Math.Pow((Dmedio / (3.68 * g * Math.Tanh(3.68 * H / Dmedio))), 0.5);
+            // Tv is likewise the vertical period in seconds. It is the value passed as a period to
             // the spectrum calls below.
-            double wv = (2 * Math.PI) * Math.Pow(((double)gammal * Dmedio * Math.Pow(H, 2) / ((double)2 * g * (double)tw * 1000 * (double)es)), 0.5);
+            double Tv = (2 * Math.PI) * Math.Pow((gammal * Dmedio * Math.Pow(H, 2) / (2 * g * tw * 1000 * es)), 0.5);
             Console.WriteLine(" Cw " + Cw + " CI " + Ci + "gammac" + gammac+" gamma_l "+gammal + " wi " + wi);
-            Console.WriteLine(" "+csi+" " + csiw + " " + wc+ "  " + wv);
+            Console.WriteLine(" "+Ti+" " + T_1s + " " + Tc+ "  " + Tv);
 
             // The input type is matched as an exact string. Any other value leaves SDS, SD1, Sac1
             // and Savr as they were left by the previous run.
             if (seismic_input == "EC8")                      //spettri EC8
             {
-                Ec8_Spectra.Calc_spectrum(Gv.STInput.SeismicDem.EC8Dat.pga,csi,Gv.STInput.TankMatPr.Damping,Gv.STInput.SeismicDem.EC8Dat.qi, Gv.STInput.SeismicDem.EC8Dat.SoilType,Gv.STInput.SeismicDem.EC8Dat.SpecType,"horizontal");
+                Ec8_Spectra.Calc_spectrum(Gv.STInput.SeismicDem.EC8Dat.pga,Ti,Gv.STInput.TankMatPr.Damping,Gv.STInput.SeismicDem.EC8Dat.qi, Gv.STInput.SeismicDem.EC8Dat.SoilType,Gv.STInput.SeismicDem.EC8Dat.SpecType,"horizontal");
                 SDS = Ec8_Spectra.Sa;
-                SD1 = Ec8_Spectra.Calc_spectrum(Gv.STInput.SeismicDem.EC8Dat.pga,csiw, Gv.STInput.TankMatPr.Damping, Gv.STInput.SeismicDem.EC8Dat.qi, Gv.STInput.SeismicDem.EC8Dat.SoilType, Gv.STInput.SeismicDem.EC8Dat.SpecType, "horizontal");         //se 0 è errore setttarlo a 0.05  //!-->Sa_prima->SD1
+                SD1 = Ec8_Spectra.Calc_spectrum(Gv.STInput.SeismicDem.EC8Dat.pga,T_1s, Gv.STInput.TankMatPr.Damping, Gv.STInput.SeismicDem.EC8Dat.qi, Gv.STInput.SeismicDem.EC8Dat.SoilType, Gv.STInput.SeismicDem.EC8Dat.SpecType, "horizontal");         //se 0 è errore setttarlo a 0.05  //!-->Sa_prima->SD1
 
-                Ec8_Spectra.Calc_spectrum(Gv.STInput.SeismicDem.EC8Dat.pga,wc, Gv.STInput.FluidMatPr.Damping, Gv.STInput.SeismicDem.EC8Dat.qc, Gv.STInput.SeismicDem.EC8Dat.SoilType, Gv.STInput.SeismicDem.EC8Dat.SpecType, "horizontal");
+                Ec8_Spectra.Calc_spectrum(Gv.STInput.SeismicDem.EC8Dat.pga,Tc, Gv.STInput.FluidMatPr.Damping, Gv.STInput.SeismicDem.EC8Dat.qc, Gv.STInput.SeismicDem.EC8Dat.SoilType, Gv.STInput.SeismicDem.EC8Dat.SpecType, "horizontal");
                 Sac1 = Ec8_Spectra.Sa;
-                Savr = Ec8_Spectra.Calc_spectrum(Gv.STInput.SeismicDem.EC8Dat.pga,wv, Gv.STInput.TankMatPr.Damping, Gv.STInput.SeismicDem.EC8Dat.qv, Gv.STInput.SeismicDem.EC8Dat.SoilType, Gv.STInput.SeismicDem.EC8Dat.SpecType, "vertical");
+                Savr = Ec8_Spectra.Calc_spectrum(Gv.STInput.SeismicDem.EC8Dat.pga,Tv, Gv.STInput.TankMatPr.Damping, Gv.STInput.SeismicDem.EC8Dat.qv, Gv.STInput.SeismicDem.EC8Dat.SoilType, Gv.STInput.SeismicDem.EC8Dat.SpecType, "vertical");
                 
             }
             else if (seismic_input == "User-defined spectra")                   //spettri UD
             {
                 // Interpolated ordinates are clamped at zero so that a negative value cannot enter
                 // the coefficients.
-                SDS =Math.Max(Guideline_EC8.Linear(csi, Gv.STInput.SeismicDem.UserSData.T1, Gv.STInput.SeismicDem.UserSData.SaI, Gv.STInput.SeismicDem.UserSData.SaI[0], Gv.STInput.SeismicDem.UserSData.SaI[Gv.STInput.SeismicDem.UserSData.SaI.Length-1]),0);
-                SD1=Math.Max(Guideline_EC8.Linear(csiw, Gv.STInput.SeismicDem.UserSData.T1, Gv.STInput.SeismicDem.UserSData.SaI, Gv.STInput.SeismicDem.UserSData.SaI[0], Gv.STInput.SeismicDem.UserSData.SaI[Gv.STInput.SeismicDem.UserSData.SaI.Length-1]),0);
+                SDS =Math.Max(Guideline_EC8.Linear(Ti, Gv.STInput.SeismicDem.UserSData.T1, Gv.STInput.SeismicDem.UserSData.SaI, Gv.STInput.SeismicDem.UserSData.SaI[0], Gv.STInput.SeismicDem.UserSData.SaI[Gv.STInput.SeismicDem.UserSData.SaI.Length-1]),0);
+                SD1=Math.Max(Guideline_EC8.Linear(T_1s, Gv.STInput.SeismicDem.UserSData.T1, Gv.STInput.SeismicDem.UserSData.SaI, Gv.STInput.SeismicDem.UserSData.SaI[0], Gv.STInput.SeismicDem.UserSData.SaI[Gv.STInput.SeismicDem.UserSData.SaI.Length-1]),0);
 
-                Sac1=Math.Max(Guideline_EC8.Linear((double)wc, Gv.STInput.SeismicDem.UserSData.T1, Gv.STInput.SeismicDem.UserSData.SaC, Gv.STInput.SeismicDem.UserSData.SaC[0], Gv.STInput.SeismicDem.UserSData.SaC[Gv.STInput.SeismicDem.UserSData.SaC.Length-1]),0);
-                Savr=Math.Max(Guideline_EC8.Linear(wv, Gv.STInput.SeismicDem.UserSData.T1, Gv.STInput.SeismicDem.UserSData.SaV, Gv.STInput.SeismicDem.UserSData.SaV[0], Gv.STInput.SeismicDem.UserSData.SaV[Gv.STInput.SeismicDem.UserSData.SaV.Length-1]),0);
+                Sac1=Math.Max(Guideline_EC8.Linear(Tc, Gv.STInput.SeismicDem.UserSData.T1, Gv.STInput.SeismicDem.UserSData.SaC, Gv.STInput.SeismicDem.UserSData.SaC[0], Gv.STInput.SeismicDem.UserSData.SaC[Gv.STInput.SeismicDem.UserSData.SaC.Length-1]),0);
+                Savr=Math.Max(Guideline_EC8.Linear(Tv, Gv.STInput.SeismicDem.UserSData.T1, Gv.STInput.SeismicDem.UserSData.SaV, Gv.STInput.SeismicDem.UserSData.SaV[0], Gv.STInput.SeismicDem.UserSData.SaV[Gv.STInput.SeismicDem.UserSData.SaV.Length-1]),0);
             }
             else if (seismic_input == "Acceleration time-history")
             {
-                SDS = SDoF.SDoF_TH(Gv.STInput.SeismicDem.UserAData.tH, Gv.STInput.SeismicDem.UserAData.agH, csi, Gv.STInput.TankMatPr.Damping / 100);
-                SD1 = SDoF.SDoF_TH(Gv.STInput.SeismicDem.UserAData.tH, Gv.STInput.SeismicDem.UserAData.agH, csiw, Gv.STInput.TankMatPr.Damping / 100);
-                Sac1 = SDoF.SDoF_TH(Gv.STInput.SeismicDem.UserAData.tH, Gv.STInput.SeismicDem.UserAData.agH, wc, Gv.STInput.FluidMatPr.Damping / 100);
-                Savr = SDoF.SDoF_TH(Gv.STInput.SeismicDem.UserAData.tV, Gv.STInput.SeismicDem.UserAData.agV, wv, Gv.STInput.TankMatPr.Damping / 100); 
+                SDS = SDoF.SDoF_TH(Gv.STInput.SeismicDem.UserAData.tH, Gv.STInput.SeismicDem.UserAData.agH, Ti, Gv.STInput.TankMatPr.Damping / 100);
+                SD1 = SDoF.SDoF_TH(Gv.STInput.SeismicDem.UserAData.tH, Gv.STInput.SeismicDem.UserAData.agH, T_1s, Gv.STInput.TankMatPr.Damping / 100);
+                Sac1 = SDoF.SDoF_TH(Gv.STInput.SeismicDem.UserAData.tH, Gv.STInput.SeismicDem.UserAData.agH, Tc, Gv.STInput.FluidMatPr.Damping / 100);
+                Savr = SDoF.SDoF_TH(Gv.STInput.SeismicDem.UserAData.tV, Gv.STInput.SeismicDem.UserAData.agV, Tv, Gv.STInput.TankMatPr.Damping / 100); 
             }
             else if (seismic_input == "NTC18")                       //spettri NTC18
             {
-                SDS = Ntc18_Spectra.Calc_spectrum(csi, Gv.STInput.SeismicDem.NTC18Dat.qi, "horizontal");
-                SD1 = Ntc18_Spectra.Calc_spectrum(csiw, Gv.STInput.SeismicDem.NTC18Dat.qi, "horizontal");
-                Sac1 = Ntc18_Spectra.Calc_spectrum(wc, Gv.STInput.SeismicDem.NTC18Dat.qc, "horizontal");
-                Savr = Ntc18_Spectra.Calc_spectrum((double)wv, Gv.STInput.SeismicDem.NTC18Dat.qv, "vertical");
+                SDS = Ntc18_Spectra.Calc_spectrum(Ti, Gv.STInput.SeismicDem.NTC18Dat.qi, "horizontal");
+                SD1 = Ntc18_Spectra.Calc_spectrum(T_1s, Gv.STInput.SeismicDem.NTC18Dat.qi, "horizontal");
+                Sac1 = Ntc18_Spectra.Calc_spectrum(Tc, Gv.STInput.SeismicDem.NTC18Dat.qc, "horizontal");
+                Savr = Ntc18_Spectra.Calc_spectrum(Tv, Gv.STInput.SeismicDem.NTC18Dat.qv, "vertical");
             }
             Console.WriteLine("SDS: " + SDS + " SD1: " + SD1 + " Sac1: " + Sac1 + " Savr: " + Savr + " ");
 
@@ -251,81 +251,81 @@ namespace SeismoTank
 
             // SD1/SDS is the corner period Ts of the design spectrum. Below it the impulsive
             // coefficient sits on the SDS plateau.
-            double RwI = (double)SD1 / SDS;
-            double Ctucc = 0;
+            double Ts = SD1 / SDS;
+            double Ci_gen = 0;
             double Cc_gen = 0;
             double Ct = 0;
             double eps = 0;
-            if (csi <= RwI)
+            if (Ti <= Ts)
             {
-                Ctucc = SDS;
+                Ci_gen = SDS;
             }
-            else if (csi > RwI)
+            else if (Ti > Ts)
             {
                 // Past Ts the coefficient follows SD1/T but never exceeds SDS.
-                if ((double)SD1 / csi <= SDS)
+                if (SD1 / Ti <= SDS)
                 {
-                    Ctucc = (double)SD1 / csi;
+                    Ci_gen = SD1 / Ti;
                 }
                 else
                 {
-                    Ctucc = SDS;
+                    Ci_gen = SDS;
                 }
             }
 
             // For convective periods up to 1.6/Ts the 1/T branch applies, capped at 1.5·SDS.
             // Longer periods use the 1/T² branch.
-            if (wc <= (double)1.6 / RwI)
+            if (Tc <= 1.6 / Ts)
             {
-                if ((1.5 * SD1 / wc) <= 1.5 * SDS)
+                if ((1.5 * SD1 / Tc) <= 1.5 * SDS)
                 {
-                    Cc_gen = 1.5 * SD1 / wc;
+                    Cc_gen = 1.5 * SD1 / Tc;
                 }
                 else
                 {
                     Cc_gen = 1.5 * SDS;
                 }
             }
-            else if (wc > (double)1.6 / RwI)
+            else if (Tc > 1.6 / Ts)
             {
-                Cc_gen = ((double)2.4 * SDS / Math.Pow(wc, 2));
+                Cc_gen = (2.4 * SDS / Math.Pow(Tc, 2));
             }
 
             // The vertical coefficient uses the same plateau and 1/T shape, without a cap.
-            if (wv <= RwI)
+            if (Tv <= Ts)
             {
-                Ct = (double)SDS;
+                Ct = SDS;
             }
-            else if (wv > RwI)
+            else if (Tv > Ts)
             {
-                Ct = (double)SD1 / wv;
+                Ct = SD1 / Tv;
             }
             // The effective wall-mass factor is capped at 1. Example: D/H = 2 gives 0.0604 −
             // 0.3816 + 1.021 ≈ 0.700.
-            if ((0.0151 * Math.Pow((double)(double)Dmedio / (double)H, 2)) - 0.1908 * ((double)Dmedio / (double)H) + 1.021 <= 1)
+            if ((0.0151 * Math.Pow(Dmedio / H, 2)) - 0.1908 * (Dmedio / H) + 1.021 <= 1)
             {
-                eps = ((0.0151 * Math.Pow((double)Dmedio / (double)H, 2)) - 0.1908 * ((double)Dmedio / (double)H) + 1.021);
+                eps = ((0.0151 * Math.Pow(Dmedio / H, 2)) - 0.1908 * (Dmedio / H) + 1.021);
             }
             else
             {
-                eps = (double)1;
+                eps = 1;
             }
-            Console.WriteLine("Ci: " + Ctucc + " Cc: " + Cc_gen + " Ct: " + Ct + " epsilon: " + eps);
+            Console.WriteLine("Ci: " + Ci_gen + " Cc: " + Cc_gen + " Ct: " + Ct + " epsilon: " + eps);
 
             //masse
             double Mr = Gv.STInput.TankMatPr.RoofMass;        //tetto+spilli
 
-            double Wl = ((double)rhol * g) * Math.PI * Math.Pow(R, 2) * H;
+            double Wl = (rhol * g) * Math.PI * Math.Pow(R, 2) * H;
             // Wall weight uses the average thickness over the fluid height H and adds the roof
             // mass.
-            double Ww = (double)rhow * g * tw * 2 * Math.PI * R * H + Mr;
+            double Ww = rhow * g * tw * 2 * Math.PI * R * H + Mr;
 
             Console.WriteLine("WL"+Wl+"Ww" + Ww);//!--->Masse ci
 
             // Impulsive and convective shares of the fluid weight depend only on D/H, through
             // 0.866·D/H and 3.68·H/D.
             double Wi = Math.Tanh(0.866 * Dmedio / H) / (0.866 * Dmedio / H) * Wl;
-            double Wc = (double)0.23 * ((double)Dmedio / H) * Math.Tanh(3.68 * H / Dmedio) * Wl;
+            double Wc = 0.23 * (Dmedio / H) * Math.Tanh(3.68 * H / Dmedio) * Wl;
             Console.WriteLine("Wi" + Wi + "Wc" + Wc);
 
             double hi = 0;
@@ -336,21 +336,21 @@ namespace SeismoTank
             // give about 0.375·H.
             if (Dmedio / H >= 1.333)
             {
-                hi = (double)0.375 * H;
+                hi = 0.375 * H;
             }
             else if (Dmedio / H < 1.333)
             {
-                hi = (double)(0.5 - 0.09375 * (Dmedio / H)) * H;
+                hi = (0.5 - 0.09375 * (Dmedio / H)) * H;
             }
             // These heights include base pressure and feed the prime moments. The formula switches
             // at D/H = 0.75.
             if (Dmedio / H >= 0.75)
             {
-                h1 = ((double)0.866 * ((double)Dmedio / H) / ((double)2 * Math.Tanh(0.866 * ((double)Dmedio / H))) - 0.125) * H;
+                h1 = (0.866 * (Dmedio / H) / (2 * Math.Tanh(0.866 * (Dmedio / H))) - 0.125) * H;
             }
             else if (Dmedio / H < 0.75)
             {
-                h1 = (double)0.45 * H;
+                h1 = 0.45 * H;
             }
 
             hc = ((1 - ((Math.Cosh(3.68 * H / Dmedio) - 1) / (3.68 * H / Dmedio * Math.Sinh(3.68 * H / Dmedio)))) * H);
@@ -361,8 +361,8 @@ namespace SeismoTank
 
             // fm divides the impulsive and wall forces. fy = 1 leaves the convective force
             // unreduced.
-            double Pw = (Ctucc * I * eps * Ww) / fm;                              //-->Ptucc
-            double Pi = (Ctucc * I * Wi) / fm;                              //-->Ptucc
+            double Pw = (Ci_gen * I * eps * Ww) / fm;                              //-->Ptucc
+            double Pi = (Ci_gen * I * Wi) / fm;                              //-->Ptucc
             double Pc = (Cc_gen * I * Wc) / fy;                             //-->Pcgen
 
             Console.WriteLine("Pw " + Pw + " Pi " + Pi + " Pc " + Pc);
@@ -394,9 +394,9 @@ namespace SeismoTank
 
             List<double> periodi = new List<double>();
             List<string> hdngsperiodi = new List<string>();
-            periodi.Add(csi);
-            periodi.Add(wc);
-            periodi.Add(wv);
+            periodi.Add(Ti);
+            periodi.Add(Tc);
+            periodi.Add(Tv);
             string[] hdngsper = new string[] { "Impulsive Period", "Convective Period", "Vertical Period" };
             for (int i = 0; i < hdngsper.Length; i++)
             {
@@ -509,10 +509,10 @@ namespace SeismoTank
             // the fluid-column bound.
             double wcrit=Min(99 * tbott * Sqrt(Syb * H * gamma_eff), 201.1 * H * 2 * R * gamma_eff);
             // This is the SRSS overturning moment.
-            double aa = m[2];
+            double M_srss = m[2];
             // The overturning ratio is the moment over D² times the reduced shell load plus the
             // resisting fluid weight.
-            double Ovtn = (aa * 1000) / (Pow(2*R, 2) * (pglobale * (1 - 0.4 * nuovoSDS) + wcrit));
+            double Ovtn = (M_srss * 1000) / (Pow(2*R, 2) * (pglobale * (1 - 0.4 * nuovoSDS) + wcrit));
             string operationallimitation = "";
             // 0.785 and 1.54 split the states into no uplift, uplift but stable, and unstable.
             if (Ovtn <= 0.785) operationallimitation = "No calculated uplift. The tank is self-anchored.";
