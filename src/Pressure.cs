@@ -156,9 +156,9 @@ namespace SeismoTank
             // Convective period of mode n is T = 2π·√(R_t/g) / √(λ·tanh(λ·H/R_t)). For example,
             // with R_t = 5 m, H = 4 m and λ = π/2: √(5/9.81) ≈ 0.714, tanh(1.257) ≈ 0.850, the
             // denominator is √1.335 ≈ 1.156, so T ≈ 3.88 s.
-            double Ti_mod = 2 * Math.PI * Math.Sqrt(R_t / g) / Math.Sqrt(t_theta[0] * Math.Tanh(t_theta[0] * H / R_t));
-            double Ti_modf = 2 * Math.PI * Math.Sqrt(R_t / g) / Math.Sqrt(t_theta[1] * Math.Tanh(t_theta[1] * H / R_t));
-            double Ti_modf_y = 2 * Math.PI * Math.Sqrt(R_t / g) / Math.Sqrt(t_theta[2] * Math.Tanh(t_theta[2] * H / R_t));
+            double T_c1 = 2 * Math.PI * Math.Sqrt(R_t / g) / Math.Sqrt(t_theta[0] * Math.Tanh(t_theta[0] * H / R_t));
+            double T_c2 = 2 * Math.PI * Math.Sqrt(R_t / g) / Math.Sqrt(t_theta[1] * Math.Tanh(t_theta[1] * H / R_t));
+            double T_c3 = 2 * Math.PI * Math.Sqrt(R_t / g) / Math.Sqrt(t_theta[2] * Math.Tanh(t_theta[2] * H / R_t));
 
             double Ti_modr_i = 0;
             double Ti_modr_v = 0;
@@ -170,7 +170,7 @@ namespace SeismoTank
 
 
 
-            double qc = 0;
+            double t_mean = 0;
             double somma_q = 0;
             double somma_t = 0;
 
@@ -184,18 +184,18 @@ namespace SeismoTank
                 somma_q += ((spessori[i] / 1000) * altezze[i]);
             }
 
-            // qc is the height-weighted mean wall thickness in metres. For panels of 10 mm over 2
-            // m and 6 mm over 2 m: (0.020 + 0.012) / 4 = 0.008 m.
-            qc = somma_q / somma_t;
-            double qi = 0;
+            // t_mean is the height-weighted mean wall thickness in metres. For panels of 10 mm over
+            // 2 m and 6 mm over 2 m: (0.020 + 0.012) / 4 = 0.008 m.
+            t_mean = somma_q / somma_t;
+            double wall_mass = 0;
 
             for (int i = 0; i < spessori.Length; i++)
             {
                 // This is the wall mass as 2π·R_t times thickness times height times the wall
                 // density, which has already been divided by 1000.
-                qi += 2 * Math.PI * R_t * spessori[i] / 1000 * altezze[i] * rhow;
+                wall_mass += 2 * Math.PI * R_t * spessori[i] / 1000 * altezze[i] * rhow;
             }
-            double qv = R_t / qc;
+            double R_t_ratio = R_t / t_mean;
 
 
             
@@ -203,7 +203,7 @@ namespace SeismoTank
             // profile arrays are still the original 51-element ones, so LinSpace must keep n = 51
             // to match them.
             z_ad = LinSpace(0, 1, 51);
-            int vc = 0;
+            int theta = 0;
 
             // tank_type is a ref parameter, and it is set to "Rigid" unconditionally here. Every
             // later rigid/flexible branch therefore takes the rigid path, the flexible
@@ -211,25 +211,25 @@ namespace SeismoTank
             tank_type = "Rigid";
 
 
-            // xi and acc are element-wise copies of the panel thicknesses and heights. Later
+            // thicknesses and heights are element-wise copies of the panel thicknesses and heights. Later
             // writes to them do not reach spessori or altezze.
-            double[] xi = new double[spessori.Length];
+            double[] thicknesses = new double[spessori.Length];
 
 
 
             for (int i = 0; i < spessori.Length; i++)
             {
-                xi[i] = spessori[i];
+                thicknesses[i] = spessori[i];
             }
 
 
-            double[] acc = new double[altezze.Length];
+            double[] heights = new double[altezze.Length];
 
 
 
             for (int i = 0; i < altezze.Length; i++)
             {
-                acc[i] = altezze[i];
+                heights[i] = altezze[i];
             }
 
 
@@ -243,7 +243,7 @@ namespace SeismoTank
                 Sair = Ec8_Spectra.Sa;
                 Ag = g * Sair;
 
-                Sac1 = Ec8_Spectra.Calc_spectrum(Gv.STInput.SeismicDem.EC8Dat.pga, Ti_mod, Gv.STInput.FluidMatPr.Damping, Gv.STInput.SeismicDem.EC8Dat.qc, Gv.STInput.SeismicDem.EC8Dat.SoilType, Gv.STInput.SeismicDem.EC8Dat.SpecType, "horizontal");
+                Sac1 = Ec8_Spectra.Calc_spectrum(Gv.STInput.SeismicDem.EC8Dat.pga, T_c1, Gv.STInput.FluidMatPr.Damping, Gv.STInput.SeismicDem.EC8Dat.qc, Gv.STInput.SeismicDem.EC8Dat.SoilType, Gv.STInput.SeismicDem.EC8Dat.SpecType, "horizontal");
                 Ac = Sac1 * g;
 
                 Ec8_Spectra.Calc_spectrum(Gv.STInput.SeismicDem.EC8Dat.pga, Ti_modr_v, Gv.STInput.TankMatPr.Damping, Gv.STInput.SeismicDem.EC8Dat.qv, Gv.STInput.SeismicDem.EC8Dat.SoilType, Gv.STInput.SeismicDem.EC8Dat.SpecType, "vertical");
@@ -277,7 +277,7 @@ namespace SeismoTank
 
                 Ag = g * Sair;
 
-                Sac1 = Math.Max(Linear(Ti_mod, Gv.STInput.SeismicDem.UserSData.T1, Gv.STInput.SeismicDem.UserSData.SaC, Gv.STInput.SeismicDem.UserSData.SaC[0], Gv.STInput.SeismicDem.UserSData.SaC[Gv.STInput.SeismicDem.UserSData.SaC.Length - 1]), 0);
+                Sac1 = Math.Max(Linear(T_c1, Gv.STInput.SeismicDem.UserSData.T1, Gv.STInput.SeismicDem.UserSData.SaC, Gv.STInput.SeismicDem.UserSData.SaC[0], Gv.STInput.SeismicDem.UserSData.SaC[Gv.STInput.SeismicDem.UserSData.SaC.Length - 1]), 0);
                 Ac = g * Sac1;
 
                 Savr = Math.Max(Linear(Ti_modr_v, Gv.STInput.SeismicDem.UserSData.T1, Gv.STInput.SeismicDem.UserSData.SaV, Gv.STInput.SeismicDem.UserSData.SaV[0], Gv.STInput.SeismicDem.UserSData.SaV[Gv.STInput.SeismicDem.UserSData.SaV.Length - 1]), 0);
@@ -310,7 +310,7 @@ namespace SeismoTank
                 Sair = SDoF.SDoF_TH(Gv.STInput.SeismicDem.UserAData.tH, Gv.STInput.SeismicDem.UserAData.agH, Ti_modr_i, Gv.STInput.TankMatPr.Damping / 100);
                 Ag = g * Sair;
 
-                Sac1 = SDoF.SDoF_TH(Gv.STInput.SeismicDem.UserAData.tH, Gv.STInput.SeismicDem.UserAData.agH, Ti_mod, Gv.STInput.FluidMatPr.Damping / 100);
+                Sac1 = SDoF.SDoF_TH(Gv.STInput.SeismicDem.UserAData.tH, Gv.STInput.SeismicDem.UserAData.agH, T_c1, Gv.STInput.FluidMatPr.Damping / 100);
                 Ac = g * Sac1;
 
 
@@ -340,7 +340,7 @@ namespace SeismoTank
                 Sair = Ntc18_Spectra.Calc_spectrum(Ti_modr_i, Gv.STInput.SeismicDem.NTC18Dat.qi, "horizontal");
                 Ag = g * Sair;
 
-                Sac1 = Ntc18_Spectra.Calc_spectrum(Ti_mod, Gv.STInput.SeismicDem.NTC18Dat.qc, "horizontal");
+                Sac1 = Ntc18_Spectra.Calc_spectrum(T_c1, Gv.STInput.SeismicDem.NTC18Dat.qc, "horizontal");
                 Ac = g * Sac1;
 
                 Savr = Ntc18_Spectra.Calc_spectrum(Ti_modr_v, Gv.STInput.SeismicDem.NTC18Dat.qv, "vertical");
@@ -363,7 +363,7 @@ namespace SeismoTank
 
             // The maximum wave reported later is R_t times the convective spectral ordinate Sac1,
             // in units of g, not times Ac.
-            double P_0r = 1.00 * R_t * Sac1;
+            double d_max = 1.00 * R_t * Sac1;
 
             for (int i = 0; i < z_ad.Length; i++)
             {
@@ -372,7 +372,7 @@ namespace SeismoTank
             }
 
             double[] SumCi = new double[z_ad.Length];
-            double[] cosin = new double[z_ad.Length];
+            double[] cos_z = new double[z_ad.Length];
             // SumCi is a 51-term series with arg = (2i+1)·π/2. Each term carries (−1)^i / arg²
             // times I1/(I0 − I1/x) of x = arg/hi_mod, times cos(arg·z). All 51 terms go into every
             // level j. I0 and I1 here and below are scaled by exp(−x), which cancels in each
@@ -383,7 +383,7 @@ namespace SeismoTank
                 for (int j = 0; j < z_ad.Length; j++)
                 {
                     double arg2 = z_ad[j] * arg;
-                    cosin[j] = Math.Cos(arg2);
+                    cos_z[j] = Math.Cos(arg2);
                 }
 
                 for (int j = 0; j < SumCi.Length; j++)
@@ -391,9 +391,9 @@ namespace SeismoTank
                     double arg2 = z_ad[j] * arg;
                     double arg3 = arg / hi_mod;
                     double arg4 = -1;
-                    double inum = SpecialFunctions.BesselIScaled(1, arg3);
-                    double iden = SpecialFunctions.BesselIScaled(0, arg3);
-                    SumCi[j] = SumCi[j] + 2 * (Math.Pow(arg4, i) / Math.Pow(arg, 2)) * inum / (iden - inum / arg3) * cosin[j];
+                    double I1 = SpecialFunctions.BesselIScaled(1, arg3);
+                    double I0 = SpecialFunctions.BesselIScaled(0, arg3);
+                    SumCi[j] = SumCi[j] + 2 * (Math.Pow(arg4, i) / Math.Pow(arg, 2)) * I1 / (I0 - I1 / arg3) * cos_z[j];
                 }
 
             }
@@ -401,9 +401,9 @@ namespace SeismoTank
 
             for (int i = 0; i < z_ad.Length; i++)
             {
-                // vc is 0, so Math.Cos(vc) is 1 and the rigid impulsive pressure is the series
+                // theta is 0, so Math.Cos(theta) is 1 and the rigid impulsive pressure is the series
                 // times ρ·H·Ag.
-                pir[i] = SumCi[i] * rhol * H * Ag * Math.Cos(vc);
+                pir[i] = SumCi[i] * rhol * H * Ag * Math.Cos(theta);
             }
 
             // Vertical Analysis First 
@@ -416,7 +416,7 @@ namespace SeismoTank
 
             //Inertia
             double[] Csi = new double[z_ad.Length];
-            double[] c_boundary = new double[xi.Length];
+            double[] c_boundary = new double[thicknesses.Length];
             double h_total = 0.0;
 
             // Calcolo Altezza //
@@ -430,14 +430,14 @@ namespace SeismoTank
 
             for (int i = 0; i < Csi.Length; i++)
             {
-                for (int j = 0; j < xi.Length; j++)
+                for (int j = 0; j < thicknesses.Length; j++)
                 {
                     // Each level takes the thickness of the first panel whose top is above it. A
                     // level at or above the last boundary, such as z = 1 when the panels sum to H,
                     // finds no panel and keeps Csi = 0.
                     if (z_ad[i] < c_boundary[j])
                     {
-                        Csi[i] = xi[j] / 1000;
+                        Csi[i] = thicknesses[j] / 1000;
                         break;
                     }
                 }
@@ -451,7 +451,7 @@ namespace SeismoTank
                 {
                     // Wall inertia pressure is wall density times thickness in metres times Ag. On
                     // the flexible path it is left at zero.
-                    pinertia[i] = rhow * Csi[i] * Math.Cos(vc) * Ag;
+                    pinertia[i] = rhow * Csi[i] * Math.Cos(theta) * Ag;
 
 
                 }
@@ -468,103 +468,103 @@ namespace SeismoTank
             double M = rhol * Wd * Dp * H;
             double p_0r = 0;
 
-            double Ccr = 0;
-            double Xoncr = 0;
-            double Turncr = 0;
+            double sum_h_a = 0;
+            double sum_h_b = 0;
+            double sum_hp_a = 0;
 
-            double Hcrintera = 0;
+            double sum_hp_b = 0;
 
-            double Mcrintera = 0;
+            double sum_hp_c = 0;
 
-            double Mturncr = 0;
+            double m_flex = 0;
 
-            double SumCnc = 0;
+            double m_rigid = 0;
 
             for (int j = 0; j < z_ad.Length; j++)
             {
                 double arg = (2 * j + 1) * Math.PI / 2;
                 // Rigid impulsive mass series: M times the sum of 2·hi_mod·I1(x) / (arg³·(I0(x) −
                 // I1(x)/x)) with x = arg/hi_mod, over the same 51 terms as the pressure series.
-                // Mturncr is 0, so the subtraction below leaves it unchanged.
-                SumCnc += 2 * M * hi_mod * SpecialFunctions.BesselIScaled(1, arg / hi_mod) / (Math.Pow(arg, 3) * (SpecialFunctions.BesselIScaled(0, arg / hi_mod) - SpecialFunctions.BesselIScaled(1, arg / hi_mod) / (arg / hi_mod)));
+                // m_flex is 0, so the subtraction below leaves it unchanged.
+                m_rigid += 2 * M * hi_mod * SpecialFunctions.BesselIScaled(1, arg / hi_mod) / (Math.Pow(arg, 3) * (SpecialFunctions.BesselIScaled(0, arg / hi_mod) - SpecialFunctions.BesselIScaled(1, arg / hi_mod) / (arg / hi_mod)));
             }
 
-            SumCnc = (SumCnc - Mturncr);
+            m_rigid = (m_rigid - m_flex);
 
 
-            double SumSLcr = 0;
-            double SumOLcrinterA = 0;
+            double series_hi_prime = 0;
+            double series_hi = 0;
 
-            double SumDLcr = 0;
+            double series_mass = 0;
 
             for (int j = 0; j < z_ad.Length; j++)
             {
                 double arg = (2 * j + 1) * Math.PI / 2;
 
-                SumSLcr += SpecialFunctions.BesselIScaled(1, arg / hi_mod) / (Math.Pow(arg, 4) * (SpecialFunctions.BesselIScaled(0, arg / hi_mod) - SpecialFunctions.BesselIScaled(1, arg / hi_mod) / (arg / hi_mod))) * (arg + 2 * Math.Pow(-1, j + 1));
+                series_hi_prime += SpecialFunctions.BesselIScaled(1, arg / hi_mod) / (Math.Pow(arg, 4) * (SpecialFunctions.BesselIScaled(0, arg / hi_mod) - SpecialFunctions.BesselIScaled(1, arg / hi_mod) / (arg / hi_mod))) * (arg + 2 * Math.Pow(-1, j + 1));
 
-                SumOLcrinterA += Math.Pow(-1, j) * SpecialFunctions.BesselIScaled(1, arg / hi_mod) / (Math.Pow(arg, 4) * (SpecialFunctions.BesselIScaled(0, arg / hi_mod) - SpecialFunctions.BesselIScaled(1, arg / hi_mod) / (arg / hi_mod))) * (arg * Math.Pow(-1, j) - 1);
+                series_hi += Math.Pow(-1, j) * SpecialFunctions.BesselIScaled(1, arg / hi_mod) / (Math.Pow(arg, 4) * (SpecialFunctions.BesselIScaled(0, arg / hi_mod) - SpecialFunctions.BesselIScaled(1, arg / hi_mod) / (arg / hi_mod))) * (arg * Math.Pow(-1, j) - 1);
 
-                SumDLcr += SpecialFunctions.BesselIScaled(1, arg / hi_mod) / (Math.Pow(arg, 3) * (SpecialFunctions.BesselIScaled(0, arg / hi_mod) - SpecialFunctions.BesselIScaled(1, arg / hi_mod) / (arg / hi_mod)));
+                series_mass += SpecialFunctions.BesselIScaled(1, arg / hi_mod) / (Math.Pow(arg, 3) * (SpecialFunctions.BesselIScaled(0, arg / hi_mod) - SpecialFunctions.BesselIScaled(1, arg / hi_mod) / (arg / hi_mod)));
             }
 
             // Hi_prime is the impulsive height including base pressure, and Hi is the height from
             // wall pressure only. Both are ratios of the series sums above, times H.
-            double Hi_prime = H * (0.5 + 2 * hi_mod * SumSLcr) / (2 * hi_mod * SumDLcr);
-            double Hi = H * SumOLcrinterA / SumDLcr;
+            double Hi_prime = H * (0.5 + 2 * hi_mod * series_hi_prime) / (2 * hi_mod * series_mass);
+            double Hi = H * series_hi / series_mass;
 
-            // Ccr, Xoncr, Turncr, Hcrintera and Mcrintera are all 0 here, so these ratios are 0/0
-            // and give NaN for Hf and Hf_prime.
-            double SOcr = Ccr / Xoncr;
+            // sum_h_a, sum_h_b, sum_hp_a, sum_hp_b and sum_hp_c are all 0 here, so these ratios are
+            // 0/0 and give NaN for Hf and Hf_prime.
+            double hf_ratio = sum_h_a / sum_h_b;
 
-            double XOLcr = (hi_mod * Turncr + Hcrintera) / (hi_mod * Mcrintera);
+            double hf_prime_ratio = (hi_mod * sum_hp_a + sum_hp_b) / (hi_mod * sum_hp_c);
 
-            double Hf = SOcr * H;
-            double Hf_prime = XOLcr * H;
+            double Hf = hf_ratio * H;
+            double Hf_prime = hf_prime_ratio * H;
 
-            double Qi = SumCnc * Ag;
-            double Mi_prime = SumCnc * Hi_prime * Ag;
-            double Mi = SumCnc * Hi * Ag;
+            double Qi = m_rigid * Ag;
+            double Mi_prime = m_rigid * Hi_prime * Ag;
+            double Mi = m_rigid * Hi * Ag;
 
             Console.WriteLine("Impulsive base shear and moment ");
             Console.WriteLine("Qi " + Qi.ToString());
             Console.WriteLine("Mi_prime " + Mi_prime.ToString());
             Console.WriteLine("Mi " + Mi.ToString());
 
-            double Qif = Mturncr * Af;
-            double Mi_primef = Mturncr * Hf_prime * Af;
-            double Mif = Mturncr * Hf * Af;
+            double Qif = m_flex * Af;
+            double Mi_primef = m_flex * Hf_prime * Af;
+            double Mif = m_flex * Hf * Af;
 
             Console.WriteLine("Flexible impulsive base shear and moment ");
             Console.WriteLine("Qif " + Qif.ToString());
             Console.WriteLine("Mi_primef " + Mi_primef.ToString());
             Console.WriteLine("Mif " + Mif.ToString());
 
-            double Impalti = 0.0;
-            double mmm = 0;
+            double z_panel = 0.0;
+            double mass_moment = 0;
             double mi = 0;
 
-            for (int i = 0; i < acc.Length; i++)
+            for (int i = 0; i < heights.Length; i++)
             {
-                // dvo is one panel's wall mass divided by g, and it accumulates into mmm at the
-                // panel mid-height (Impalti + Hg/2). Hc5 is therefore the wall's centre of mass,
-                // and Hr ends at the total panel height.
-                double dvo = Math.PI * (R_t * 2) * xi[i] / 1000 * acc[i] * rhow / g;
-                double Hg = acc[i];
-                mmm += dvo * (Impalti + Hg / 2);
-                mi += dvo;
-                Impalti += Hg;
+                // m_panel is one panel's wall mass divided by g, and it accumulates into mass_moment at
+                // the panel mid-height (z_panel + Hg/2). z_wall is therefore the wall's centre of
+                // mass, and z_roof ends at the total panel height.
+                double m_panel = Math.PI * (R_t * 2) * thicknesses[i] / 1000 * heights[i] * rhow / g;
+                double Hg = heights[i];
+                mass_moment += m_panel * (z_panel + Hg / 2);
+                mi += m_panel;
+                z_panel += Hg;
             }
 
-            double Hc5 = mmm / mi;
-            double Hw = Gv.STInput.TankMatPr.RoofMass;
-            double Hr = Impalti;
+            double z_wall = mass_moment / mi;
+            double roof_mass = Gv.STInput.TankMatPr.RoofMass;
+            double z_roof = z_panel;
 
-            // The wall mass qi and the roof mass act at Ag. The roof's moment arm is Hr, the top
+            // The wall mass and the roof mass act at Ag. The roof's moment arm is z_roof, the top
             // of the panels.
-            Qi += (qi + Hw) * Ag;
-            Mi_prime += (qi * Hc5 + Hw * Hr) * Ag;
-            Mi += (qi * Hc5 + Hw * Hr) * Ag;
+            Qi += (wall_mass + roof_mass) * Ag;
+            Mi_prime += (wall_mass * z_wall + roof_mass * z_roof) * Ag;
+            Mi += (wall_mass * z_wall + roof_mass * z_roof) * Ag;
 
             Console.WriteLine("Impulsive base shear and moment with self-weight ");
             Console.WriteLine("Qi_sw " + Qi.ToString());
@@ -584,9 +584,9 @@ namespace SeismoTank
             double Sacn = 0;
             double Pa = 0;
 
-            Tn.Add(Ti_mod);
-            Tn.Add(Ti_modf);
-            Tn.Add(Ti_modf_y);
+            Tn.Add(T_c1);
+            Tn.Add(T_c2);
+            Tn.Add(T_c3);
 
 
             for (int k = 0; k < t_theta.Length; k++)
@@ -646,10 +646,10 @@ namespace SeismoTank
 
                 // The convective height including base pressure uses (2 − cosh) in the numerator.
                 // The wall-only height on line 569 uses (1 − cosh).
-                double dhi = H * (1 + (2 - Math.Cosh(t_theta[k] * hi_mod)) / (t_theta[k] * hi_mod * Math.Sinh(t_theta[k] * hi_mod)));
+                double h_cn_prime = H * (1 + (2 - Math.Cosh(t_theta[k] * hi_mod)) / (t_theta[k] * hi_mod * Math.Sinh(t_theta[k] * hi_mod)));
 
-                hcn_prime.Add(dhi);
-                Mcn_prime.Add(m_cn * Pa * dhi);
+                hcn_prime.Add(h_cn_prime);
+                Mcn_prime.Add(m_cn * Pa * h_cn_prime);
 
                 double h_cn = H * (1 + (1 - Math.Cosh(t_theta[k] * hi_mod)) / (t_theta[k] * hi_mod * Math.Sinh(t_theta[k] * hi_mod)));
 
@@ -688,17 +688,17 @@ namespace SeismoTank
             Printarray(pt);
 
             // pressure at the centre of each panel
-            double Hym = 0;
+            double p_mid = 0;
 
-            double[] dt = new double[z_ad.Length];
+            double[] z_levels = new double[z_ad.Length];
 
-            double fgh = 0;
-            double hm = 0;
-            double tam = 0;
+            double z_base = 0;
+            double half_height = 0;
+            double z_mid = 0;
 
             for (int i = 0; i < z_ad.Length; i++)
             {
-                dt[i] = z_ad[i] * H;
+                z_levels[i] = z_ad[i] * H;
             }
 
             // Hz_p takes the base height of each panel and Hz_mid its mid-height. For panels of 2
@@ -708,8 +708,8 @@ namespace SeismoTank
                 // For the First Layer
                 if (nn == 1)
                 {
-                    fgh = 0;
-                    hm = acc[0] / 2;
+                    z_base = 0;
+                    half_height = heights[0] / 2;
                 }
 
                 // Others 
@@ -718,47 +718,47 @@ namespace SeismoTank
 
                     for (int c = 1; c < nn; c++)
                     {
-                        fgh += altezze[c - 1];
+                        z_base += altezze[c - 1];
                     }
-                    hm += acc[nn - 1] / 2;
+                    half_height += heights[nn - 1] / 2;
                 }
-                Hz_p.Add(fgh);
+                Hz_p.Add(z_base);
 
                 // Total Height
-                tam = fgh + hm;
+                z_mid = z_base + half_height;
 
-                Hz_mid.Add(tam);
+                Hz_mid.Add(z_mid);
 
-                fgh = 0;
-                hm = 0;
+                z_base = 0;
+                half_height = 0;
 
-                if (tam > H)
+                if (z_mid > H)
                 {
-                    Hym = 0;
+                    p_mid = 0;
                 }
 
                 else
                 {
-                    // The mid-height is compared with dt in metres. pt is interpolated there and
+                    // The mid-height is compared with z_levels in metres. pt is interpolated there and
                     // multiplied by the panel height to give a force per metre run. The upper
                     // fallback passed is z_ad[last], which is 1, not pt[last].
-                    Hym = Linear(tam, dt, pt, z_ad[0] * H, z_ad[z_ad.Length - 1]);
+                    p_mid = Linear(z_mid, z_levels, pt, z_ad[0] * H, z_ad[z_ad.Length - 1]);
                 }
 
-                F_p.Add(Hym * acc[nn - 1]);
+                F_p.Add(p_mid * heights[nn - 1]);
             }
 
             Console.WriteLine("F_p: ");
             F_p.ForEach(Console.WriteLine);
 
             // base shear
-            double Fp = 0;
-            double FpC = 0;
+            double shear = 0;
+            double sum_z = 0;
 
             // base moment
-            double mtem = 0;
+            double sum_moment = 0;
 
-            double Per = 0;
+            double base_level = 0;
 
             for (int nn = 1; nn <= numeropannelli; nn++)
             {
@@ -767,32 +767,32 @@ namespace SeismoTank
                 // top panel alone and later entries add panels downward.
                 for (int c = 1; c <= nn; c++)
                 {
-                    Fp += F_p[F_p.Count - c];
+                    shear += F_p[F_p.Count - c];
                 }
 
-                V_p.Add(Fp);
+                V_p.Add(shear);
 
-                Fp = 0;
+                shear = 0;
 
-                mtem = 0;
+                sum_moment = 0;
 
                 for (int c = 0; c < nn; c++)
                 {
-                    // Per is the base of the top nn panels: the heights of the panels below them.
+                    // base_level is the base of the top nn panels: the heights of the panels below them.
                     for (int cM = 0; cM < numeropannelli - nn; cM++)
                     {
-                        FpC += acc[cM];
+                        sum_z += heights[cM];
                     }
 
-                    Per = FpC;
+                    base_level = sum_z;
 
-                    FpC = 0;
+                    sum_z = 0;
 
 
-                    mtem += F_p[numeropannelli - 1 - c] * (Hz_mid[numeropannelli - 1 - c] - Per);
+                    sum_moment += F_p[numeropannelli - 1 - c] * (Hz_mid[numeropannelli - 1 - c] - base_level);
                 }
 
-                M_p.Add(mtem);
+                M_p.Add(sum_moment);
             }
 
 
@@ -815,34 +815,34 @@ namespace SeismoTank
 
 
             //Naming labels of EC8_hdngs_periods
-            string[] t8 = { " ", " ", " ", " ", "1st", "2nd", "3rd" };
-            for (int i = 0; i < t8.Length; i++)
+            string[] period_prefixes = { " ", " ", " ", " ", "1st", "2nd", "3rd" };
+            for (int i = 0; i < period_prefixes.Length; i++)
             {
-                string EC8_hdngs_periodsss;
+                string period_heading;
                 if (i == 0)
                 {
-                    EC8_hdngs_periodsss = t8[i] + "Rigid Impulsive";
+                    period_heading = period_prefixes[i] + "Rigid Impulsive";
                 }
                 else if (i == 1)
                 {
-                    EC8_hdngs_periodsss = t8[i] + "Flexible Impulsive";
+                    period_heading = period_prefixes[i] + "Flexible Impulsive";
                 }
                 else if (i == 2)
                 {
-                    EC8_hdngs_periodsss = t8[i] + "Rigid Vertical";
+                    period_heading = period_prefixes[i] + "Rigid Vertical";
                 }
 
                 else if (i == 3)
                 {
-                    EC8_hdngs_periodsss = t8[i] + "Flexible Vertical";
+                    period_heading = period_prefixes[i] + "Flexible Vertical";
                 }
 
                 else
                 {
-                    EC8_hdngs_periodsss = t8[i] + " convective";
+                    period_heading = period_prefixes[i] + " convective";
                 }
 
-                EC8_hdngs_periods.Add(EC8_hdngs_periodsss);
+                EC8_hdngs_periods.Add(period_heading);
             }
 
             if (tank_type == "Rigid")
@@ -857,8 +857,8 @@ namespace SeismoTank
             Pressure.EC8_periods = EC8_periods;
 
             EC8_masses.Add(M);
-            EC8_masses.Add(SumCnc);
-            EC8_masses.Add(Mturncr);
+            EC8_masses.Add(m_rigid);
+            EC8_masses.Add(m_flex);
             EC8_masses.Add(sum_mass_cn);
             for (int i = 0; i < mass_cn.Count; i++)
             {
@@ -866,28 +866,28 @@ namespace SeismoTank
             }
 
             //Naming labels of EC8_hdngs_masses
-            string[] tD = { " ", " ", " ", "All ", "1st", "2nd", "3rd" };
-            for (int i = 0; i < tD.Length; i++)
+            string[] mass_prefixes = { " ", " ", " ", "All ", "1st", "2nd", "3rd" };
+            for (int i = 0; i < mass_prefixes.Length; i++)
             {
-                string EC8_hdngs_masses2;
+                string mass_heading;
                 if (i == 0)
                 {
-                    EC8_hdngs_masses2 = tD[i] + "Total contained fluid mass";
+                    mass_heading = mass_prefixes[i] + "Total contained fluid mass";
                 }
                 else if (i == 1)
                 {
-                    EC8_hdngs_masses2 = tD[i] + "Rigid Impulsive mass";
+                    mass_heading = mass_prefixes[i] + "Rigid Impulsive mass";
                 }
                 else if (i == 2)
                 {
-                    EC8_hdngs_masses2 = tD[i] + "Flexible Impulsive Mass";
+                    mass_heading = mass_prefixes[i] + "Flexible Impulsive Mass";
                 }
                 else
                 {
-                    EC8_hdngs_masses2 = tD[i] + " convective";
+                    mass_heading = mass_prefixes[i] + " convective";
                 }
 
-                EC8_hdngs_masses.Add(EC8_hdngs_masses2);
+                EC8_hdngs_masses.Add(mass_heading);
             }
 
             if (tank_type == "Rigid")
@@ -914,25 +914,25 @@ namespace SeismoTank
                 EC8_heights_prime.Add(hcn_prime[num]);
             }
 
-            string[] heighthh = { " ", " ", "1st", "2nd", "3rd" };
-            for (int i = 0; i < heighthh.Length; i++)
+            string[] height_prefixes = { " ", " ", "1st", "2nd", "3rd" };
+            for (int i = 0; i < height_prefixes.Length; i++)
             {
-                string EC8_hdngs_heights2;
+                string height_heading;
                 if (i == 0)
                 {
-                    EC8_hdngs_heights2 = heighthh[i] + "Rigid Impulsive height";
+                    height_heading = height_prefixes[i] + "Rigid Impulsive height";
                 }
                 else if (i == 1)
                 {
-                    EC8_hdngs_heights2 = heighthh[i] + "Flexible Impulsive height";
+                    height_heading = height_prefixes[i] + "Flexible Impulsive height";
                 }
                 else
                 {
-                    EC8_hdngs_heights2 = heighthh[i] + " convective height";
+                    height_heading = height_prefixes[i] + " convective height";
                 }
 
-                EC8_hdngs_heights.Add(EC8_hdngs_heights2);
-                EC8_hdngs_heights_prime.Add(EC8_hdngs_heights2);
+                EC8_hdngs_heights.Add(height_heading);
+                EC8_hdngs_heights_prime.Add(height_heading);
             }
 
             if (tank_type == "Rigid")
@@ -957,24 +957,24 @@ namespace SeismoTank
                 EC8_shear.Add(Qcn[num]);
             }
 
-            string[] bx = { " ", " ", "All ", "1st", "2nd", "3rd" };
-            for (int i = 0; i < bx.Length; i++)
+            string[] shear_prefixes = { " ", " ", "All ", "1st", "2nd", "3rd" };
+            for (int i = 0; i < shear_prefixes.Length; i++)
             {
-                string EC8_hdngs_shear2;
+                string shear_heading;
                 if (i == 0)
                 {
-                    EC8_hdngs_shear2 = bx[i] + "Rigid Impulsive base shear";
+                    shear_heading = shear_prefixes[i] + "Rigid Impulsive base shear";
                 }
                 else if (i == 1)
                 {
-                    EC8_hdngs_shear2 = bx[i] + "Flexible Impulsive base shear";
+                    shear_heading = shear_prefixes[i] + "Flexible Impulsive base shear";
                 }
                 else
                 {
-                    EC8_hdngs_shear2 = bx[i] + " convective base shear";
+                    shear_heading = shear_prefixes[i] + " convective base shear";
                 }
 
-                EC8_hdngs_shear.Add(EC8_hdngs_shear2);
+                EC8_hdngs_shear.Add(shear_heading);
             }
 
             if (tank_type == "Rigid")
@@ -1001,25 +1001,25 @@ namespace SeismoTank
                 EC8_moment_prime.Add(Mcn_prime[num]);
             }
 
-            string[] moment = { " ", " ", "All", "1st", "2nd", "3rd" };
-            for (int i = 0; i < moment.Length; i++)
+            string[] moment_prefixes = { " ", " ", "All", "1st", "2nd", "3rd" };
+            for (int i = 0; i < moment_prefixes.Length; i++)
             {
-                string EC8_hdngs_moment2;
+                string moment_heading;
                 if (i == 0)
                 {
-                    EC8_hdngs_moment2 = moment[i] + "Rigid Impulsive base moment";
+                    moment_heading = moment_prefixes[i] + "Rigid Impulsive base moment";
                 }
                 else if (i == 1)
                 {
-                    EC8_hdngs_moment2 = moment[i] + "Flexible Impulsive base moment";
+                    moment_heading = moment_prefixes[i] + "Flexible Impulsive base moment";
                 }
                 else
                 {
-                    EC8_hdngs_moment2 = moment[i] + " convective base moment";
+                    moment_heading = moment_prefixes[i] + " convective base moment";
                 }
 
-                EC8_hdngs_moment.Add(EC8_hdngs_moment2);
-                EC8_hdngs_moment_prime.Add(EC8_hdngs_moment2);
+                EC8_hdngs_moment.Add(moment_heading);
+                EC8_hdngs_moment_prime.Add(moment_heading);
             }
 
             if (tank_type == "Rigid")
@@ -1036,13 +1036,13 @@ namespace SeismoTank
             Pressure.EC8_hdngs_moment_prime = EC8_hdngs_moment_prime;
 
             Pressure.EC8_hdngs_wave.Add("Max Wave");
-            Pressure.EC8_wave.Add(P_0r);
+            Pressure.EC8_wave.Add(d_max);
 
             /*Uplifting-Immunity Evaluation*/
 
             double pgu = Gv.STInput.TankMatPr.RoofMass;
             // pwu is wall plus roof weight spread over the length 2π·R_t and scaled by 1000.
-            double pwu = (qi + pgu) * g / (Math.PI * R_t * 2) * 1000;
+            double pwu = (wall_mass + pgu) * g / (Math.PI * R_t * 2) * 1000;
             double o_vert = rhol;
             double Savrr;
 
@@ -1067,28 +1067,28 @@ namespace SeismoTank
             // 201.1·H·D·ρ_eff.
             double Pt = Math.Min(99 * h_c * Math.Sqrt(YeildY * H * r_vert), 201.1 * H * (R_t * 2) * r_vert);
             // This uses the first moment row, which is the rigid impulsive wall-only moment Mi.
-            double F_impulsive_min = EC8_moment[0];
+            double Mi_overturn = EC8_moment[0];
 
-            double OTM_ratio = F_impulsive_min * 1000 / (Math.Pow(2 * R_t, 2) * (pwu * (1 - 0.4 * Savrr) + Pt));
+            double OTM_ratio = Mi_overturn * 1000 / (Math.Pow(2 * R_t, 2) * (pwu * (1 - 0.4 * Savrr) + Pt));
 
 
 
-            string YtypUNz = "";
+            string uplift_status = "";
 
             // An overturning ratio up to 0.785 means no uplift. Up to 1.54 the tank uplifts but is
             // stable. Above 1.54 it is unstable. Each call appends four strings, and Delete
             // clears EC8_Ovrturn.
             if (OTM_ratio <= 0.785)
             {
-                YtypUNz = "No calculated uplift. The tank is self-anchored.";
+                uplift_status = "No calculated uplift. The tank is self-anchored.";
             }
             else if (OTM_ratio <= 1.54)
             {
-                YtypUNz = "Tank is uplifting but is stable. The tank is self-anchored.";
+                uplift_status = "Tank is uplifting but is stable. The tank is self-anchored.";
             }
             else if (OTM_ratio > 1.54)
             {
-                YtypUNz = "Tank is not stable and cannot be sef-anchored.";
+                uplift_status = "Tank is not stable and cannot be sef-anchored.";
             }
             //End Uplifting-Immunity Evaluation
 
@@ -1097,7 +1097,7 @@ namespace SeismoTank
             EC8_Ovrturn.Add(Convert.ToString(pwu / 1000));
             EC8_Ovrturn.Add(Convert.ToString(Pt / 1000));
             EC8_Ovrturn.Add(Convert.ToString(OTM_ratio));
-            EC8_Ovrturn.Add(YtypUNz);
+            EC8_Ovrturn.Add(uplift_status);
 
 
 
