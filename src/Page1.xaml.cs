@@ -84,9 +84,9 @@ namespace SeismoTank
                     writer.WriteLine("----OUTPUT RESULTS SEISMOTANK----");
                     writer.WriteLine("\t");
 
-                    int kload = 0;
-                    int kk = 0;
-                    string Res1_prova = "";
+                    int rows = 0;
+                    int columns = 0;
+                    string cell = "";
                     // ACI350 draws no pressure grid, so the pressures section is left out of the
                     // export.
                     if (Gv.STInput.Guideline == "ACI350")
@@ -103,25 +103,25 @@ namespace SeismoTank
                         // before it is read, so a tab that was never opened exports in full.
                         PressuresTab = DefPanel.DataGridtoDataTable1(datagrid1);
                         object[,] vect_Pressures = DefPanel.CreateArrayFromDataTable(PressuresTab);
-                        kload = vect_Pressures.GetLength(0);
-                        kk = vect_Pressures.GetLength(1); //Num of rows and columns
-                        for (int i = 0; i < kload; i++)
+                        rows = vect_Pressures.GetLength(0);
+                        columns = vect_Pressures.GetLength(1); //Num of rows and columns
+                        for (int i = 0; i < rows; i++)
                         {
-                            for (int j = 0; j < kk; j++)
+                            for (int j = 0; j < columns; j++)
                             {
 
-                                Res1_prova = vect_Pressures[i, j].ToString();
+                                cell = vect_Pressures[i, j].ToString();
                                 // Cells are separated by one trailing space, so values that
                                 // contain spaces cannot be split apart again.
-                                writer.Write(string.Format("{0} ", Res1_prova)); //column separator
+                                writer.Write(string.Format("{0} ", cell)); //column separator
 
                             }
                             // Rows end with an explicit CRLF, and the tab line after each section
                             // acts as a separator.
                             writer.Write("\r\n");
                         }
-                        kload = 0; kk = 0;
-                        Res1_prova = "";
+                        rows = 0; columns = 0;
+                        cell = "";
                         writer.WriteLine("\t");
                     }
 
@@ -131,22 +131,22 @@ namespace SeismoTank
                     Periods_Loaded(null, null);
                     PeriodsTab = DefPanel.DataGridtoDataTable1(Periods);
                     object[,] vect_Periods = DefPanel.CreateArrayFromDataTable(PeriodsTab);
-                    kload = vect_Periods.GetLength(0);
-                    kk = vect_Periods.GetLength(1); //Num of rows and columns
-                    for (int i = 0; i < kload; i++)
+                    rows = vect_Periods.GetLength(0);
+                    columns = vect_Periods.GetLength(1); //Num of rows and columns
+                    for (int i = 0; i < rows; i++)
                     {
-                        for (int j = 0; j < kk; j++)
+                        for (int j = 0; j < columns; j++)
                         {
 
-                            Res1_prova = vect_Periods[i, j].ToString();
-                            writer.Write(string.Format("{0} ", Res1_prova)); //column separator                           
+                            cell = vect_Periods[i, j].ToString();
+                            writer.Write(string.Format("{0} ", cell)); //column separator                           
 
                         }
                         writer.Write("\r\n");
                     }
 
-                    kload = 0; kk = 0;
-                    Res1_prova = "";
+                    rows = 0; columns = 0;
+                    cell = "";
                     writer.WriteLine("\t");
 
                     // MASSES
@@ -155,22 +155,22 @@ namespace SeismoTank
                     Masses_Loaded(null, null);
                     MassTab = DefPanel.DataGridtoDataTable1(Masses);
                     object[,] vect_Mass = DefPanel.CreateArrayFromDataTable(MassTab);
-                    kload = vect_Mass.GetLength(0);
-                    kk = vect_Mass.GetLength(1); //Num of rows and columns
-                    for (int i = 0; i < kload; i++)
+                    rows = vect_Mass.GetLength(0);
+                    columns = vect_Mass.GetLength(1); //Num of rows and columns
+                    for (int i = 0; i < rows; i++)
                     {
-                        for (int j = 0; j < kk; j++)
+                        for (int j = 0; j < columns; j++)
                         {
 
-                            Res1_prova = vect_Mass[i, j].ToString();
-                            writer.Write(string.Format("{0} ", Res1_prova)); //column separator
+                            cell = vect_Mass[i, j].ToString();
+                            writer.Write(string.Format("{0} ", cell)); //column separator
                         
                         }
                         writer.Write("\r\n");
                     }
 
-                    kload = 0; kk = 0;
-                    Res1_prova = "";
+                    rows = 0; columns = 0;
+                    cell = "";
                     writer.WriteLine("\t");
 
                     // HEIGHTS
@@ -179,22 +179,22 @@ namespace SeismoTank
                     Heighs_Loaded(null, null);
                     HeigthsTab = DefPanel.DataGridtoDataTable1(Heighs);
                     object[,] vect_Heights = DefPanel.CreateArrayFromDataTable(HeigthsTab);
-                    kload = vect_Heights.GetLength(0);
-                    kk = vect_Heights.GetLength(1); //Num of rows and columns
-                    for (int i = 0; i < kload; i++)
+                    rows = vect_Heights.GetLength(0);
+                    columns = vect_Heights.GetLength(1); //Num of rows and columns
+                    for (int i = 0; i < rows; i++)
                     {
-                        for (int j = 0; j < kk; j++)
+                        for (int j = 0; j < columns; j++)
                         {
 
-                            Res1_prova = vect_Heights[i, j].ToString();
-                            writer.Write(string.Format("{0} ", Res1_prova)); //column separator
+                            cell = vect_Heights[i, j].ToString();
+                            writer.Write(string.Format("{0} ", cell)); //column separator
 
                         }
                         writer.Write("\r\n");
                     }
 
-                    kload = 0; kk = 0;
-                    Res1_prova = "";
+                    rows = 0; columns = 0;
+                    cell = "";
                     writer.WriteLine("\t");
 
                     DataTable HeigthsTab2 = new DataTable();
@@ -203,22 +203,22 @@ namespace SeismoTank
                     Heights2_Loaded(null, null);
                     HeigthsTab2 = DefPanel.DataGridtoDataTable1(Heights2);
                     object[,] vect_Heights2 = DefPanel.CreateArrayFromDataTable(HeigthsTab2);
-                    kload = vect_Heights2.GetLength(0);
-                    kk = vect_Heights2.GetLength(1); //Num of rows and columns
-                    for (int i = 0; i < kload; i++)
+                    rows = vect_Heights2.GetLength(0);
+                    columns = vect_Heights2.GetLength(1); //Num of rows and columns
+                    for (int i = 0; i < rows; i++)
                     {
-                        for (int j = 0; j < kk; j++)
+                        for (int j = 0; j < columns; j++)
                         {
 
-                            Res1_prova = vect_Heights2[i, j].ToString();
-                            writer.Write(string.Format("{0} ", Res1_prova)); //column separator
+                            cell = vect_Heights2[i, j].ToString();
+                            writer.Write(string.Format("{0} ", cell)); //column separator
 
                         }
                         writer.Write("\r\n");
                     }
 
-                    kload = 0; kk = 0;
-                    Res1_prova = "";
+                    rows = 0; columns = 0;
+                    cell = "";
                     writer.WriteLine("\t");
 
                     // BASE SHEARS
@@ -227,22 +227,22 @@ namespace SeismoTank
                     BaseShears_Loaded(null, null);
                     BaseShearsTab = DefPanel.DataGridtoDataTable1(BaseShears);
                     object[,] vect_BaseShears = DefPanel.CreateArrayFromDataTable(BaseShearsTab);
-                    kload = vect_BaseShears.GetLength(0);
-                    kk = vect_BaseShears.GetLength(1); //Num of rows and columns
-                    for (int i = 0; i < kload; i++)
+                    rows = vect_BaseShears.GetLength(0);
+                    columns = vect_BaseShears.GetLength(1); //Num of rows and columns
+                    for (int i = 0; i < rows; i++)
                     {
-                        for (int j = 0; j < kk; j++)
+                        for (int j = 0; j < columns; j++)
                         {
 
-                            Res1_prova = vect_BaseShears[i, j].ToString();
-                            writer.Write(string.Format("{0} ", Res1_prova)); //column separator
+                            cell = vect_BaseShears[i, j].ToString();
+                            writer.Write(string.Format("{0} ", cell)); //column separator
 
                         }
                         writer.Write("\r\n");
                     }
 
-                    kload = 0; kk = 0;
-                    Res1_prova = "";
+                    rows = 0; columns = 0;
+                    cell = "";
                     writer.WriteLine("\t");
 
                     // BASE MOMENTS
@@ -251,22 +251,22 @@ namespace SeismoTank
                     Abovebasemoment_Loaded(null, null);
                     AboveMomentsTab = DefPanel.DataGridtoDataTable1(Abovebasemoment);
                     object[,] vect_AboveMom = DefPanel.CreateArrayFromDataTable(AboveMomentsTab);
-                    kload = vect_AboveMom.GetLength(0);
-                    kk = vect_AboveMom.GetLength(1); //Num of rows and columns
-                    for (int i = 0; i < kload; i++)
+                    rows = vect_AboveMom.GetLength(0);
+                    columns = vect_AboveMom.GetLength(1); //Num of rows and columns
+                    for (int i = 0; i < rows; i++)
                     {
-                        for (int j = 0; j < kk; j++)
+                        for (int j = 0; j < columns; j++)
                         {
 
-                            Res1_prova = vect_AboveMom[i, j].ToString();
-                            writer.Write(string.Format("{0} ", Res1_prova)); //column separator
+                            cell = vect_AboveMom[i, j].ToString();
+                            writer.Write(string.Format("{0} ", cell)); //column separator
 
                         }
                         writer.Write("\r\n");
                     }
 
-                    kload = 0; kk = 0;
-                    Res1_prova = "";
+                    rows = 0; columns = 0;
+                    cell = "";
                     writer.WriteLine("\t");
 
                     DataTable BelowMomentsTab = new DataTable();
@@ -274,22 +274,22 @@ namespace SeismoTank
                     Belowbasemoments_Loaded(null, null);
                     BelowMomentsTab = DefPanel.DataGridtoDataTable1(belowbasemoments);
                     object[,] vect_BelowMom = DefPanel.CreateArrayFromDataTable(BelowMomentsTab);
-                    kload = vect_BelowMom.GetLength(0);
-                    kk = vect_BelowMom.GetLength(1); //Num of rows and columns
-                    for (int i = 0; i < kload; i++)
+                    rows = vect_BelowMom.GetLength(0);
+                    columns = vect_BelowMom.GetLength(1); //Num of rows and columns
+                    for (int i = 0; i < rows; i++)
                     {
-                        for (int j = 0; j < kk; j++)
+                        for (int j = 0; j < columns; j++)
                         {
 
-                            Res1_prova = vect_BelowMom[i, j].ToString();
-                            writer.Write(string.Format("{0} ", Res1_prova)); //column separator
+                            cell = vect_BelowMom[i, j].ToString();
+                            writer.Write(string.Format("{0} ", cell)); //column separator
 
                         }
                         writer.Write("\r\n");
                     }
 
-                    kload = 0; kk = 0;
-                    Res1_prova = "";
+                    rows = 0; columns = 0;
+                    cell = "";
                     writer.WriteLine("\t");
 
 
@@ -306,21 +306,21 @@ namespace SeismoTank
                         PanelSandM_Loaded(null, null);
                         SheJMomTab = DefPanel.DataGridtoDataTable1(PanelSandM);
                         object[,] vect_ShesMom = DefPanel.CreateArrayFromDataTable(SheJMomTab);
-                        kload = vect_ShesMom.GetLength(0);
-                        kk = vect_ShesMom.GetLength(1); //Num of rows and columns
-                        for (int i = 0; i < kload; i++)
+                        rows = vect_ShesMom.GetLength(0);
+                        columns = vect_ShesMom.GetLength(1); //Num of rows and columns
+                        for (int i = 0; i < rows; i++)
                         {
-                            for (int j = 0; j < kk; j++)
+                            for (int j = 0; j < columns; j++)
                             {
 
-                                Res1_prova = vect_ShesMom[i, j].ToString();
-                                writer.Write(string.Format("{0} ", Res1_prova)); //column separator
+                                cell = vect_ShesMom[i, j].ToString();
+                                writer.Write(string.Format("{0} ", cell)); //column separator
 
                             }
                             writer.Write("\r\n");
                         }
-                        kload = 0; kk = 0;
-                        Res1_prova = "";
+                        rows = 0; columns = 0;
+                        cell = "";
                         writer.WriteLine("\t");
                     }
 
@@ -330,23 +330,23 @@ namespace SeismoTank
                     Wave_Loaded(null, null);
                     WaveTab = DefPanel.DataGridtoDataTable1(Wave);
                     object[,] vect_Wave = DefPanel.CreateArrayFromDataTable(WaveTab);
-                    kload = vect_Wave.GetLength(0);
-                    kk = vect_Wave.GetLength(1); //Num of rows and columns
-                    for (int i = 0; i < kload; i++)
+                    rows = vect_Wave.GetLength(0);
+                    columns = vect_Wave.GetLength(1); //Num of rows and columns
+                    for (int i = 0; i < rows; i++)
                     {
-                        for (int j = 0; j < kk; j++)
+                        for (int j = 0; j < columns; j++)
                         {
 
-                            Res1_prova = vect_Wave[i, j].ToString();
-                            writer.Write(string.Format("{0} ", Res1_prova)); //column separator                           
+                            cell = vect_Wave[i, j].ToString();
+                            writer.Write(string.Format("{0} ", cell)); //column separator                           
 
                         }
                         writer.Write("\r\n");
                     }
 
                     
-                    kload = 0; kk = 0;
-                    Res1_prova = "";
+                    rows = 0; columns = 0;
+                    cell = "";
                     writer.WriteLine("\t");
 
                     // OVERTURNING
@@ -357,21 +357,21 @@ namespace SeismoTank
                         Overturning_Loaded(null, null);
                         OverTab = DefPanel.DataGridtoDataTable1(Overturning);
                         object[,] vect_Over = DefPanel.CreateArrayFromDataTable(OverTab);
-                        kload = vect_Over.GetLength(0);
-                        kk = vect_Over.GetLength(1); //Num of rows and columns
-                        for (int i = 0; i < kload; i++)
+                        rows = vect_Over.GetLength(0);
+                        columns = vect_Over.GetLength(1); //Num of rows and columns
+                        for (int i = 0; i < rows; i++)
                         {
-                            for (int j = 0; j < kk; j++)
+                            for (int j = 0; j < columns; j++)
                             {
 
-                                Res1_prova = vect_Over[i, j].ToString();
-                                writer.Write(string.Format("{0} ", Res1_prova)); //column separator                           
+                                cell = vect_Over[i, j].ToString();
+                                writer.Write(string.Format("{0} ", cell)); //column separator                           
 
                             }
                             writer.Write("\r\n");
                         }
-                        kload = 0; kk = 0;
-                        Res1_prova = "";
+                        rows = 0; columns = 0;
+                        cell = "";
                         writer.WriteLine("\t");
                     }
 
@@ -383,21 +383,21 @@ namespace SeismoTank
                         PanelBuck_Loaded(null, null);
                         BuckTab = DefPanel.DataGridtoDataTable1(PanelBuck);
                         object[,] vect_Buck = DefPanel.CreateArrayFromDataTable(BuckTab);
-                        kload = vect_Buck.GetLength(0);
-                        kk = vect_Buck.GetLength(1); //Num of rows and columns
-                        for (int i = 0; i < kload; i++)
+                        rows = vect_Buck.GetLength(0);
+                        columns = vect_Buck.GetLength(1); //Num of rows and columns
+                        for (int i = 0; i < rows; i++)
                         {
-                            for (int j = 0; j < kk; j++)
+                            for (int j = 0; j < columns; j++)
                             {
 
-                                Res1_prova = vect_Buck[i, j].ToString();
-                                writer.Write(string.Format("{0} ", Res1_prova)); //column separator                           
+                                cell = vect_Buck[i, j].ToString();
+                                writer.Write(string.Format("{0} ", cell)); //column separator                           
 
                             }
                             writer.Write("\r\n");
                         }
-                        kload = 0; kk = 0;
-                        Res1_prova = "";
+                        rows = 0; columns = 0;
+                        cell = "";
                         writer.WriteLine("\t");
                     }
                
