@@ -92,8 +92,8 @@ namespace SeismoTank
             {
                 double MEd = Action[i - 1];
                 // Converts thickness in mm to m, then back to mm for the effective depth d.
-                double th = (double)(spessori[i - 1]) / 1000;
-                double d = (double)(th * 1000 - Gv.STInput.TankMatPr.Cover);
+                double th = spessori[i - 1] / 1000;
+                double d = th * 1000 - Gv.STInput.TankMatPr.Cover;
                 // Lever arm is taken as 0.9d; dividing by 10^6 turns N·mm into kN·m when As is
                 // mm², d mm and yield MPa. Example: 500 × 0.9 × 250 × 500 / 10^6 = 56.25.
                 double Mrd_ext = Gv.STInput.TankMatPr.AsExt * 0.9 * d * Gv.STInput.TankMatPr.Reinfyield / (10 * 10 * 10 * 10* 10 * 10);

@@ -370,11 +370,10 @@ namespace SeismoTank
 
 
 			//Hydrodynamic masses of liquid
-			double r_ = rhow;
 			// 785.4 equals 1000·π/4, so ms = π/4·w²·H·pw, which is the full liquid mass in tonnes.
 			double ms = 785.4 * pw * Math.Pow(w, 2) * H / 1000;
 			// The shell term uses the mean thickness from above, and the roof mass is added in.
-			double mr = r_ * spessore_calcolomedio * 2 * Math.PI * R * H + Gv.STInput.TankMatPr.RoofMass;
+			double mr = rhow * spessore_calcolomedio * 2 * Math.PI * R * H + Gv.STInput.TankMatPr.RoofMass;
 			double mi = 0;
 			double mc = 0;
 

@@ -591,23 +591,23 @@ namespace SeismoTank
 
             for (int k = 0; k < t_theta.Length; k++)
             {
-                double Ti_mod_int = 2 * Math.PI * Math.Sqrt(R_t / g) / Math.Sqrt(t_theta[k] * Math.Tanh(t_theta[k] * H / R_t));
+                double T_cn = 2 * Math.PI * Math.Sqrt(R_t / g) / Math.Sqrt(t_theta[k] * Math.Tanh(t_theta[k] * H / R_t));
                 if (seismic_input == "EC8")
                 {
-                    Sacn = Ec8_Spectra.Calc_spectrum(Gv.STInput.SeismicDem.EC8Dat.pga, Ti_mod_int, Gv.STInput.FluidMatPr.Damping, Gv.STInput.SeismicDem.EC8Dat.qc, Gv.STInput.SeismicDem.EC8Dat.SoilType, Gv.STInput.SeismicDem.EC8Dat.SpecType, "horizontal");
+                    Sacn = Ec8_Spectra.Calc_spectrum(Gv.STInput.SeismicDem.EC8Dat.pga, T_cn, Gv.STInput.FluidMatPr.Damping, Gv.STInput.SeismicDem.EC8Dat.qc, Gv.STInput.SeismicDem.EC8Dat.SoilType, Gv.STInput.SeismicDem.EC8Dat.SpecType, "horizontal");
                     Pa = Sacn * g;
 
                 }
                 else if (seismic_input == "User-defined spectra")
                 {
-                    Sacn = Math.Max(Linear(Ti_mod_int, Gv.STInput.SeismicDem.UserSData.T1, Gv.STInput.SeismicDem.UserSData.SaC, Gv.STInput.SeismicDem.UserSData.SaC[0], Gv.STInput.SeismicDem.UserSData.SaC[Gv.STInput.SeismicDem.UserSData.SaC.Length - 1]), 0);
+                    Sacn = Math.Max(Linear(T_cn, Gv.STInput.SeismicDem.UserSData.T1, Gv.STInput.SeismicDem.UserSData.SaC, Gv.STInput.SeismicDem.UserSData.SaC[0], Gv.STInput.SeismicDem.UserSData.SaC[Gv.STInput.SeismicDem.UserSData.SaC.Length - 1]), 0);
 
                     Pa = Sacn * g;
 
                 }
                 else if (seismic_input == "Acceleration time-history")
                 {
-                    Sacn = SDoF.SDoF_TH(Gv.STInput.SeismicDem.UserAData.tH, Gv.STInput.SeismicDem.UserAData.agH, Ti_mod_int, Gv.STInput.FluidMatPr.Damping / 100);
+                    Sacn = SDoF.SDoF_TH(Gv.STInput.SeismicDem.UserAData.tH, Gv.STInput.SeismicDem.UserAData.agH, T_cn, Gv.STInput.FluidMatPr.Damping / 100);
 
                     Pa = Sacn * g;
 
@@ -617,7 +617,7 @@ namespace SeismoTank
                 else if (seismic_input == "NTC18")
                 {
 
-                    Sacn = Ntc18_Spectra.Calc_spectrum(Ti_mod_int, Gv.STInput.SeismicDem.NTC18Dat.qc, "horizontal");
+                    Sacn = Ntc18_Spectra.Calc_spectrum(T_cn, Gv.STInput.SeismicDem.NTC18Dat.qc, "horizontal");
                     Pa = Sacn * g;
 
 
