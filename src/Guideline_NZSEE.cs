@@ -219,7 +219,7 @@ namespace SeismoTank
                 int rr = Hr_2Plot.GetLength(0);
 
                 double[] Hr_2P = new double[rr];
-                double[] H_thk = new double[rr];
+                double[] Rt_lim = new double[rr];
 
                 for (int i = 0; i < rr; i++)
                 {
@@ -228,7 +228,7 @@ namespace SeismoTank
 
                 for (int i = 0; i < rr; i++)
                 {
-                    H_thk[i] = Hr_2Plot[i, 1];
+                    Rt_lim[i] = Hr_2Plot[i, 1];
                 }
 
                 // Hr_mod becomes the first tabulated ratio at or above hr. For example, hr = 1.2
@@ -287,7 +287,7 @@ namespace SeismoTank
 
                     // The tank counts as flexible when the reduced slenderness step exceeds the
                     // limit listed for this aspect-ratio row.
-                    if (Rt_mod > H_thk[(int)idx])
+                    if (Rt_mod > Rt_lim[(int)idx])
                     {
                         tank_type = "Flexible";
                     }
@@ -1602,22 +1602,22 @@ namespace SeismoTank
 
                 // Index 0 is always the rigid impulsive wall moment, because the rigid removals
                 // start at index 1.
-                double T_c_max = NZSEE_moment[0];
+                double M_overturn = NZSEE_moment[0];
 
                 // This is the moment ratio over D² times the resisting weight per metre, which is
                 // compared with the 0.785 and 1.54 limits below.
-                double t_zc = ((T_c_max * 1000)/(Math.Pow((2*R),2)*(((T_I)*(1-0.4*lambda_vrf))+t_b_lim)));
+                double overturn_ratio = ((M_overturn * 1000)/(Math.Pow((2*R),2)*(((T_I)*(1-0.4*lambda_vrf))+t_b_lim)));
 
                 String overturn = "";
-                if(t_zc <= 0.785)
+                if(overturn_ratio <= 0.785)
                 {
                     overturn = "No calculated uplift. The tank is self-anchored.";
                 }
-                else if(t_zc <= 1.54)
+                else if(overturn_ratio <= 1.54)
                 {
                     overturn = "Tank is uplifting, but is stable. The tank is self-anchored.";
                 }
-                else if(t_zc > 1.54)
+                else if(overturn_ratio > 1.54)
                 {
                     overturn = "Tank is not stable and cannot be sef-anchored.";
                 }
@@ -1626,7 +1626,7 @@ namespace SeismoTank
                 // is shown as computed.
                 NZSEE_Ovrturn.Add(Convert.ToString(T_I / 1000.0));
                 NZSEE_Ovrturn.Add(Convert.ToString(t_b_lim / 1000.0));
-                NZSEE_Ovrturn.Add(Convert.ToString(t_zc)); 
+                NZSEE_Ovrturn.Add(Convert.ToString(overturn_ratio)); 
                 NZSEE_Ovrturn.Add(overturn);
                 // The resolved type is written back so that an "Automatic" input is stored as
                 // "Rigid" or "Flexible".
