@@ -211,8 +211,8 @@ namespace SeismoTank
             tank_type = "Rigid";
 
 
-            // thicknesses and heights are element-wise copies of the panel thicknesses and heights. Later
-            // writes to them do not reach spessori or altezze.
+            // thicknesses and heights are element-wise copies of spessori and altezze. Later
+            // writes to them do not reach the originals.
             double[] thicknesses = new double[spessori.Length];
 
 
